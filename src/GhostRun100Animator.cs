@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class GhostRun100Animator : MonoBehaviour
+{
+    [SerializeField] private BaseGhostController ghostController;
+
+    /// <summary>
+    /// Only writes the controller's baseSpeed: 1 here, 0 in stopRun.
+    /// </summary>
+    public void startRun()
+    {
+        ghostController.baseSpeed = 1;
+    }
+
+    public void stopRun()
+    {
+        ghostController.baseSpeed = 0;
+    }
+}

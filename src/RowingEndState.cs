@@ -1,0 +1,69 @@
+using UnityEngine;
+
+/// <summary>
+/// End pose for rowing, picked from the player's final placing.
+/// </summary>
+public class RowingEndState : BaseEndState
+{
+    public RowingEndState(PlayerControllerRowing playerController) : base(playerController)
+    {
+        
+    }
+
+    public override void EnterState()
+    {
+        base.EnterState();
+
+        Debug.Log("End state");
+
+        player.animator.speed = 1f;
+
+        // Placing 0 is first and Count - 1 is last; every other placing gets the neutral pose.
+        // With one competitor, first is checked before last, so it wins.
+        if (player.isPlayer2 == false)
+        {
+            if (CompetitionControllerTrack.Instance.GameOverDataStorage.Player1Position == 0)
+            {
+                player.animator.SetTrigger("EndWin");
+            }
+            else if (CompetitionControllerTrack.Instance.GameOverDataStorage.Player1Position == CompetitionControllerTrack.Instance.GameOverDataStorage.CharactersResultDataSet.Count - 1)
+            {
+                player.animator.SetTrigger("EndLose");
+            }
+            else
+            {
+                player.animator.SetTrigger("End");
+            }
+        }
+        else
+        {
+            if (CompetitionControllerTrack.Instance.GameOverDataStorage.Player2Position == 0)
+            {
+                player.animator.SetTrigger("EndWin");
+            }
+            else if (CompetitionControllerTrack.Instance.GameOverDataStorage.Player2Position == CompetitionControllerTrack.Instance.GameOverDataStorage.CharactersResultDataSet.Count - 1)
+            {
+                player.animator.SetTrigger("EndLose");
+            }
+            else
+            {
+                player.animator.SetTrigger("End");
+            }
+        }
+    }
+
+    public override void OnButtonClicked(bool isLeftButton)
+    {
+
+    }
+
+    public override void OnButtonDown(bool isLeftButton)
+    {
+
+    }
+
+    public override void OnButtonUp()
+    {
+
+    }
+}
