@@ -159,7 +159,7 @@ public abstract class CompetitionControllerTrack : MonoBehaviour
         behavioursHolder = resultHolder.BehavioursHolder;
         ui.SetUI();
         SetPlayers();
-        AudioController.Instance.PlaySoundWithSmoothMute(AudioController.Instance.crowdBegining, initialVolume: 1, newVolume: 0, smooth: 3.5f);
+        AudioController.Instance.PlaySoundWithSmoothMute(AudioController.Instance.crowdBegining, baseVolume: 1, targetVol: 0, duration: 3.5f);
     }
 
     void OnDisable()

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using GooglePlayGames;
-using GooglePlayGames.BasicApi;
 using UnityEngine.SocialPlatforms;
 /// <summary>
 /// Persistent singleton that signs in to Play Games and reports leaderboard scores and

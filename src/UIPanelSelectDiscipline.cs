@@ -2,12 +2,8 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using TMPro;
-using FullSerializer;
-using UnityEngine.Advertisements;
 using UnityEngine.SocialPlatforms;
 using MovementEffects;
-using EnumerableExtension;
-using Gley.DailyBonus;
 
 /// <summary>
 /// Panel for choosing a discipline: browse, see the best score and mastery, buy unlocks, and start

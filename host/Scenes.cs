@@ -1,0 +1,13 @@
+// Unity's build settings: the scene of each build index, as builders (Unity's scene files are not
+// part of the repository). 0 is the main menu, 1 the overlay each event loads on top of itself, then
+// one scene per event (its sceneNumber in data/disciplines.json).
+using UnityEngine.SceneManagement;
+
+public static class Scenes
+{
+    public static void Register(string dataFolder)
+    {
+        Data.Folder = dataFolder;
+        SceneManager.RegisterScene(0, "MainMenu", MainMenuScene.Build);
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+using System.Collections.Generic;
+
+/// <summary>
+/// Parallel lists: the rival covers distancesToCover[i] in desiredTimes[i] seconds.
+/// </summary>
+[Serializable]
+public class Run100mBehaviourStage
+{
+    public List<float> desiredTimes;
+    public List<float> distancesToCover;
+}

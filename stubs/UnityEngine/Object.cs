@@ -1,0 +1,121 @@
+// Stand-in for Unity's UnityEngine.Object (the engine is not rebuilt here): names, destruction that
+// makes references compare equal to null, Instantiate and the object searches the game calls.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Object
+    {
+        private string objectName = "";
+        internal bool destroyed;
+
+        public virtual string name
+        {
+            get { return objectName; }
+            set { objectName = value; }
+        }
+
+        public override string ToString()
+        {
+            return name + " (" + GetType().Name + ")";
+        }
+
+        private static bool IsNull(Object o)
+        {
+            return ReferenceEquals(o, null) || o.destroyed;
+        }
+
+        /// <summary>
+        /// As in Unity, a destroyed object compares equal to null.
+        /// </summary>
+        public static bool operator ==(Object a, Object b)
+        {
+            bool aNull = IsNull(a);
+            bool bNull = IsNull(b);
+            if (aNull || bNull)
+            {
+                return aNull && bNull;
+            }
+            return ReferenceEquals(a, b);
+        }
+
+        public static bool operator !=(Object a, Object b)
+        {
+            return !(a == b);
+        }
+
+        public static implicit operator bool(Object o)
+        {
+            return !IsNull(o);
+        }
+
+        public override bool Equals(object other)
+        {
+            if (other is Object o)
+            {
+                return this == o;
+            }
+            return other == null && IsNull(this);
+        }
+
+        public override int GetHashCode()
+        {
+            return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
+        }
+
+        internal Object ShallowCopy()
+        {
+            return (Object)MemberwiseClone();
+        }
+
+        public static void Destroy(Object obj, float t = 0f)
+        {
+            Engine.Destroy(obj, t);
+        }
+
+        public static void DestroyImmediate(Object obj)
+        {
+            Engine.DestroyNow(obj);
+        }
+
+        public static void DontDestroyOnLoad(Object target)
+        {
+            Engine.KeepOnLoad(target);
+        }
+
+        public static T Instantiate<T>(T original) where T : Object
+        {
+            return (T)Engine.Instantiate(original, null, null, null);
+        }
+
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
+        {
+            return (T)Engine.Instantiate(original, position, rotation, null);
+        }
+
+        public static T Instantiate<T>(T original, Transform parent) where T : Object
+        {
+            return (T)Engine.Instantiate(original, null, null, parent);
+        }
+
+        public static T FindObjectOfType<T>() where T : Object
+        {
+            foreach (Component c in Engine.ActiveComponents(typeof(T)))
+            {
+                return (T)(Object)c;
+            }
+            return null;
+        }
+
+        public static T[] FindObjectsOfType<T>() where T : Object
+        {
+            List<T> found = new List<T>();
+            foreach (Component c in Engine.ActiveComponents(typeof(T)))
+            {
+                found.Add((T)(Object)c);
+            }
+            return found.ToArray();
+        }
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in for Unity's UnityEngine.YieldInstruction (the engine is not rebuilt here): the base of what
+// a coroutine may yield.
+namespace UnityEngine
+{
+    public class YieldInstruction
+    {
+    }
+}
