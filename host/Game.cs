@@ -96,6 +96,19 @@ public class Game
         }
     }
 
+    /// <summary>The type or one of its base types has that name.</summary>
+    private static bool IsA(Type t, string name)
+    {
+        for (; t != null; t = t.BaseType)
+        {
+            if (t.Name == name)
+            {
+                return true;
+            }
+        }
+        return false;
+    }
+
     private static KeyCode ParseKey(string name)
     {
         return (KeyCode)Enum.Parse(typeof(KeyCode), name, true);
@@ -103,28 +116,33 @@ public class Game
 
     /// <summary>
     /// Taps the first active, interactable button whose click calls Type.Method (with that
-    /// argument, when one is given).
+    /// argument, when one is given), or, for a plain NAME, the button on the object of that name.
     /// </summary>
     private void Click(string handler, string argument)
     {
-        int dot = handler == null ? -1 : handler.LastIndexOf('.');
-        if (dot < 0)
+        if (handler == null)
         {
-            Console.Error.WriteLine("host: click takes Type.Method");
+            Console.Error.WriteLine("host: click takes Type.Method or a button's name");
             return;
         }
-        string type = handler.Substring(0, dot);
+        int dot = handler.LastIndexOf('.');
+        string type = dot < 0 ? null : handler.Substring(0, dot);
         string method = handler.Substring(dot + 1);
         foreach (GameObject go in Engine.ActiveObjects())
         {
             Button button = go.GetComponent<Button>();
-            if (button == null || !button.enabled || !button.interactable)
+            if (button == null || !button.enabled || !button.interactable || !Visible(go) || !Interactable(go))
             {
                 continue;
             }
+            if (type == null && go.name == handler)
+            {
+                button.onClick.Invoke();
+                return;
+            }
             foreach (var call in button.onClick.persistentCalls)
             {
-                if (call.target != null && call.target.GetType().Name == type && call.methodName == method
+                if (call.target != null && IsA(call.target.GetType(), type) && call.methodName == method
                     && (argument == null || string.Equals(Convert.ToString(call.argument, CultureInfo.InvariantCulture), argument, StringComparison.OrdinalIgnoreCase)))
                 {
                     button.onClick.Invoke();
@@ -218,6 +236,10 @@ public class Game
                 {
                     output.WriteLine(go.name + ": " + text.text.Replace("\n", " | "));
                 }
+                else if (c is SpriteRenderer sprite && sprite.sprite != null && sprite.enabled)
+                {
+                    output.WriteLine(go.name + ": [" + sprite.sprite.name + "]");
+                }
                 else if (c is Image image && image.sprite != null)
                 {
                     output.WriteLine(go.name + ": [" + image.sprite.name + "]" + (image.fillAmount < 1f ? " " + image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture) : "")
@@ -235,6 +257,19 @@ public class Game
     /// Not under a disabled canvas or a transparent group, and a UI object's centre on the
     /// 1280-wide screen (the menu's panels slide in and out sideways).
     /// </summary>
+    private static bool Interactable(GameObject go)
+    {
+        for (Transform t = go.transform; t != null; t = t.parent)
+        {
+            CanvasGroup group = t.GetComponent<CanvasGroup>();
+            if (group != null && (!group.interactable || !group.blocksRaycasts))
+            {
+                return false;
+            }
+        }
+        return true;
+    }
+
     private static bool Visible(GameObject go)
     {
         if (go.transform is RectTransform && Mathf.Abs(go.transform.position.x) >= 640f)

@@ -9,5 +9,7 @@ public static class Scenes
     {
         Data.Folder = dataFolder;
         SceneManager.RegisterScene(0, "MainMenu", MainMenuScene.Build);
+        SceneManager.RegisterScene(1, "Overlay", OverlayScene.Build);
+        SceneManager.RegisterScene(2, "Sprint", SprintScene.Build);
     }
 }

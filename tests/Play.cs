@@ -41,4 +41,50 @@ public sealed class Play
     {
         return Run("show");
     }
+
+    /// <summary>Lets time pass until the condition holds (at most `seconds`).</summary>
+    public void WaitUntil(Func<bool> condition, float seconds = 60f)
+    {
+        for (float t = 0; t < seconds && !condition(); t += 0.1f)
+        {
+            Run("wait 0.1");
+        }
+    }
+
+    /// <summary>Lets time pass until the results screen has come up.</summary>
+    public string Results()
+    {
+        WaitUntil(() => GameOver.Instance != null && GameOver.Instance.IsGameOver);
+        return Run("wait 2\nshow");
+    }
+
+    /// <summary>From the mode panel to the events panel, for one or two players.</summary>
+    public void Menu(bool twoPlayers)
+    {
+        Run("wait 1\nclick UIPanelSelectMode.Button" + (twoPlayers ? "2Player" : "1Player") + "\nwait 1\nclick UIPanelSelectPlayer.ButtonConfirm\nwait 1");
+    }
+
+    /// <summary>
+    /// Plays an event from the menu, unlocked first as the levels would unlock it; a first game
+    /// goes through the tutorial's Play.
+    /// </summary>
+    public void Enter(Discipline discipline, bool twoPlayers = false)
+    {
+        Prefs.UnlockDiscipline(discipline);
+        Prefs.SetInt("LastDiscipline", (int)discipline);
+        Menu(twoPlayers);
+        Run("click UIPanelSelectDiscipline.ButtonPlaySelectedDiscipline");
+        if (Prefs.GetGamesPlayed(discipline) == 0)
+        {
+            Run("click UITutorial.ButtonPlay");
+        }
+        Run("wait 0.1");
+    }
+
+    /// <summary>Alternate taps on a player's two areas, `gap` seconds apart.</summary>
+    public void Tap(int pairs, string player = "", float gap = 0.08f)
+    {
+        string wait = "; wait " + gap.ToString(System.Globalization.CultureInfo.InvariantCulture);
+        Run("repeat " + pairs + " down TapLeft" + player + wait + "; down TapRight" + player + wait);
+    }
 }

@@ -57,22 +57,31 @@ public static class MainMenuScene
         sounds.expAddedPool = new AudioSource[] { Kit.Source("expAdded1", audio.transform, 0.3f), Kit.Source("expAdded2", audio.transform, 0.3f), Kit.Source("expAdded3", audio.transform, 0.3f) };
 
         Kit.Obj("ExperienceController").AddComponent<ExperienceController>();
-        Kit.Obj("ResultHolder").AddComponent<ResultHolder>();
-        Kit.Obj("BonusController").AddComponent<BonusController>();
-        Kit.Obj("EasterEggsController").AddComponent<EasterEggsController>();
+        Kit.Obj("ResultHolder").AddComponent<ResultHolder>().BehavioursHolder = Parts.Behaviours();
+        Kit.Obj("BonusController").AddComponent<BonusController>().bonusesData = Data.Load<List<BonusScriptable>>("bonuses.json");
+        // What keeps no copy of itself lives under the DontDestroyOnLoad object.
+        GameObject persistent = Kit.Obj("DontDestroyOnLoad");
+        persistent.AddComponent<DontDestroyOnLoad>();
+        EasterEggsController eggs = Kit.Obj("EasterEggsController", persistent.transform).AddComponent<EasterEggsController>();
+        eggs.Jaguar = EggPrefab("Jaguar", "jaguar");
         Kit.Obj("AdsController").AddComponent<AdsController>();
         Kit.Obj("AdsHeyzap").AddComponent<AdsHeyzap>();
         Kit.Obj("AdsTapdaqOnBootup").AddComponent<AdsTapdaqOnBootup>();
         Kit.Obj("SocialController").AddComponent<SocialController>();
         Kit.Obj("IAPController").AddComponent<IAPController>();
         Kit.Obj("Share").AddComponent<Share>();
-
-        GameObject persistent = Kit.Obj("DontDestroyOnLoad");
-        persistent.AddComponent<DontDestroyOnLoad>();
         GameObject loader = Kit.Ui("IAPLoader", persistent.transform);
         loader.AddComponent<Canvas>();
         loader.AddComponent<IAPLoaderController>();
         Kit.Text("LoaderText", loader.transform, "PLEASE WAIT...");
+    }
+
+    /// <summary>An easter egg's prefab: a sprite in the event's world.</summary>
+    private static GameObject EggPrefab(string name, string sprite)
+    {
+        GameObject egg = Engine.NewPrefab(name);
+        egg.AddComponent<SpriteRenderer>().sprite = Kit.Sprite(sprite);
+        return egg;
     }
 
     private static UIPanelSelectMode BuildModePanel(UIMainMenu menu)

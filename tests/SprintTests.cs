@@ -1,0 +1,172 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+public class SprintTests
+{
+    private static string Finish(Play play, int pairs, float gap)
+    {
+        play.Run("wait 6.1");
+        play.Tap(pairs, "", gap);
+        return play.Results();
+    }
+
+    [Fact]
+    public void ARaceEndsOnTheResultsWithBonusesExperienceAndTheNextEventUnlocked()
+    {
+        Play play = new Play();
+        play.Enter(Discipline.Sprint);
+        string screen = Finish(play, 60, 0.08f);
+        Assert.Contains("PlaceP1: 1st", screen);
+        Assert.Matches(@"ScoreP1: 1\d\.\d{3}s", screen);
+        Assert.Equal(1, Prefs.GetMasteryLevel(Discipline.Sprint));
+        Assert.Contains("MasteryText: NEW MASTERY MEDAL!", screen);
+        screen = play.Run("click Mastery\nwait 1.5\nrepeat 3 click Bonus(Clone); wait 1.5\nwait 3\nshow");
+        Assert.Contains("BonusText: FIRST PLACE! | +10 XP", screen);
+        Assert.Contains("BonusText: FIRST 100 M! | +10 XP", screen);
+        Assert.Contains("BonusText: NEW BEST! | +5 XP", screen);
+        Assert.Contains("LevelUpDiscipline: 110 M HURDLES", screen);
+        Assert.Equal(2, Prefs.GetInt("Level"));
+        Assert.True(Prefs.IsDisciplineUnlocked(Discipline.Hurdles));
+        screen = play.Run("click UILevelUp.ButtonPlayNow\nwait 2\nshow");
+        Assert.Contains("scenes: MainMenu", screen);
+        Assert.Contains("DisciplineName: 110 M HURDLES", screen);
+    }
+
+    [Fact]
+    public void ASlowerRunScoresWorseAndOnlyAFasterOneBecomesTheBest()
+    {
+        Play play = new Play();
+        play.Enter(Discipline.Sprint);
+        Finish(play, 60, 0.08f);
+        float best = Prefs.GetBest(Discipline.Sprint);
+        play.Run("click UIGameOver.ButtonRetry\nwait 0.1");
+        string screen = Finish(play, 60, 0.15f);
+        Assert.Equal(best, Prefs.GetBest(Discipline.Sprint));
+        Assert.Contains("Best: " + best.ToString("N3") + "s", screen);
+        Assert.DoesNotContain("PlaceP1: 1st", screen);
+        Assert.Equal(1, Prefs.GetMasteryLevel(Discipline.Sprint));
+        play.Run("key Escape\nwait 0.1");
+        Assert.False(GameOver.Instance.IsGameOver);
+        Finish(play, 80, 0.05f);
+        Assert.True(Prefs.GetBest(Discipline.Sprint) < best);
+    }
+
+    [Fact]
+    public void TwoPlayersRaceAtOnceAndGetTheFriendlyCloseCallAndDoubleBestBonuses()
+    {
+        Play play = new Play();
+        play.Enter(Discipline.Sprint, true);
+        play.Run("wait 6.1\nrepeat 60 down TapLeftP1; down TapLeftP2; wait 0.08; down TapRightP1; down TapRightP2; wait 0.08\nwait 6");
+        string screen = play.Run("repeat 4 click Bonus(Clone); wait 1.5\nshow");
+        Assert.Matches(@"ScoreP1: 1\d\.\d{3}s", screen);
+        Assert.Matches(@"ScoreP2: 1\d\.\d{3}s", screen);
+        Assert.Contains("PlaceP2: ", screen);
+        Assert.Contains("FRIENDLY GAME", screen);
+        Assert.Contains("CLOSE CALL!", screen);
+        Assert.Contains("DOUBLE BEST!", screen);
+        Assert.Equal(0, Prefs.GetMasteryLevel(Discipline.Sprint));
+    }
+
+    [Fact]
+    public void AFalseStartRestartsTheRaceAndTheThirdEndsItAsFalse()
+    {
+        Play play = new Play();
+        play.Enter(Discipline.Sprint);
+        string screen = play.Run("wait 5\ndown TapLeft\nwait 0.5\nshow");
+        Assert.Contains("Judge: FALSE START!", screen);
+        Assert.Equal(1, ExperienceController.Instance.NumberOfPlayer1Fails);
+        screen = play.Run("wait 2.3\nshow");
+        Assert.Contains("FlagReloadFlag: [flag Great Britain]", screen);
+        play.Run("wait 5.5\ndown TapLeft\nwait 8\ndown TapLeft");
+        screen = play.Run("wait 6\nshow");
+        Assert.Contains("ScoreP1: FALSE", screen);
+        Assert.Contains("PlaceP1: 4th", screen);
+        Assert.Equal(0, ExperienceController.Instance.NumberOfPlayer1Fails);
+    }
+
+    [Fact]
+    public void PauseStopsTimeAndOffersSoundTutorialResumeRetryAndHome()
+    {
+        Play play = new Play();
+        play.Enter(Discipline.Sprint);
+        string screen = play.Run("wait 7\nclick UICompetition.ButtonPause\nshow");
+        Assert.Equal(0f, Time.timeScale);
+        Assert.Contains("PauseSound: [sound on]", screen);
+        string timer = System.Text.RegularExpressions.Regex.Match(screen, @"Timer: \S+").Value;
+        screen = play.Run("wait 1\nclick UIPause.ButtonAudio\nclick UIPause.ButtonTutorial\nshow");
+        Assert.Contains(timer, screen);
+        Assert.Contains("PauseSound: [sound off]", screen);
+        Assert.False(Prefs.GetBool("AudioSound"));
+        Assert.Contains("PauseTutorialSprint: [tutorial Sprint]", screen);
+        screen = play.Run("click UIPause.ButtonCloseTutorial\nclick UIPause.ButtonClose\nwait 1\nshow");
+        Assert.Equal(1f, Time.timeScale);
+        Assert.DoesNotContain("PauseSound", screen);
+        Assert.DoesNotContain(timer, screen);
+        play.Run("key Escape");
+        Assert.Equal(0f, Time.timeScale);
+        play.Run("key Escape");
+        Assert.Equal(1f, Time.timeScale);
+        screen = play.Run("click UICompetition.ButtonPause\nclick UIPause.ButtonHome\nwait 1\nshow");
+        Assert.Contains("scenes: MainMenu", screen);
+        Assert.Equal(1f, Time.timeScale);
+    }
+
+    [Fact]
+    public void TheJaguarRunsAcrossEverySeventhSprintFromTheFirstMastery()
+    {
+        Play play = new Play();
+        Prefs.SetMasteryLevel(Discipline.Sprint, 1);
+        Prefs.SetInt("JaguarOccurenceNumber", 5);
+        play.Enter(Discipline.Sprint);
+        Assert.DoesNotContain("Jaguar(Clone)", play.Run("wait 13\nshow"));
+        play.Run("click UICompetition.ButtonPause\nclick UIPause.ButtonRetry\nwait 0.1");
+        play.WaitUntil(() => play.Show().Contains("Jaguar(Clone): [jaguar]"), 13);
+        Assert.Contains("Jaguar(Clone): [jaguar]", play.Show());
+        Assert.Equal(0, Prefs.GetInt("JaguarOccurenceNumber"));
+    }
+
+    [Fact]
+    public void EqualTimesRankTheNewerEntryAheadAndExperienceCarriesOverALevel()
+    {
+        Play play = new Play();
+        GameState.Is2PlayerGame = false;
+        Track track = new Track();
+        track.GameOverDataStorage = new GameOverData(Discipline.Sprint);
+        Assert.Equal(3, track.Add(10f, 11f, 12f));
+        Assert.Equal(1, track.GameOverDataStorage.Player1Position);
+
+        ExperienceController.Instance.AddExperience(30);
+        Assert.Equal(2, Prefs.GetInt("Level"));
+        Assert.Equal(5, Prefs.GetInt("CurrentExp"));
+    }
+
+    [Fact]
+    public void BonusesPayByTheEventsMasteryLevel()
+    {
+        Play play = new Play();
+        GameState.Is2PlayerGame = false;
+        GameState.CurrentDiscipline = Discipline.Sprint;
+        Prefs.SetMasteryLevel(Discipline.Sprint, 1);
+        GameOverData data = new GameOverData(Discipline.Sprint);
+        data.CharactersResultDataSet.Add(new CharacterResultData(new List<float> { 10f }, 0, 0, 0));
+        BonusController.Instance.CheckBonuses(data, true, false, false, false, false);
+        BonusController.Instance.GiveExpForRemainingBonuses();
+        Assert.Equal(12 + 6, Prefs.GetInt("CurrentExp"));
+    }
+
+    /// <summary>The track's ranking on its own: three rivals' times, then player 1's.</summary>
+    private class Track : CompetitionControllerTrack
+    {
+        public int Add(params float[] times)
+        {
+            foreach (float t in times)
+            {
+                AddGhostResult(new List<float> { t }, 0, 0, 0);
+            }
+            typeof(CompetitionControllerTrack).GetField("p1Time", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(this, 11f);
+            AddPlayerResult(false);
+            return GameOverDataStorage.CharactersResultDataSet.Count - 1;
+        }
+    }
+}
