@@ -11,5 +11,13 @@ public static class Scenes
         SceneManager.RegisterScene(0, "MainMenu", MainMenuScene.Build);
         SceneManager.RegisterScene(1, "Overlay", OverlayScene.Build);
         SceneManager.RegisterScene(2, "Sprint", SprintScene.Build);
+        SceneManager.RegisterScene(3, "Hurdles", HurdlesScene.Build);
+        SceneManager.RegisterScene(4, "Swimming", SwimmingScene.Build);
+        SceneManager.RegisterScene(5, "Javelin", JavelinScene.Build);
+        SceneManager.RegisterScene(6, "LongJump", LongJumpScene.Build);
+        SceneManager.RegisterScene(7, "Weightlifting", WeightliftingScene.Build);
+        SceneManager.RegisterScene(8, "Rowing", RowingScene.Build);
+        SceneManager.RegisterScene(9, "MiddleDistanceRunning", MiddleDistanceScene.Build);
+        SceneManager.RegisterScene(10, "PoleVault", PoleVaultScene.Build);
     }
 }

@@ -32,12 +32,7 @@ public static class MainMenuScene
         Kit.Button("QuitBack", quit.transform, menu.quitPopUp, "ButtonBack");
         menu.playersMenu = new GameObject[] { BuildMenuPlayer(canvas, false), BuildMenuPlayer(canvas, true) };
 
-        GameObject levelBar = Kit.Ui("LevelBar", canvas, 0, 320);
-        levelBar.AddComponent<Animator>();
-        UILevelBar bar = levelBar.AddComponent<UILevelBar>();
-        bar.barFill = Kit.Image("LevelBarFill", levelBar.transform, "level bar fill");
-        bar.levelText = Kit.Text("LevelText", levelBar.transform);
-        bar.experienceText = Kit.Text("ExperienceText", levelBar.transform);
+        Parts.LevelBar(canvas);
 
         BuildLocker(canvas);
         BuildLittleMen(canvas);
@@ -64,6 +59,9 @@ public static class MainMenuScene
         persistent.AddComponent<DontDestroyOnLoad>();
         EasterEggsController eggs = Kit.Obj("EasterEggsController", persistent.transform).AddComponent<EasterEggsController>();
         eggs.Jaguar = EggPrefab("Jaguar", "jaguar");
+        eggs.NakedMan = EggPrefab("NakedMan", "naked man");
+        eggs.Shark = EggPrefab("Shark", "shark");
+        eggs.Parrot = EggPrefab("Parrot", "parrot");
         Kit.Obj("AdsController").AddComponent<AdsController>();
         Kit.Obj("AdsHeyzap").AddComponent<AdsHeyzap>();
         Kit.Obj("AdsTapdaqOnBootup").AddComponent<AdsTapdaqOnBootup>();

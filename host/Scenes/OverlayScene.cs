@@ -24,13 +24,7 @@ public static class OverlayScene
         Kit.Button("ShareScore", screen.transform, ui, "ButtonShare");
         Kit.Button("RemoveAdsOffer", screen.transform, ui, "ButtonRemoveAds");
 
-        GameObject levelBar = Kit.Ui("LevelBar", canvas, 0, 320);
-        levelBar.AddComponent<Animator>();
-        UILevelBar bar = levelBar.AddComponent<UILevelBar>();
-        bar.barFill = Kit.Image("LevelBarFill", levelBar.transform, "level bar fill");
-        bar.levelText = Kit.Text("LevelText", levelBar.transform);
-        bar.experienceText = Kit.Text("ExperienceText", levelBar.transform);
-        ui.expFlyingTarget = levelBar.transform;
+        ui.expFlyingTarget = Parts.LevelBar(canvas);
 
         ui.uiRate = Kit.Ui("Rate", canvas, 0, 0, false).AddComponent<UIRate>();
         ui.uiRate.uiGameOver = ui;

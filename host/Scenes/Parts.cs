@@ -113,11 +113,31 @@ public static class Parts
         Kit.Set(info, "GrayScaleMaterial", gray);
     }
 
+    /// <summary>The level bar (level, experience and its fill) at the top of the screen.</summary>
+    public static Transform LevelBar(Transform canvas)
+    {
+        GameObject levelBar = Kit.Ui("LevelBar", canvas, 0, 320);
+        levelBar.AddComponent<Animator>();
+        UILevelBar bar = levelBar.AddComponent<UILevelBar>();
+        bar.barFill = Kit.Image("LevelBarFill", levelBar.transform, "level bar fill");
+        bar.levelText = Kit.Text("LevelText", levelBar.transform);
+        bar.experienceText = Kit.Text("ExperienceText", levelBar.transform);
+        return levelBar.transform;
+    }
+
     /// <summary>The rivals' behaviour per mastery tier, one data file per event.</summary>
     public static BehavioursHolderData Behaviours()
     {
         BehavioursHolderData data = ScriptableObject.CreateInstance<BehavioursHolderData>();
         data.Run100mTiers = Data.Load<List<Run100mTier>>("rivals-sprint.json");
+        data.Hurdles110mTiers = Data.Load<List<Hurdles110mTier>>("rivals-hurdles.json");
+        data.Swimming50mTiers = Data.Load<List<Swimming50mTier>>("rivals-swimming.json");
+        data.RowingTiers = Data.Load<List<RowingTier>>("rivals-rowing.json");
+        data.MiddleDistanceRunningTier = Data.Load<List<MiddleDistanceRunningTier>>("rivals-800m.json");
+        data.JavelinThrowTiers = Data.Load<List<TechnicalTier>>("rivals-javelin.json");
+        data.LongJumpTiers = Data.Load<List<TechnicalTier>>("rivals-longjump.json");
+        data.PoleVaultTiers = Data.Load<List<TechnicalTier>>("rivals-polevault.json");
+        data.WeightliftingTiers = Data.Load<List<TechnicalTier>>("rivals-weightlifting.json");
         return data;
     }
 }

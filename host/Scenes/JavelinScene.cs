@@ -1,0 +1,9 @@
+// Scene 5: the javelin.
+using UnityEngine;
+
+public static class JavelinScene
+{
+    public static void Build()
+    {
+    }
+}

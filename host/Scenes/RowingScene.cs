@@ -1,0 +1,9 @@
+// Scene 8: the rowing.
+using UnityEngine;
+
+public static class RowingScene
+{
+    public static void Build()
+    {
+    }
+}

@@ -1,0 +1,9 @@
+// Scene 7: the weightlifting.
+using UnityEngine;
+
+public static class WeightliftingScene
+{
+    public static void Build()
+    {
+    }
+}
