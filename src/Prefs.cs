@@ -72,9 +72,13 @@ public static class Prefs
         return GetInt(GamesPlayedPrefix + discipline);
     }
 
+    /// <summary>
+    /// Counts a game of the event and one more in "GamesPlayed", all events together.
+    /// </summary>
     public static void AddGamesPlayed(Discipline discipline)
     {
         AddInt(GamesPlayedPrefix + discipline, 1);
+        AddInt("GamesPlayed", 1);
     }
 
     public static bool IsDisciplineUnlocked(Discipline discipline)

@@ -35,7 +35,7 @@ public class Tapdaq
             return;
         }
         ready = false;
-        Debug.Log("Tapdaq: showing an interstitial");
+        System.Console.WriteLine("Ad: an interstitial plays");
         didCloseInterstitial?.Invoke();
         // The next interstitial loads and is reported on a later frame.
         Announce();

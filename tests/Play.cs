@@ -1,6 +1,7 @@
 // Helper for the tests: a fresh game on a new save folder, played through the host's commands.
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -11,6 +12,7 @@ public sealed class Play
     public readonly string SaveDir;
     private readonly StringWriter screen = new StringWriter();
     private Game game;
+    private int consumed;
 
     public Play(int seed = 1, string saveDir = null)
     {
@@ -18,23 +20,54 @@ public sealed class Play
         Start(seed);
     }
 
+    /// <summary>A new run of the game: static state back to its start, then scene 0.</summary>
     public void Start(int seed = 1)
     {
+        ResetStatics();
         GameState.Is2PlayerGame = true;
         GameState.SkipTapToStart = false;
         GameState.GoToDiscipline = false;
+        Console.SetOut(screen);
         game = Game.Start(SaveDir, seed, screen);
     }
 
-    /// <summary>Runs the commands, one a line, and returns what `show` printed meanwhile.</summary>
+    /// <summary>
+    /// Static fields of the game and its plugins keep their values within one process, where a
+    /// phone would start the game anew: they go back to their defaults (the engine resets itself).
+    /// </summary>
+    private static void ResetStatics()
+    {
+        foreach (Type t in typeof(Prefs).Assembly.GetTypes())
+        {
+            string ns = t.Namespace ?? "";
+            if (ns.StartsWith("UnityEngine") || ns == "TMPro" || t.IsGenericTypeDefinition)
+            {
+                continue;
+            }
+            foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+            {
+                if (!f.IsLiteral && !f.IsInitOnly)
+                {
+                    f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+                }
+            }
+        }
+    }
+
+    /// <summary>
+    /// Runs the commands, one a line, and returns what the game printed since the last Run: the
+    /// screens `show` printed and the stand-ins' messages (addresses opened, ads, leaderboards).
+    /// </summary>
     public string Run(string commands)
     {
-        screen.GetStringBuilder().Clear();
         foreach (string line in commands.Split('\n'))
         {
             game.Execute(line);
         }
-        return screen.ToString();
+        string all = screen.ToString();
+        string printed = all.Substring(consumed);
+        consumed = all.Length;
+        return printed;
     }
 
     public string Show()

@@ -38,7 +38,7 @@ namespace Heyzap
                 return;
             }
             available = false;
-            Debug.Log("Heyzap: showing a rewarded video");
+            System.Console.WriteLine("Ad: a rewarded video plays");
             Tell("show");
             Tell("incentivized_result_complete");
             Tell("hide");

@@ -38,7 +38,7 @@ namespace Heyzap
                 return;
             }
             available = false;
-            Debug.Log("Heyzap: showing an interstitial");
+            System.Console.WriteLine("Ad: an interstitial plays");
             Tell("show");
             Tell("hide");
         }
