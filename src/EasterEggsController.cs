@@ -96,6 +96,9 @@ public class EasterEggsController : MonoBehaviour
             case Discipline.LongJump:
                 easterEggsList.Add(LongJumpFailEasterEgg);
                 break;
+            case Discipline.MiddleDistanceRunning:
+                easterEggsList.Add(JaguarEasterEgg);
+                break;
             default:
                 break;
         }

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Every 7th sprint run, a jaguar spawns after a random 2-12 s delay and crosses the screen.
+/// Every 7th sprint or 800 m run, a jaguar spawns after a random 2-12 s delay and crosses the screen.
 /// </summary>
 public class JaguarEasterEgg : BaseEasterEgg
 {

@@ -188,11 +188,9 @@ public class ResultHolder : MonoBehaviour
                         procesResult[i] = result; 
                         lastResult = result;
                     }
-                    else
+                    else if (lastResult < Mathf.Round(maxResult))
                     {
-                        // This re-rolls until it beats the previous lift. If the previous lift
-                        // already equals the rounded maxResult, no higher value can be drawn and
-                        // the loop never ends.
+                        // This re-rolls until it beats the previous lift.
                         do
                         {
                             result = Mathf.Round(maxResult - maxResult * ((1 - Random.value) / 10));

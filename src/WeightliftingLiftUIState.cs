@@ -26,8 +26,7 @@ public class WeightliftingLiftUIState : MonoBehaviour, IState
         canLift = false;
         competitionController = CompetitionControllerWeightlifting.Instance;
         phaseTimer = competitionController.LiftPhaseDuration;
-        // This adds a new PointerDown listener every time the state is entered, so Lift can run
-        // more than once per press after several attempts.
+        // This adds a new PointerDown listener every time the state is entered; OnExit removes it.
         uiController.CreateEventOnPointerDownForElement(uiController.LiftButton.gameObject, Lift);
         uiController.VerticalLiftSliderController.transform.parent.gameObject.SetActive(true);
         uiController.PlayPanel.SetActive(false);
@@ -62,6 +61,7 @@ public class WeightliftingLiftUIState : MonoBehaviour, IState
     public void OnExit()
     {
         uiController.LiftButton.gameObject.SetActive(false);
+        uiController.LiftButton.GetComponent<EventTrigger>().triggers.Clear();
         uiController.VerticalLiftSliderController.transform.parent.gameObject.SetActive(false);
     }
 

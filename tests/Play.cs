@@ -91,6 +91,20 @@ public sealed class Play
         return Run("wait 2\nshow");
     }
 
+    /// <summary>
+    /// Collects the mastery medal and every bonus card on the results screen, after which its
+    /// buttons come up; returns what was printed, ending with the screen then.
+    /// </summary>
+    public string Collect()
+    {
+        string printed = Run("click Mastery\nwait 1.5");
+        for (int i = 0; i < 12 && !Engine.ActiveObjects().Exists(go => go.name == "Buttons"); i++)
+        {
+            printed += Run("click Bonus(Clone)\nwait 1.5");
+        }
+        return printed + Run("wait 1\nshow");
+    }
+
     /// <summary>From the mode panel to the events panel, for one or two players.</summary>
     public void Menu(bool twoPlayers)
     {

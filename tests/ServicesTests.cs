@@ -13,7 +13,7 @@ public class ServicesTests
         play.Run("wait 6.1");
         play.Tap(60);
         play.Results();
-        return play.Run("click Mastery\nwait 1.5\nrepeat 6 click Bonus(Clone); wait 1.5\nwait 3\nshow");
+        return play.Collect();
     }
 
     private static Play LevelTwo()

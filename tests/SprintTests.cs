@@ -21,7 +21,7 @@ public class SprintTests
         Assert.Matches(@"ScoreP1: 1\d\.\d{3}s", screen);
         Assert.Equal(1, Prefs.GetMasteryLevel(Discipline.Sprint));
         Assert.Contains("MasteryText: NEW MASTERY MEDAL!", screen);
-        screen = play.Run("click Mastery\nwait 1.5\nrepeat 3 click Bonus(Clone); wait 1.5\nwait 3\nshow");
+        screen = play.Collect();
         Assert.Contains("BonusText: FIRST PLACE! | +10 XP", screen);
         Assert.Contains("BonusText: FIRST 100 M! | +10 XP", screen);
         Assert.Contains("BonusText: NEW BEST! | +5 XP", screen);
@@ -40,12 +40,14 @@ public class SprintTests
         play.Enter(Discipline.Sprint);
         Finish(play, 60, 0.08f);
         float best = Prefs.GetBest(Discipline.Sprint);
+        play.Collect();
         play.Run("click UIGameOver.ButtonRetry\nwait 0.1");
         string screen = Finish(play, 60, 0.15f);
         Assert.Equal(best, Prefs.GetBest(Discipline.Sprint));
         Assert.Contains("Best: " + best.ToString("N3") + "s", screen);
         Assert.DoesNotContain("PlaceP1: 1st", screen);
         Assert.Equal(1, Prefs.GetMasteryLevel(Discipline.Sprint));
+        play.Collect();
         play.Run("key Escape\nwait 0.1");
         Assert.False(GameOver.Instance.IsGameOver);
         Finish(play, 80, 0.05f);

@@ -18,11 +18,17 @@ public static class OverlayScene
         ui.panelGameOverAnim = screen.AddComponent<Animator>();
         BuildResults(ui, screen.transform);
         BuildBonuses(ui, canvas);
-        Kit.Button("Home", screen.transform, ui, "ButtonHome");
-        Kit.Button("Retry", screen.transform, ui, "ButtonRetry");
-        Kit.Button("Leaderboard", screen.transform, ui, "ButtonLeaderboard");
-        Kit.Button("ShareScore", screen.transform, ui, "ButtonShare");
-        Kit.Button("RemoveAdsOffer", screen.transform, ui, "ButtonRemoveAds");
+        // The buttons come with the panel's ShowButtons clip and go with HideButtons.
+        Transform buttons = Kit.Ui("Buttons", screen.transform).transform;
+        Kit.Button("Home", buttons, ui, "ButtonHome");
+        Kit.Button("Retry", buttons, ui, "ButtonRetry");
+        Kit.Button("Leaderboard", buttons, ui, "ButtonLeaderboard");
+        Kit.Button("ShareScore", buttons, ui, "ButtonShare");
+        Kit.Button("RemoveAdsOffer", buttons, ui, "ButtonRemoveAds");
+        RuntimeAnimatorController panel = new RuntimeAnimatorController("game over panel");
+        panel.AddState("Top", 1f, true).Shows(buttons.gameObject, false).OnTrigger("ShowButtons", "Buttons");
+        panel.AddState("Buttons", 1f, true).Shows(buttons.gameObject, true).OnTrigger("HideButtons", "Top");
+        ui.panelGameOverAnim.runtimeAnimatorController = panel;
 
         ui.expFlyingTarget = Parts.LevelBar(canvas);
 

@@ -153,6 +153,14 @@ namespace UnityEngine
             stateTime = time;
             justEntered = true;
             entries++;
+            RuntimeAnimatorController.State state = FindState(stateName);
+            if (state != null)
+            {
+                foreach (KeyValuePair<GameObject, bool> shown in state.shows)
+                {
+                    shown.Key.SetActive(shown.Value);
+                }
+            }
         }
 
         /// <summary>

@@ -115,6 +115,12 @@ namespace UnityEngine
                 }
                 return ownTransform;
             }
+            if (type.IsAbstract)
+            {
+                // As Unity: a warning, and no component.
+                Debug.LogWarning("Can't add script behaviour " + type.Name + ". The script class can't be abstract!");
+                return null;
+            }
             Component c = (Component)Activator.CreateInstance(type);
             c.Attach(this);
             components.Add(c);

@@ -1,6 +1,7 @@
 // Stand-in for Unity's UnityEngine.RuntimeAnimatorController (the engine is not rebuilt here): an
 // animator controller asset; here a blank placeholder with a name, to which a scene may add the data
-// of the clips a job needs (states, their lengths, animation events and transitions).
+// of the clips a job needs (states, their lengths, animation events, objects they switch on or off,
+// and transitions).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -53,6 +54,7 @@ namespace UnityEngine
             internal readonly List<Transition> triggers = new List<Transition>();
             internal readonly List<Transition> bools = new List<Transition>();
             internal string atEnd;
+            internal readonly List<KeyValuePair<GameObject, bool>> shows = new List<KeyValuePair<GameObject, bool>>();
 
             internal State(string name, float length, bool loop)
             {
@@ -85,6 +87,13 @@ namespace UnityEngine
             public State AtEnd(string next)
             {
                 atEnd = next;
+                return this;
+            }
+
+            /// <summary>A clip that switches an object on or off, as it enters the state.</summary>
+            public State Shows(GameObject target, bool active)
+            {
+                shows.Add(new KeyValuePair<GameObject, bool>(target, active));
                 return this;
             }
         }
