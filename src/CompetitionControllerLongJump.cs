@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using MovementEffects;
 
 /// <summary>
@@ -34,7 +35,8 @@ public class CompetitionControllerLongJump : CompetitionControllerTrack {
 		yield return Timing.WaitForSeconds(1f);
 		AudioController.Instance.PlayWhistleStart();
 		CanRun = true;
-		bgController.SetBestMarks(p1.transform.parent.GetComponent<BasePlayerController>().result, p2.transform.parent.GetComponent<BasePlayerController>().result);
+		bgController.SetBestMarks(resultHolder.CompetitionProcessData[resultHolder.Player1Position].Results.Max(),
+			GameState.Is2PlayerGame ? resultHolder.CompetitionProcessData[resultHolder.Player2Position].Results.Max() : 0f);
 	}
 
 	override public void PlayerCompletedAttempt(bool isPlayer2) {

@@ -63,12 +63,12 @@ public class InputJavelinWebgl : MonoBehaviour {
             playerControllerP1.OnButtonClicked(false);
         }    
         if (Input.GetKeyDown(KeyCode.Space)) {
-            playerControllerP1.GetComponentInChildren<PlayerControllerPoleVault>().JumpButtonPressed();
+            playerControllerP1.GetComponentInChildren<PlayerControllerJavelinThrow>().ThrowButtonPressed();
         }
         // Releasing space re-arms firstInputP1, so the next on-screen arrow press is accepted
         // without an alternation check.
         if (Input.GetKeyUp(KeyCode.Space)) {
-            playerControllerP1.GetComponentInChildren<PlayerControllerPoleVault>().JumpButtonReleased();
+            playerControllerP1.GetComponentInChildren<PlayerControllerJavelinThrow>().ThrowButtonReleased();
             firstInputP1 = true;
 
         }
@@ -86,10 +86,10 @@ public class InputJavelinWebgl : MonoBehaviour {
             playerControllerP2.OnButtonClicked(false);
         }
         if (Input.GetKeyDown(KeyCode.Space)) {
-            playerControllerP2.GetComponentInChildren<PlayerControllerPoleVault>().JumpButtonPressed();
+            playerControllerP2.GetComponentInChildren<PlayerControllerJavelinThrow>().ThrowButtonPressed();
         }
         if (Input.GetKeyUp(KeyCode.Space)) {
-            playerControllerP2.GetComponentInChildren<PlayerControllerPoleVault>().JumpButtonReleased();
+            playerControllerP2.GetComponentInChildren<PlayerControllerJavelinThrow>().ThrowButtonReleased();
             firstInputP2 = true;
         }
         if (punishTimerP2 > 0) {

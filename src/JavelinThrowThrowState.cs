@@ -2,7 +2,8 @@ using UnityEngine;
 using MovementEffects;
 
 /// <summary>
-/// Throw animation plays; the player is not moved here, but crossing the line still gives a foul.
+/// Throw animation plays; the player follows through at the current speed until the clip stops
+/// the run, and crossing the line still gives a foul.
 /// </summary>
 public class JavelinThrowThrowState : BasePlayerState
 {
@@ -24,6 +25,7 @@ public class JavelinThrowThrowState : BasePlayerState
 
     public override void UpdateState()
     {
+        player.transform.position += Vector3.right * player.currentSpeedFactor * Time.deltaTime;
         if (player.transform.position.x > player.meta.transform.position.x)
         {
             CompetitionControllerTrack.Instance.HasFailed = true;

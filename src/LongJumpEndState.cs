@@ -43,10 +43,11 @@ public class LongJumpEndState : BaseEndState
             // A result of -1 marks a foul.
             playerController.result = -1;
 		    longJumpCompetitionController.CallFoul();
-		    // Below the stored occurrence count the normal fall plays; at or above it the easter
-		    // egg replaces it.
-		    if (Prefs.GetInt("LongJumpFailOccurenceNumber") < EasterEggsController.Instance.LongJumpFailEasterEgg.OccurenceRate)
+		    // Each foul at take-off counts: the normal fall plays until the count is one short of
+		    // the occurrence rate, then the easter egg replaces it (and counts the last one itself).
+		    if (Prefs.GetInt("LongJumpFailOccurenceNumber") < EasterEggsController.Instance.LongJumpFailEasterEgg.OccurenceRate - 1)
 		    {
+		        Prefs.AddInt("LongJumpFailOccurenceNumber", 1);
 		        player.animator.SetTrigger("Fail");
 		        SlowDown(player.playerSpeed, 0, 0.75f);
 		    }

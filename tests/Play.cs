@@ -23,6 +23,7 @@ public sealed class Play
     /// <summary>A new run of the game: static state back to its start, then scene 0.</summary>
     public void Start(int seed = 1)
     {
+        Engine.Reset();
         ResetStatics();
         GameState.Is2PlayerGame = true;
         GameState.SkipTapToStart = false;

@@ -1,9 +1,194 @@
-// Scene 5: the javelin.
+// Scene 5: the javelin. The run-up goes along x from 0 to the foul line (meta) at x = 10; the ground
+// is at y = -0.6. Distances count from the line at 2.8444 units per 10 m (the code's scale), and
+// inGameMeter follows that scale, so the javelin flies under real gravity.
+using System.Collections.Generic;
+using TMPro;
 using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
 
 public static class JavelinScene
 {
+    private const float Unit = 0.28444f;
+    private const float Ground = -0.6f;
+
     public static void Build()
     {
+        GameObject root = Kit.Obj("CompetitionController");
+        CompetitionControllerJavelinThrow competition = root.AddComponent<CompetitionControllerJavelinThrow>();
+        competition.isTechnical = true;
+        competition.inGameMeter = Unit;
+        competition.meta = Kit.Obj("FoulLine").transform;
+        competition.meta.position = new Vector3(10f, Ground, 0f);
+        competition.groundLevel = Kit.Obj("GroundLevel").transform;
+        competition.groundLevel.position = new Vector3(0f, Ground, 0f);
+
+        Transform hand1, hand2;
+        PlayerControllerJavelinThrow p1 = Thrower("Player1", false, competition.meta, out hand1);
+        PlayerControllerJavelinThrow p2 = Thrower("Player2", true, competition.meta, out hand2);
+        Kit.Set(competition, "p1", p1.animator);
+        Kit.Set(competition, "p2", p2.animator);
+
+        JavelinController javelin = Kit.Obj("Javelin").AddComponent<JavelinController>();
+        javelin.gameObject.AddComponent<SpriteRenderer>().sprite = Kit.Sprite("javelin");
+        javelin.playerP1 = p1;
+        javelin.playerP2 = p2;
+        javelin.handP1 = hand1;
+        javelin.handP2 = hand2;
+        javelin.transform.position = javelin.handP1.position;
+        foreach (PlayerControllerJavelinThrow p in new[] { p1, p2 })
+        {
+            p.javelinController = javelin;
+            Kit.Set(p.animator.GetComponent<JavelinThrowAnimator>(), "javelinController", javelin);
+        }
+
+        Transform canvas = Parts.Canvas("Canvas");
+        competition.JudgeText = Kit.Text("Judge", canvas);
+        GameObject judge = Kit.Obj("LineJudge");
+        judge.transform.position = new Vector3(10.5f, Ground, 0f);
+        judge.AddComponent<SpriteRenderer>().sprite = Kit.Sprite("line judge");
+        competition.JudgeAnimatorController = judge.AddComponent<Animator>();
+
+        UIJavelinThrow ui = Kit.Ui("ThrowUI", canvas).AddComponent<UIJavelinThrow>();
+        competition.ui = ui;
+        Kit.Button("PauseButton", canvas, ui, "ButtonPause");
+        ui.PanelPlayer1 = Panel(ui, "P1", p1, competition, out ui.PanelPlayer1Anim, out ui.speedometerFillP1, out ui.distanceP1);
+        ui.PanelPlayer2 = Panel(ui, "P2", p2, competition, out ui.PanelPlayer2Anim, out ui.speedometerFillP2, out ui.distanceP2);
+        Kit.Set(ui, "graphController", Graph(canvas));
+        Kit.Set(ui, "results", OverlayScene.ResultsTable(canvas));
+        ui.TapToContinue = Kit.Button("TapToContinue", canvas, ui, "ButtonTapForNextAttempt").gameObject;
+        ui.TapToContinue.GetComponent<Image>().sprite = Kit.Sprite("tap to continue");
+        Parts.AttemptInfo(canvas);
+
+        InputJavelinWebgl keys = Kit.Obj("InputWebgl").AddComponent<InputJavelinWebgl>();
+        Kit.Set(keys, "playerControllerP1", p1);
+        Kit.Set(keys, "playerControllerP2", p2);
+
+        CameraController camera = Parts.Camera<JavelinCameraTargetBehaviour>(competition, p1, p2, true);
+        // The PID's output is a step per frame: a fraction of the gap, so that it settles.
+        camera.pid = new PID { pFactor = 0.1f };
+        Kit.Set(camera.cameraTarget.GetComponent<JavelinCameraTargetBehaviour>(), "javelin", javelin.transform);
+        javelin.cameraMan = camera;
+        // Where the target frames the javelin in hand (half a unit ahead, a quarter of the view's
+        // half width more), so the camera starts following at once.
+        float startX = javelin.transform.position.x + 0.5f + camera.myCamera.orthographicSize * Screen.height / Screen.width / 4f;
+        camera.transform.position = new Vector3(startX, 0f, 0f);
+        camera.cameraTarget.position = camera.transform.position;
+
+        Background(javelin, competition.meta.position.x);
+        Paralax(camera.gameObject, javelin);
+    }
+
+    /// <summary>
+    /// An athlete with the clips the throw needs: "Prepare" raises the javelin, "Throw" lets it go
+    /// and then stops the run.
+    /// </summary>
+    private static PlayerControllerJavelinThrow Thrower(string name, bool isPlayer2, Transform meta, out Transform hand)
+    {
+        RuntimeAnimatorController clips = new RuntimeAnimatorController("javelin thrower");
+        clips.AddState("Idle", 1f, true);
+        clips.AddState("Prepare", 0.4f).Event(0.1f, "PrepareJavelin");
+        clips.AddState("Throw", 1f).Event(0.2f, "ThrowJavelin").Event(0.6f, "stopRun");
+        clips.AnyStateOnTrigger("Prepare", "Prepare");
+        clips.AnyStateOnTrigger("Throw", "Throw");
+        PlayerControllerJavelinThrow player = Parts.Athlete<PlayerControllerJavelinThrow, JavelinThrowAnimator>(name, isPlayer2, meta, clips);
+        player.transform.position = new Vector3(0f, Ground, 0f);
+        player.accelerationFactor = 0.2f;
+        player.dragFactor = 1f;
+        player.breakingtime = 2f;
+        player.throwMultiplier = 4f;
+        hand = Kit.Obj("Hand" + (isPlayer2 ? "P2" : "P1"), player.animator.transform).transform;
+        hand.localPosition = new Vector3(0.1f, 0.6f, 0f);
+        return player;
+    }
+
+    /// <summary>
+    /// A player's panel: speed, distance, the two tap areas and the throw button (held to raise
+    /// the angle, released to throw). Only the thrower's panel is active, so both panels' buttons
+    /// have the same names, as the same places on the screen.
+    /// </summary>
+    private static GameObject Panel(UIJavelinThrow ui, string player, PlayerControllerJavelinThrow thrower, CompetitionControllerTrack competition, out Animator anim, out Image speed, out TextMeshProUGUI distance)
+    {
+        GameObject panel = Kit.Ui("Panel" + player, ui.transform);
+        anim = panel.AddComponent<Animator>();
+        speed = Kit.Image("Speed" + player, panel.transform, "speedometer", -450, 250);
+        speed.fillAmount = 0.04f;
+        distance = Kit.Text("Distance" + player, panel.transform);
+        Parts.TapAreas(panel.transform, "", thrower, competition, -300);
+        GameObject throwButton = Kit.Image("Throw", panel.transform, "throw", 400, -200).gameObject;
+        Kit.Trigger(throwButton, EventTriggerType.PointerDown, thrower, "ThrowButtonPressed");
+        Kit.Trigger(throwButton, EventTriggerType.PointerUp, thrower, "ThrowButtonReleased");
+        return panel;
+    }
+
+    /// <summary>The angle gauge, hidden until the javelin is raised: one arrow picture per 15 degrees.</summary>
+    private static GradientDegreesController Graph(Transform canvas)
+    {
+        GameObject graph = Kit.Ui("AngleGraph", canvas, 300, 100, false);
+        GradientDegreesController gauge = graph.AddComponent<GradientDegreesController>();
+        Kit.Set(gauge, "backgroundImage", Kit.Image("AngleBackground", graph.transform, "angle gauge"));
+        Kit.Set(gauge, "baseImage", Kit.Image("AngleBase", graph.transform));
+        Image arrow = Kit.Image("AngleArrow", graph.transform);
+        Kit.Set(gauge, "arrowImage", arrow);
+        Kit.Set(gauge, "degreesText", Kit.Text("Degrees", graph.transform));
+        Kit.Set(gauge, "degreeSign", Kit.Image("DegreeSign", graph.transform));
+        List<Sprite> arrows = new List<Sprite>();
+        for (int i = 0; i < 7; i++)
+        {
+            arrows.Add(Kit.Sprite("angle " + (i * 15) + "-" + (i * 15 + 15)));
+        }
+        Kit.Set(gauge, "arrowSprites", arrows);
+        return gauge;
+    }
+
+    /// <summary>
+    /// The field beyond the line in three 15 m pieces with their distance marks; the one the
+    /// javelin has left behind is moved ahead and renumbered.
+    /// </summary>
+    private static void Background(JavelinController javelin, float line)
+    {
+        JavelinThrowBackgroundController field = Kit.Obj("Field").AddComponent<JavelinThrowBackgroundController>();
+        field.Banners = new List<Sprite> { Kit.Sprite("banner 1"), Kit.Sprite("banner 2"), Kit.Sprite("banner 3") };
+        field.Player1 = javelin.transform;
+        field.Player2 = javelin.transform;
+        field.BackgroundElements = new List<GameObject>();
+        for (int k = 0; k < 3; k++)
+        {
+            GameObject piece = Kit.Obj("FieldPiece" + (k + 1), field.transform);
+            piece.transform.position = new Vector3(line + (15 * k - 5) * Unit, 0f, 0f);
+            JavelinBackgroundElementData data = piece.AddComponent<JavelinBackgroundElementData>();
+            data.ElementWidth = 15 * Unit;
+            data.BannerHolders = Kit.Obj("Banners", piece.transform);
+            Kit.Obj("Banner", data.BannerHolders.transform).AddComponent<SpriteRenderer>();
+            data.DistanceTexts = new TextMeshPro[3];
+            for (int i = 0; i < 3; i++)
+            {
+                GameObject mark = Kit.Obj("Mark", piece.transform);
+                mark.transform.localPosition = new Vector3(5 * i * Unit, -0.8f, 0f);
+                int meters = 15 * k - 5 + 5 * i;
+                data.DistanceTexts[i] = mark.AddComponent<TextMeshPro>();
+                data.DistanceTexts[i].text = meters > 0 ? meters.ToString() : "";
+            }
+            field.BackgroundElements.Add(piece);
+        }
+    }
+
+    /// <summary>The stands, the crowd and the clouds, moving at their own rates behind the camera.</summary>
+    private static void Paralax(GameObject camera, JavelinController javelin)
+    {
+        JavelinParalaxEffectController paralax = Kit.Obj("Paralax").AddComponent<JavelinParalaxEffectController>();
+        Kit.Set(paralax, "competitionCamera", camera);
+        Kit.Set(paralax, "javelinController", javelin);
+        GameObject stands = Kit.Obj("Stands", paralax.transform);
+        for (int i = 0; i < 4; i++)
+        {
+            Kit.Obj("Stand" + (i + 1), stands.transform).transform.localPosition = new Vector3(1.846f * i, 0f, 0f);
+        }
+        Kit.Set(paralax, "stage1st", stands);
+        Kit.Set(paralax, "stage2nd", Kit.Obj("Crowd", paralax.transform));
+        Kit.Set(paralax, "stage3rd", Kit.Obj("Clouds", paralax.transform));
+        Kit.Set(paralax, "stage1stFactor", 0.004f);
+        Kit.Set(paralax, "stage2ndFactor", 0.002f);
+        Kit.Set(paralax, "stage3rdFactor", 0.01f);
     }
 }
