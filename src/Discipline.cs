@@ -1,6 +1,6 @@
 /// <summary>
-/// The events. The menu steps through 0..7 with wrap-around, so Sprint is first and
-/// MiddleDistanceRunning last of those; the names are used in saved keys, so they must not change.
+/// The events. The menu steps through 0..8 with wrap-around, so Sprint is first and
+/// PoleVault last of those; the names are used in saved keys, so they must not change.
 /// </summary>
 public enum Discipline
 {

@@ -92,7 +92,7 @@ public class UIMainMenu : MonoBehaviour {
 				HideQuit ();			
 			} 
 			else if (optionsPopUp.gameObject.activeSelf) {
-				optionsPopUp.ButtonClose();
+				ButtonCloseOptions();
 			} 
 			else if (activePanelIndex == 2) {
 				ShowSelectPlayer ();

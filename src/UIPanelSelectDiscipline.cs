@@ -106,9 +106,9 @@ public class UIPanelSelectDiscipline : MonoBehaviour {
 	public void ButtonNextDiscipline() {
 		Debug.Log ("ButtonNextDiscipline");
 		selectedDiscipline = selectedDiscipline + 1;
-		// The enum is treated as 0..7 and wraps to Sprint; this depends on the enum's declared
+		// The enum is treated as 0..8 and wraps to Sprint; this depends on the enum's declared
 		// order.
-		if (selectedDiscipline > (Discipline)7) {
+		if (selectedDiscipline > Discipline.PoleVault) {
 			selectedDiscipline = Discipline.Sprint;
 		}
 		ShowSelectedDiscipline ();
@@ -117,10 +117,9 @@ public class UIPanelSelectDiscipline : MonoBehaviour {
 	public void ButtonPrevDiscipline() {
 		Debug.Log ("ButtonPrevDiscipline");
 		selectedDiscipline = selectedDiscipline - 1;
-		// Going below zero wraps to MiddleDistanceRunning, so that member is assumed to be the
-		// last value, 7.
+		// Going below zero wraps to PoleVault, the last value the panel browses, 8.
 		if (selectedDiscipline < 0) {
-			selectedDiscipline = Discipline.MiddleDistanceRunning;
+			selectedDiscipline = Discipline.PoleVault;
 		}
 		ShowSelectedDiscipline ();
 	}
@@ -166,6 +165,11 @@ public class UIPanelSelectDiscipline : MonoBehaviour {
 				SceneManager.LoadScene (discData.sceneNumber);
 				break;
 			case Discipline.Rowing:				
+				SceneManager.LoadScene (discData.sceneNumber);
+				break;
+			case Discipline.PoleVault:
+				//reset technical competition data
+				ResultHolder.Instance.ResetTechnicalCompetition(selectedDiscipline);
 				SceneManager.LoadScene (discData.sceneNumber);
 				break;
 			default:

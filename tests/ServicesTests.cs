@@ -174,4 +174,20 @@ public class ServicesTests
         Assert.True(Prefs.GetBool("Rated"));
         Assert.Contains("scenes: MainMenu", screen);
     }
+
+    [Fact]
+    public void SignInComesAtStartUnlessCancelledAndTheOptionsLogOutAndIn()
+    {
+        Play play = new Play();
+        Assert.True(Social.localUser.authenticated);
+        Prefs.SetBest(Discipline.Sprint, 12f);
+        play.Run("click UIMainMenu.ButtonShowOptions\nclick SocialController.LogOut");
+        SocialController.Instance.UpdateLeaderbaord(Discipline.Sprint);
+        Assert.Contains("Leaderboards: no scores recorded", play.Run("click SocialController.LogIn\nclick UIOptionsPopUp.ButtonLeaderboards"));
+        SocialController.Instance.UpdateLeaderbaord(Discipline.Sprint);
+        Assert.Contains("Leaderboard <leaderboard-id-sprint>: 12000", play.Run("click UIOptionsPopUp.ButtonLeaderboards"));
+        Prefs.SetBool("CancelledLogin", true);
+        play.Start();
+        Assert.False(Social.localUser.authenticated);
+    }
 }

@@ -141,22 +141,7 @@ public static class LongJumpScene
     /// </summary>
     private static BackgroundController Background(PlayerControllerLongJump p1, PlayerControllerLongJump p2)
     {
-        BackgroundController track = Kit.Obj("Track").AddComponent<BackgroundController>();
-        track.Banners = new List<Sprite> { Kit.Sprite("banner 1"), Kit.Sprite("banner 2"), Kit.Sprite("banner 3") };
-        track.Player1 = p1.transform;
-        track.Player2 = p2.transform;
-        track.BackgroundElements = new List<GameObject>();
-        for (int k = 0; k < 3; k++)
-        {
-            GameObject piece = Kit.Obj("TrackPiece" + (k + 1), track.transform);
-            piece.transform.position = new Vector3(4f * (k - 1), 0f, 0f);
-            piece.AddComponent<SpriteRenderer>().sprite = Kit.Sprite("track");
-            BackgroundElementData data = piece.AddComponent<BackgroundElementData>();
-            data.ElementWidth = 4f;
-            data.BannerHolders = Kit.Obj("Banners", piece.transform);
-            Kit.Obj("Banner", data.BannerHolders.transform).AddComponent<SpriteRenderer>();
-            track.BackgroundElements.Add(piece);
-        }
+        BackgroundController track = Parts.Track(p1, p2);
         track.meter1posX = Line;
         track.pointsPerMeter = Unit;
         track.bestMarkP1 = BestMark("BestMarkP1", track.transform, "best mark P1");

@@ -38,6 +38,8 @@ public static class MainMenuScene
         BuildLittleMen(canvas);
     }
 
+    private static SocialController social;
+
     private static void BuildManagers()
     {
         ResourcesHolder resources = Kit.Obj("ResourcesHolder").AddComponent<ResourcesHolder>();
@@ -65,7 +67,7 @@ public static class MainMenuScene
         Kit.Obj("AdsController").AddComponent<AdsController>();
         Kit.Obj("AdsHeyzap").AddComponent<AdsHeyzap>();
         Kit.Obj("AdsTapdaqOnBootup").AddComponent<AdsTapdaqOnBootup>();
-        Kit.Obj("SocialController").AddComponent<SocialController>();
+        social = Kit.Obj("SocialController").AddComponent<SocialController>();
         Kit.Obj("IAPController").AddComponent<IAPController>();
         Kit.Obj("Share").AddComponent<Share>();
         GameObject loader = Kit.Ui("IAPLoader", persistent.transform);
@@ -87,9 +89,14 @@ public static class MainMenuScene
         GameObject panel = Kit.Ui("PanelSelectMode", menu.panels, 0, 0);
         UIPanelSelectMode mode = panel.AddComponent<UIPanelSelectMode>();
         mode.anim = panel.AddComponent<Animator>();
-        Kit.Button("TapToStart", panel.transform, mode, "ButtonTapToStart");
-        Kit.Button("OnePlayer", panel.transform, mode, "Button1Player");
-        Kit.Button("TwoPlayers", panel.transform, mode, "Button2Player");
+        // Tap to start plays the panel's Show clip.
+        RuntimeAnimatorController modeAnim = new RuntimeAnimatorController("panel select mode");
+        modeAnim.AddState("TapToStart", 1f, true).OnTrigger("Show", "Show");
+        modeAnim.AddState("Show", 0.5f);
+        mode.anim.runtimeAnimatorController = modeAnim;
+        Look(Kit.Button("TapToStart", panel.transform, mode, "ButtonTapToStart"), "tap to start");
+        Look(Kit.Button("OnePlayer", panel.transform, mode, "Button1Player"), "1 player");
+        Look(Kit.Button("TwoPlayers", panel.transform, mode, "Button2Player"), "2 players");
         return mode;
     }
 
@@ -141,14 +148,15 @@ public static class MainMenuScene
         events.lockedInfoText = Kit.Text("LockedInfoText", events.lockedInfo.transform);
         events.buttonInfo = Kit.Button("Info", panel.transform, events, "ButtonInfo").gameObject;
         events.buttonUnlocked = Kit.Ui("ButtonUnlocked", panel.transform);
-        events.playButton = Kit.Button("Play", events.buttonUnlocked.transform, events, "ButtonPlaySelectedDiscipline");
-        events.buttonLocked = Kit.Button("Padlock", panel.transform, events, "ButtonUnlockDiscipline").gameObject;
-        events.buttonUnlockAll = Kit.Button("UnlockAll", panel.transform, events, "ButtonUnlockAll").gameObject;
+        events.playButton = Look(Kit.Button("Play", events.buttonUnlocked.transform, events, "ButtonPlaySelectedDiscipline"), "play");
+        events.buttonLocked = Look(Kit.Button("Padlock", panel.transform, events, "ButtonUnlockDiscipline"), "padlock").gameObject;
+        events.buttonUnlockAll = Look(Kit.Button("UnlockAll", panel.transform, events, "ButtonUnlockAll"), "unlock all").gameObject;
         Kit.Button("DisciplineBack", panel.transform, events, "ButtonBack");
+        // The medals are part of an unlocked event's info (only an unlocked event sets them).
         events.masteryMedals = new Image[6];
         for (int i = 0; i < events.masteryMedals.Length; i++)
         {
-            events.masteryMedals[i] = Kit.Image("Medal" + (i + 1), panel.transform, "medal " + (i + 1));
+            events.masteryMedals[i] = Kit.Image("Medal" + (i + 1), events.unlockedInfo.transform, "medal " + (i + 1));
         }
         events.overlayMaterial = new Material("locked");
 
@@ -185,7 +193,7 @@ public static class MainMenuScene
         tutorial.tutMiddleDistanceRunning = Kit.Image("TutorialMiddleDistanceRunning", panel.transform, "tutorial 800 m").gameObject;
         tutorial.tutPoleVault = Kit.Image("TutorialPoleVault", panel.transform, "tutorial pole vault").gameObject;
         tutorial.tutPoleVault.SetActive(false);
-        tutorial.play = Kit.Button("TutorialPlay", panel.transform, tutorial, "ButtonPlay").gameObject;
+        tutorial.play = Look(Kit.Button("TutorialPlay", panel.transform, tutorial, "ButtonPlay"), "play").gameObject;
         Kit.Button("TutorialClose", panel.transform, tutorial, "ButtonClose");
         tutorial.bgRect = Kit.Ui("TutorialBackground", panel.transform).GetComponent<RectTransform>();
         tutorial.posPlay = new Vector2(0, 40);
@@ -204,10 +212,14 @@ public static class MainMenuScene
         options.notifImage = Kit.Button("NotificationsIcon", notifications.transform, options, "ButtonNotifications").GetComponent<Image>();
         options.achievementsOption = Kit.Button("Achievements", panel.transform, options, "ButtonAchievements").gameObject;
         Kit.Button("Leaderboards", panel.transform, options, "ButtonLeaderboards");
+        // Sign-in and sign-out call the Play Games controller that lives across scenes.
+        SocialController signIn = SocialController.Instance != null ? SocialController.Instance : social;
+        Kit.Button("LogIn", panel.transform, signIn, "LogIn");
+        Kit.Button("LogOut", panel.transform, signIn, "LogOut");
         options.iCloudLoadOption = Kit.Button("ICloudLoad", panel.transform, options, "ButtonICloudLoad").gameObject;
         options.privacyOption = Kit.Button("Privacy", panel.transform, options, "ButtonPrivacy").gameObject;
-        options.removeAdsOption = Kit.Button("RemoveAds", panel.transform, options, "ButtonShowRemoveAds").gameObject;
-        options.rateOption = Kit.Button("Rate", panel.transform, options, "ButtonRate").gameObject;
+        options.removeAdsOption = Look(Kit.Button("RemoveAds", panel.transform, options, "ButtonShowRemoveAds"), "remove ads").gameObject;
+        options.rateOption = Look(Kit.Button("Rate", panel.transform, options, "ButtonRate"), "rate").gameObject;
         Kit.Button("MoreGames", panel.transform, options, "ButtonMoreGames");
         Kit.Button("Like", panel.transform, options, "ButtonLike");
         Kit.Button("Restore", panel.transform, options, "ButtonRestorePurchases");
@@ -254,12 +266,20 @@ public static class MainMenuScene
         GameObject group = Kit.Ui("LittleMen", canvas, 0, -300);
         group.GetComponent<RectTransform>().sizeDelta = new Vector2(1280, 100);
         group.AddComponent<LittleMansGroupEasterEgg>();
+        // The men start active (the group's Start collects only active ones), waiting off the
+        // right edge where the sweep begins; each run places them and hides them at its end.
         for (int i = 1; i <= 6; i++)
         {
-            GameObject man = Kit.Image("LittleMan" + i, group.transform, "little man").gameObject;
+            GameObject man = Kit.Image("LittleMan" + i, group.transform, "little man", 1280).gameObject;
             man.AddComponent<Animator>();
             man.AddComponent<LittleManController>();
-            man.SetActive(false);
         }
+    }
+
+    /// <summary>The button's picture, so that the screen shows the button.</summary>
+    private static Button Look(Button button, string sprite)
+    {
+        button.GetComponent<Image>().sprite = Kit.Sprite(sprite);
+        return button;
     }
 }

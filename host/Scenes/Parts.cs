@@ -140,4 +140,26 @@ public static class Parts
         data.WeightliftingTiers = Data.Load<List<TechnicalTier>>("rivals-weightlifting.json");
         return data;
     }
+
+    /// <summary>The run-up in three 4-unit pieces with banners; the piece left behind is moved ahead.</summary>
+    public static BackgroundController Track(BasePlayerController p1, BasePlayerController p2)
+    {
+        BackgroundController track = Kit.Obj("Track").AddComponent<BackgroundController>();
+        track.Banners = new List<Sprite> { Kit.Sprite("banner 1"), Kit.Sprite("banner 2"), Kit.Sprite("banner 3") };
+        track.Player1 = p1.transform;
+        track.Player2 = p2.transform;
+        track.BackgroundElements = new List<GameObject>();
+        for (int k = 0; k < 3; k++)
+        {
+            GameObject piece = Kit.Obj("TrackPiece" + (k + 1), track.transform);
+            piece.transform.position = new Vector3(4f * (k - 1), 0f, 0f);
+            piece.AddComponent<SpriteRenderer>().sprite = Kit.Sprite("track");
+            BackgroundElementData data = piece.AddComponent<BackgroundElementData>();
+            data.ElementWidth = 4f;
+            data.BannerHolders = Kit.Obj("Banners", piece.transform);
+            Kit.Obj("Banner", data.BannerHolders.transform).AddComponent<SpriteRenderer>();
+            track.BackgroundElements.Add(piece);
+        }
+        return track;
+    }
 }
