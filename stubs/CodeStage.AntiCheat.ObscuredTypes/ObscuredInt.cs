@@ -19,10 +19,5 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         {
             return obscured.value;
         }
-
-        public override string ToString()
-        {
-            return value.ToString();
-        }
     }
 }

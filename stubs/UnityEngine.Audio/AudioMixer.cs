@@ -12,11 +12,6 @@ namespace UnityEngine.Audio
         {
         }
 
-        public AudioMixer(string name)
-        {
-            this.name = name;
-        }
-
         public bool SetFloat(string name, float value)
         {
             floats[name] = value;

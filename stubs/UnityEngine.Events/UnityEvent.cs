@@ -15,11 +15,6 @@ namespace UnityEngine.Events
             listeners.Add(call);
         }
 
-        public void RemoveListener(UnityAction call)
-        {
-            listeners.RemoveAll(l => l.Equals(call));
-        }
-
         public void Invoke()
         {
             InvokePersistent(null);

@@ -16,11 +16,6 @@ namespace UnityEngine.Events
             listeners.Add(call);
         }
 
-        public void RemoveListener(UnityAction<T0> call)
-        {
-            listeners.RemoveAll(l => l.Equals(call));
-        }
-
         public void Invoke(T0 arg0)
         {
             InvokePersistent(arg0);

@@ -1,5 +1,5 @@
 // Stand-in for Unity's UnityEngine.UI.Slider (the engine is not rebuilt here): a value kept between
-// minValue and maxValue.
+// 0 and maxValue.
 namespace UnityEngine.UI
 {
     public class Slider : Selectable
@@ -7,16 +7,6 @@ namespace UnityEngine.UI
         private float min;
         private float max = 1f;
         private float current;
-
-        public float minValue
-        {
-            get { return min; }
-            set
-            {
-                min = value;
-                this.value = current;
-            }
-        }
 
         public float maxValue
         {

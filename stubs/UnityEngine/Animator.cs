@@ -95,26 +95,9 @@ namespace UnityEngine
             SetFloat(NameOf(id), value);
         }
 
-        public float GetFloat(string name)
-        {
-            float value;
-            return floats.TryGetValue(name, out value) ? value : 0f;
-        }
-
-        public float GetFloat(int id)
-        {
-            return GetFloat(NameOf(id));
-        }
-
         public void SetInteger(string name, int value)
         {
             ints[name] = value;
-        }
-
-        public int GetInteger(string name)
-        {
-            int value;
-            return ints.TryGetValue(name, out value) ? value : 0;
         }
 
         /// <summary>

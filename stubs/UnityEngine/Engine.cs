@@ -45,7 +45,6 @@ namespace UnityEngine
         private sealed class SceneRequest
         {
             public int index;
-            public string name;
             public bool additive;
             public int readyFrame;
         }
@@ -458,23 +457,6 @@ namespace UnityEngine
             return list;
         }
 
-        /// <summary>The root objects of a loaded scene, in order.</summary>
-        public static List<GameObject> RootObjects(Scene scene)
-        {
-            List<GameObject> list = new List<GameObject>();
-            foreach (SceneRoots s in AllScenes(false))
-            {
-                if (s.scene.handle == scene.handle)
-                {
-                    foreach (Transform root in s.roots)
-                    {
-                        list.Add(root.gameObject);
-                    }
-                }
-            }
-            return list;
-        }
-
         /// <summary>Every active object of the loaded scenes, depth first in hierarchy order.</summary>
         public static List<GameObject> ActiveObjects()
         {
@@ -871,7 +853,6 @@ namespace UnityEngine
         {
             GameObject go = new GameObject(source.name);
             go.active = source.active;
-            go.tag = source.tag;
             map[source] = go;
             Transform from = source.transform;
             if (from is RectTransform rect)
@@ -1094,11 +1075,6 @@ namespace UnityEngine
                 }
             }
             invocations.RemoveAll(i => i.done);
-        }
-
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return invocations.Exists(i => !i.done && i.owner == owner && i.method == method);
         }
 
         private static void RunInvocations()

@@ -2,7 +2,6 @@
 // and their searches; the messages themselves are sent by Engine.
 using System;
 using System.Collections.Generic;
-using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
@@ -15,10 +14,6 @@ namespace UnityEngine
         internal SceneRoots home;
         private Transform ownTransform;
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         public GameObject(string name)
         {
             this.name = name;
@@ -26,14 +21,6 @@ namespace UnityEngine
             ownTransform.Attach(this);
             components.Add(ownTransform);
             Engine.Register(this);
-        }
-
-        public GameObject(string name, params Type[] types) : this(name)
-        {
-            foreach (Type t in types)
-            {
-                AddComponent(t);
-            }
         }
 
         public Transform transform
@@ -44,22 +31,6 @@ namespace UnityEngine
         public GameObject gameObject
         {
             get { return this; }
-        }
-
-        public string tag { get; set; } = "Untagged";
-
-        public bool CompareTag(string value)
-        {
-            return tag == value;
-        }
-
-        public Scene scene
-        {
-            get
-            {
-                SceneRoots roots = transform.root.gameObject.home;
-                return roots == null ? default(Scene) : roots.scene;
-            }
         }
 
         public bool activeSelf

@@ -6,10 +6,5 @@ namespace UnityEngine
         public Sprite()
         {
         }
-
-        public Sprite(string name)
-        {
-            this.name = name;
-        }
     }
 }
