@@ -551,6 +551,11 @@ public abstract class CompetitionControllerTrack : MonoBehaviour
             else
             {
                 GameOverDataStorage.Player1Position = SortResults();
+                // Player 2, already in the list, moves down one place when player 1 goes ahead.
+                if (GameState.Is2PlayerGame && GameOverDataStorage.Player2Position >= GameOverDataStorage.Player1Position)
+                {
+                    GameOverDataStorage.Player2Position++;
+                }
             }
         }
         else

@@ -129,7 +129,7 @@ public class SprintTests
     }
 
     [Fact]
-    public void EqualTimesRankTheNewerEntryAheadAndExperienceCarriesOverALevel()
+    public void EqualTimesRankTheNewerEntryAheadForRivalsAndPlayersAndExperienceCarriesOverALevel()
     {
         Play play = new Play();
         GameState.Is2PlayerGame = false;
@@ -137,6 +137,11 @@ public class SprintTests
         track.GameOverDataStorage = new GameOverData(Discipline.Sprint);
         Assert.Equal(3, track.Add(10f, 11f, 12f));
         Assert.Equal(1, track.GameOverDataStorage.Player1Position);
+        GameState.Is2PlayerGame = true;
+        track.GameOverDataStorage = new GameOverData(Discipline.Sprint);
+        track.AddAfterPlayer2(999f, 999f);
+        Assert.Equal(0, track.GameOverDataStorage.Player1Position);
+        Assert.Equal(1, track.GameOverDataStorage.Player2Position);
 
         ExperienceController.Instance.AddExperience(30);
         Assert.Equal(2, Prefs.GetInt("Level"));
@@ -169,6 +174,15 @@ public class SprintTests
             typeof(CompetitionControllerTrack).GetField("p1Time", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(this, 11f);
             AddPlayerResult(false);
             return GameOverDataStorage.CharactersResultDataSet.Count - 1;
+        }
+
+        /// <summary>Player 2's time, then player 1's, as a third false start adds them.</summary>
+        public void AddAfterPlayer2(float p2, float p1)
+        {
+            typeof(CompetitionControllerTrack).GetField("p2Time", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(this, p2);
+            AddPlayerResult(true);
+            typeof(CompetitionControllerTrack).GetField("p1Time", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(this, p1);
+            AddPlayerResult(false);
         }
     }
 }
