@@ -40,7 +40,7 @@ namespace UnityEngine
         private static readonly List<SceneRequest> requests = new List<SceneRequest>();
         private static readonly List<Routine> routines = new List<Routine>();
         private static readonly List<Invocation> invocations = new List<Invocation>();
-        private static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+        private static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
         private sealed class SceneRequest
         {
@@ -187,7 +187,7 @@ namespace UnityEngine
 
         private static MethodInfo FindMethod(Type type, string name)
         {
-            string key = type.FullName + "." + name;
+            (Type, string) key = (type, name);
             MethodInfo found;
             if (methods.TryGetValue(key, out found))
             {
