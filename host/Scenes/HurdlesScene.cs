@@ -13,15 +13,14 @@ public static class HurdlesScene
         competition.meta = Kit.Obj("Meta").transform;
         competition.meta.position = new Vector3(110f * competition.inGameMeter, 0f, 0f);
         Kit.Obj("Background").AddComponent<SpriteRenderer>().sprite = Kit.Sprite("stadium");
-        competition.StartPositions = new List<Vector3>();
+        competition.StartPositions = Parts.Lanes();
         competition.Hurdles = new List<Transform>();
         RuntimeAnimatorController hurdle = new RuntimeAnimatorController("hurdle");
         hurdle.AddState("Stand", 1f, true).OnTrigger("Fall", "Fall");
         hurdle.AddState("Fall", 0.5f);
         for (int lane = 0; lane < 4; lane++)
         {
-            float y = 0.3f - 0.2f * lane;
-            competition.StartPositions.Add(new Vector3(0f, y, 0f));
+            float y = competition.StartPositions[lane].y;
             Transform row = Kit.Obj("HurdlesLane" + (lane + 1)).transform;
             row.position = new Vector3(0f, y, 0f);
             for (int i = 0; i < 10; i++)
@@ -42,38 +41,20 @@ public static class HurdlesScene
         hurdler.AnyStateOnTrigger("Crash", "Crash");
         PlayerController110Hurdles p1 = Runner("Player1", false, competition.meta, hurdler);
         PlayerController110Hurdles p2 = Runner("Player2", true, competition.meta, hurdler);
-        Kit.Set(competition, "p1", p1.animator);
-        Kit.Set(competition, "p2", p2.animator);
-        Animator[] ghosts = new Animator[3];
-        for (int i = 0; i < ghosts.Length; i++)
+        Parts.Players(competition, p1, p2);
+        foreach (GhostControllerHurdles110 ghost in Parts.Rivals<GhostControllerHurdles110>(competition))
         {
-            GhostControllerHurdles110 ghost = Parts.Rival<GhostControllerHurdles110>("Rival" + (i + 1));
             Kit.Set(ghost.animator.gameObject.AddComponent<GhostHurdles110Animator>(), "ghostController", ghost);
-            ghosts[i] = ghost.animator;
         }
-        Kit.Set(competition, "ghosts", ghosts);
 
         Transform canvas = Parts.Canvas("Canvas");
         Parts.Judge(competition, canvas);
-        UIHurdles ui = Kit.Ui("RaceUI", canvas).AddComponent<UIHurdles>();
-        competition.ui = ui;
-        Kit.Button("PauseButton", canvas, ui, "ButtonPause");
-        ui.panelSingle = Kit.Ui("PanelSingle", ui.transform);
-        ui.panelSingleAnim = ui.panelSingle.AddComponent<Animator>();
-        ui.timerText = Kit.Text("Timer", ui.panelSingle.transform);
-        ui.speedometerFill = Kit.Image("Speed", ui.panelSingle.transform, "speedometer");
-        Parts.TapAreas(ui.panelSingle.transform, "", p1, competition, 0);
-        Kit.Button("Jump", ui.panelSingle.transform, p1, "JumpButton").transform.localPosition = new Vector3(0f, -50f, 0f);
-        ui.panelDouble = Kit.Ui("PanelDouble", ui.transform);
-        ui.panelDoubleAnim = ui.panelDouble.AddComponent<Animator>();
-        ui.timerTextP1 = Kit.Text("TimerP1", ui.panelDouble.transform);
-        ui.timerTextP2 = Kit.Text("TimerP2", ui.panelDouble.transform);
-        ui.speedometerFillP1 = Kit.Image("SpeedP1", ui.panelDouble.transform, "speedometer");
-        ui.speedometerFillP2 = Kit.Image("SpeedP2", ui.panelDouble.transform, "speedometer");
-        Parts.TapAreas(ui.panelDouble.transform, "P1", p1, competition, -320);
-        Parts.TapAreas(ui.panelDouble.transform, "P2", p2, competition, 320);
-        Kit.Button("JumpP1", ui.panelDouble.transform, p1, "JumpButton").transform.localPosition = new Vector3(-320f, -50f, 0f);
-        Kit.Button("JumpP2", ui.panelDouble.transform, p2, "JumpButton").transform.localPosition = new Vector3(320f, -50f, 0f);
+        // Each player's tap areas and jump button (`Jump{suffix}`).
+        Parts.RaceUI<UIHurdles>(competition, canvas, p1, p2, (parent, suffix, player, x) =>
+        {
+            Parts.TapAreas(parent, suffix, player, competition, x);
+            Kit.Button("Jump" + suffix, parent, player, "JumpButton").transform.localPosition = new Vector3(x, -50f, 0f);
+        });
         Parts.AttemptInfo(canvas);
         Parts.Camera<CameraTargetBehaviour>(competition, p1, p2, false);
     }

@@ -4,8 +4,6 @@
 using System.Collections.Generic;
 using TMPro;
 using UnityEngine;
-using UnityEngine.EventSystems;
-using UnityEngine.UI;
 
 public static class JavelinScene
 {
@@ -26,8 +24,7 @@ public static class JavelinScene
         Transform hand1, hand2;
         PlayerControllerJavelinThrow p1 = Thrower("Player1", false, competition.meta, out hand1);
         PlayerControllerJavelinThrow p2 = Thrower("Player2", true, competition.meta, out hand2);
-        Kit.Set(competition, "p1", p1.animator);
-        Kit.Set(competition, "p2", p2.animator);
+        Parts.Players(competition, p1, p2);
 
         JavelinController javelin = Kit.Obj("Javelin").AddComponent<JavelinController>();
         javelin.gameObject.AddComponent<SpriteRenderer>().sprite = Kit.Sprite("javelin");
@@ -43,21 +40,18 @@ public static class JavelinScene
         }
 
         Transform canvas = Parts.Canvas("Canvas");
-        competition.JudgeText = Kit.Text("Judge", canvas);
-        GameObject judge = Kit.Obj("LineJudge");
-        judge.transform.position = new Vector3(10.5f, Ground, 0f);
-        judge.AddComponent<SpriteRenderer>().sprite = Kit.Sprite("line judge");
-        competition.JudgeAnimatorController = judge.AddComponent<Animator>();
+        Parts.LineJudge(competition, canvas, "LineJudge", "line judge", new Vector3(10.5f, Ground, 0f));
 
         UIJavelinThrow ui = Kit.Ui("ThrowUI", canvas).AddComponent<UIJavelinThrow>();
         competition.ui = ui;
         Kit.Button("PauseButton", canvas, ui, "ButtonPause");
-        ui.PanelPlayer1 = Panel(ui, "P1", p1, competition, out ui.PanelPlayer1Anim, out ui.speedometerFillP1, out ui.distanceP1);
-        ui.PanelPlayer2 = Panel(ui, "P2", p2, competition, out ui.PanelPlayer2Anim, out ui.speedometerFillP2, out ui.distanceP2);
-        Kit.Set(ui, "graphController", Graph(canvas));
-        Kit.Set(ui, "results", OverlayScene.ResultsTable(canvas));
-        ui.TapToContinue = Kit.Button("TapToContinue", canvas, ui, "ButtonTapForNextAttempt").gameObject;
-        ui.TapToContinue.GetComponent<Image>().sprite = Kit.Sprite("tap to continue");
+        // The throw button is held to raise the angle and released to throw.
+        Parts.TechnicalPanel(ui, 1, "Distance", p1, competition, "Throw", "ThrowButtonPressed", "ThrowButtonReleased");
+        Parts.TechnicalPanel(ui, 2, "Distance", p2, competition, "Throw", "ThrowButtonPressed", "ThrowButtonReleased");
+        ui.speedometerFillP1.fillAmount = 0.04f;
+        ui.speedometerFillP2.fillAmount = 0.04f;
+        Kit.Set(ui, "graphController", Parts.AngleGauge(canvas));
+        Parts.AttemptResults(ui, canvas);
         Parts.AttemptInfo(canvas);
 
         InputJavelinWebgl keys = Kit.Obj("InputWebgl").AddComponent<InputJavelinWebgl>();
@@ -65,8 +59,6 @@ public static class JavelinScene
         Kit.Set(keys, "playerControllerP2", p2);
 
         CameraController camera = Parts.Camera<JavelinCameraTargetBehaviour>(competition, p1, p2, true);
-        // The PID's output is a step per frame: a fraction of the gap, so that it settles.
-        camera.pid = new PID { pFactor = 0.1f };
         Kit.Set(camera.cameraTarget.GetComponent<JavelinCameraTargetBehaviour>(), "javelin", javelin.transform);
         javelin.cameraMan = camera;
         // Where the target frames the javelin in hand (half a unit ahead, a quarter of the view's
@@ -100,45 +92,6 @@ public static class JavelinScene
         hand = Kit.Obj("Hand" + (isPlayer2 ? "P2" : "P1"), player.animator.transform).transform;
         hand.localPosition = new Vector3(0.1f, 0.6f, 0f);
         return player;
-    }
-
-    /// <summary>
-    /// A player's panel: speed, distance, the two tap areas and the throw button (held to raise
-    /// the angle, released to throw). Only the thrower's panel is active, so both panels' buttons
-    /// have the same names, as the same places on the screen.
-    /// </summary>
-    private static GameObject Panel(UIJavelinThrow ui, string player, PlayerControllerJavelinThrow thrower, CompetitionControllerTrack competition, out Animator anim, out Image speed, out TextMeshProUGUI distance)
-    {
-        GameObject panel = Kit.Ui("Panel" + player, ui.transform);
-        anim = panel.AddComponent<Animator>();
-        speed = Kit.Image("Speed" + player, panel.transform, "speedometer", -450, 250);
-        speed.fillAmount = 0.04f;
-        distance = Kit.Text("Distance" + player, panel.transform);
-        Parts.TapAreas(panel.transform, "", thrower, competition, -300);
-        GameObject throwButton = Kit.Image("Throw", panel.transform, "throw", 400, -200).gameObject;
-        Kit.Trigger(throwButton, EventTriggerType.PointerDown, thrower, "ThrowButtonPressed");
-        Kit.Trigger(throwButton, EventTriggerType.PointerUp, thrower, "ThrowButtonReleased");
-        return panel;
-    }
-
-    /// <summary>The angle gauge, hidden until the javelin is raised: one arrow picture per 15 degrees.</summary>
-    private static GradientDegreesController Graph(Transform canvas)
-    {
-        GameObject graph = Kit.Ui("AngleGraph", canvas, 300, 100, false);
-        GradientDegreesController gauge = graph.AddComponent<GradientDegreesController>();
-        Kit.Set(gauge, "backgroundImage", Kit.Image("AngleBackground", graph.transform, "angle gauge"));
-        Kit.Set(gauge, "baseImage", Kit.Image("AngleBase", graph.transform));
-        Image arrow = Kit.Image("AngleArrow", graph.transform);
-        Kit.Set(gauge, "arrowImage", arrow);
-        Kit.Set(gauge, "degreesText", Kit.Text("Degrees", graph.transform));
-        Kit.Set(gauge, "degreeSign", Kit.Image("DegreeSign", graph.transform));
-        List<Sprite> arrows = new List<Sprite>();
-        for (int i = 0; i < 7; i++)
-        {
-            arrows.Add(Kit.Sprite("angle " + (i * 15) + "-" + (i * 15 + 15)));
-        }
-        Kit.Set(gauge, "arrowSprites", arrows);
-        return gauge;
     }
 
     /// <summary>

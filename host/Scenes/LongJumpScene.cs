@@ -2,11 +2,7 @@
 // ground is at y = -0.281 (where the code keeps the shadow). Distances count from the line at
 // 1.70664 units per 10 m (the code's scale), and inGameMeter follows that scale, so the jumper flies
 // under real gravity; a light tail wind pushes the flight.
-using System.Collections.Generic;
-using TMPro;
 using UnityEngine;
-using UnityEngine.EventSystems;
-using UnityEngine.UI;
 
 public static class LongJumpScene
 {
@@ -29,34 +25,23 @@ public static class LongJumpScene
 
         PlayerControllerLongJump p1 = Jumper("Player1", false, competition.meta);
         PlayerControllerLongJump p2 = Jumper("Player2", true, competition.meta);
-        Kit.Set(competition, "p1", p1.animator);
-        Kit.Set(competition, "p2", p2.animator);
+        Parts.Players(competition, p1, p2);
 
         Transform canvas = Parts.Canvas("Canvas");
-        competition.JudgeText = Kit.Text("Judge", canvas);
-        GameObject judge = Kit.Obj("LineJudge");
-        judge.transform.position = new Vector3(Line + 0.5f, Ground, 0f);
-        judge.AddComponent<SpriteRenderer>().sprite = Kit.Sprite("line judge");
-        competition.JudgeAnimatorController = judge.AddComponent<Animator>();
+        Parts.LineJudge(competition, canvas, "LineJudge", "line judge", new Vector3(Line + 0.5f, Ground, 0f));
 
         UILongJump ui = Kit.Ui("JumpUI", canvas).AddComponent<UILongJump>();
         competition.ui = ui;
         Kit.Button("PauseButton", canvas, ui, "ButtonPause");
-        ui.PanelPlayer1 = Panel(ui, "P1", p1, competition, out ui.PanelPlayer1Anim, out ui.speedometerFillP1, out ui.distanceP1);
-        ui.PanelPlayer2 = Panel(ui, "P2", p2, competition, out ui.PanelPlayer2Anim, out ui.speedometerFillP2, out ui.distanceP2);
-        Kit.Set(ui, "graphController", Graph(canvas));
-        Kit.Set(ui, "results", OverlayScene.ResultsTable(canvas));
-        ui.TapToContinue = Kit.Button("TapToContinue", canvas, ui, "ButtonTapForNextAttempt").gameObject;
-        ui.TapToContinue.GetComponent<Image>().sprite = Kit.Sprite("tap to continue");
+        // The jump button is held to raise the angle and released to jump.
+        Parts.TechnicalPanel(ui, 1, "Distance", p1, competition, "Jump", "JumpButtonPressed", "JumpButtonReleased");
+        Parts.TechnicalPanel(ui, 2, "Distance", p2, competition, "Jump", "JumpButtonPressed", "JumpButtonReleased");
+        Kit.Set(ui, "graphController", Parts.AngleGauge(canvas));
+        Parts.AttemptResults(ui, canvas);
         Parts.AttemptInfo(canvas);
 
-        CameraController camera = Parts.Camera<LongJumpCameraTargetBehaviour>(competition, p1, p2, true);
-        // The PID's output is a step per frame: a fraction of the gap, so that it settles.
-        camera.pid = new PID { pFactor = 0.1f };
-        // Where the target frames the jumper at the start, so the camera follows at once.
-        float startX = 0.5f + 0.8333f * Screen.height / Screen.width / 4f;
-        camera.transform.position = new Vector3(startX, 0f, 0f);
-        camera.cameraTarget.position = camera.transform.position;
+        // The camera starts where the target frames the jumper, so it follows at once.
+        Parts.Camera<LongJumpCameraTargetBehaviour>(competition, p1, p2, true, 0.5f + 0.8333f * Screen.height / Screen.width / 4f);
 
         competition.bgController = Background(p1, p2);
     }
@@ -94,45 +79,6 @@ public static class LongJumpScene
         player.speedUpDuration = 0.6f;
         player.speedUpSpeed = 0.5f;
         return player;
-    }
-
-    /// <summary>
-    /// A player's panel: speed, distance, the two tap areas and the jump button (held to raise the
-    /// angle, released to jump). Only the jumper's panel is active, so both panels name their tap
-    /// areas and jump button alike.
-    /// </summary>
-    private static GameObject Panel(UILongJump ui, string player, PlayerControllerLongJump jumper, CompetitionControllerTrack competition, out Animator anim, out Image speed, out TextMeshProUGUI distance)
-    {
-        GameObject panel = Kit.Ui("PanelPlayer" + player.Substring(1), ui.transform);
-        anim = panel.AddComponent<Animator>();
-        speed = Kit.Image("Speed" + player, panel.transform, "speedometer", -450, 250);
-        distance = Kit.Text("Distance" + player, panel.transform);
-        Parts.TapAreas(panel.transform, "", jumper, competition, -300);
-        GameObject jumpButton = Kit.Image("Jump", panel.transform, "jump", 400, -200).gameObject;
-        Kit.Trigger(jumpButton, EventTriggerType.PointerDown, jumper, "JumpButtonPressed");
-        Kit.Trigger(jumpButton, EventTriggerType.PointerUp, jumper, "JumpButtonReleased");
-        return panel;
-    }
-
-    /// <summary>The angle gauge, hidden until the jump button is held: one arrow picture per 15 degrees.</summary>
-    private static GradientDegreesController Graph(Transform canvas)
-    {
-        GameObject graph = Kit.Ui("AngleGraph", canvas, 300, 100, false);
-        GradientDegreesController gauge = graph.AddComponent<GradientDegreesController>();
-        Kit.Set(gauge, "backgroundImage", Kit.Image("AngleBackground", graph.transform, "angle gauge"));
-        Kit.Set(gauge, "baseImage", Kit.Image("AngleBase", graph.transform));
-        Image arrow = Kit.Image("AngleArrow", graph.transform);
-        Kit.Set(gauge, "arrowImage", arrow);
-        Kit.Set(gauge, "arrowTransform", arrow.transform);
-        Kit.Set(gauge, "degreesText", Kit.Text("Degrees", graph.transform));
-        Kit.Set(gauge, "degreeSign", Kit.Image("DegreeSign", graph.transform));
-        List<Sprite> arrows = new List<Sprite>();
-        for (int i = 0; i < 6; i++)
-        {
-            arrows.Add(Kit.Sprite("angle " + (i * 15) + "-" + (i * 15 + 15)));
-        }
-        Kit.Set(gauge, "arrowSprites", arrows);
-        return gauge;
     }
 
     /// <summary>

@@ -1,7 +1,6 @@
 // Scene 0: the main menu, with the managers that live across scenes (each keeps itself with
 // DontDestroyOnLoad; a second copy from a later load destroys itself).
 using System.Collections.Generic;
-using TMPro;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -94,9 +93,9 @@ public static class MainMenuScene
         modeAnim.AddState("TapToStart", 1f, true).OnTrigger("Show", "Show");
         modeAnim.AddState("Show", 0.5f);
         mode.anim.runtimeAnimatorController = modeAnim;
-        Look(Kit.Button("TapToStart", panel.transform, mode, "ButtonTapToStart"), "tap to start");
-        Look(Kit.Button("OnePlayer", panel.transform, mode, "Button1Player"), "1 player");
-        Look(Kit.Button("TwoPlayers", panel.transform, mode, "Button2Player"), "2 players");
+        Kit.Button("TapToStart", panel.transform, mode, "ButtonTapToStart", sprite: "tap to start");
+        Kit.Button("OnePlayer", panel.transform, mode, "Button1Player", sprite: "1 player");
+        Kit.Button("TwoPlayers", panel.transform, mode, "Button2Player", sprite: "2 players");
         return mode;
     }
 
@@ -148,9 +147,9 @@ public static class MainMenuScene
         events.lockedInfoText = Kit.Text("LockedInfoText", events.lockedInfo.transform);
         events.buttonInfo = Kit.Button("Info", panel.transform, events, "ButtonInfo").gameObject;
         events.buttonUnlocked = Kit.Ui("ButtonUnlocked", panel.transform);
-        events.playButton = Look(Kit.Button("Play", events.buttonUnlocked.transform, events, "ButtonPlaySelectedDiscipline"), "play");
-        events.buttonLocked = Look(Kit.Button("Padlock", panel.transform, events, "ButtonUnlockDiscipline"), "padlock").gameObject;
-        events.buttonUnlockAll = Look(Kit.Button("UnlockAll", panel.transform, events, "ButtonUnlockAll"), "unlock all").gameObject;
+        events.playButton = Kit.Button("Play", events.buttonUnlocked.transform, events, "ButtonPlaySelectedDiscipline", sprite: "play");
+        events.buttonLocked = Kit.Button("Padlock", panel.transform, events, "ButtonUnlockDiscipline", sprite: "padlock").gameObject;
+        events.buttonUnlockAll = Kit.Button("UnlockAll", panel.transform, events, "ButtonUnlockAll", sprite: "unlock all").gameObject;
         Kit.Button("DisciplineBack", panel.transform, events, "ButtonBack");
         // The medals are part of an unlocked event's info (only an unlocked event sets them).
         events.masteryMedals = new Image[6];
@@ -193,7 +192,7 @@ public static class MainMenuScene
         tutorial.tutMiddleDistanceRunning = Kit.Image("TutorialMiddleDistanceRunning", panel.transform, "tutorial 800 m").gameObject;
         tutorial.tutPoleVault = Kit.Image("TutorialPoleVault", panel.transform, "tutorial pole vault").gameObject;
         tutorial.tutPoleVault.SetActive(false);
-        tutorial.play = Look(Kit.Button("TutorialPlay", panel.transform, tutorial, "ButtonPlay"), "play").gameObject;
+        tutorial.play = Kit.Button("TutorialPlay", panel.transform, tutorial, "ButtonPlay", sprite: "play").gameObject;
         Kit.Button("TutorialClose", panel.transform, tutorial, "ButtonClose");
         tutorial.bgRect = Kit.Ui("TutorialBackground", panel.transform).GetComponent<RectTransform>();
         tutorial.posPlay = new Vector2(0, 40);
@@ -218,8 +217,8 @@ public static class MainMenuScene
         Kit.Button("LogOut", panel.transform, signIn, "LogOut");
         options.iCloudLoadOption = Kit.Button("ICloudLoad", panel.transform, options, "ButtonICloudLoad").gameObject;
         options.privacyOption = Kit.Button("Privacy", panel.transform, options, "ButtonPrivacy").gameObject;
-        options.removeAdsOption = Look(Kit.Button("RemoveAds", panel.transform, options, "ButtonShowRemoveAds"), "remove ads").gameObject;
-        options.rateOption = Look(Kit.Button("Rate", panel.transform, options, "ButtonRate"), "rate").gameObject;
+        options.removeAdsOption = Kit.Button("RemoveAds", panel.transform, options, "ButtonShowRemoveAds", sprite: "remove ads").gameObject;
+        options.rateOption = Kit.Button("Rate", panel.transform, options, "ButtonRate", sprite: "rate").gameObject;
         Kit.Button("MoreGames", panel.transform, options, "ButtonMoreGames");
         Kit.Button("Like", panel.transform, options, "ButtonLike");
         Kit.Button("Restore", panel.transform, options, "ButtonRestorePurchases");
@@ -274,12 +273,5 @@ public static class MainMenuScene
             man.AddComponent<Animator>();
             man.AddComponent<LittleManController>();
         }
-    }
-
-    /// <summary>The button's picture, so that the screen shows the button.</summary>
-    private static Button Look(Button button, string sprite)
-    {
-        button.GetComponent<Image>().sprite = Kit.Sprite(sprite);
-        return button;
     }
 }

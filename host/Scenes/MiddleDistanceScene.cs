@@ -1,6 +1,5 @@
 // Scene 9: the 800 m. The track runs along x: 800 m are 800 * inGameMeter units to the finish line
 // (meta); four lanes start at x = 0. Three environments, one shown a race in turn.
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -13,7 +12,7 @@ public static class MiddleDistanceScene
         competition.meta = Kit.Obj("Meta").transform;
         competition.meta.position = new Vector3(800f * competition.inGameMeter, 0f, 0f);
         Kit.Obj("FinishLine", competition.meta).AddComponent<SpriteRenderer>().sprite = Kit.Sprite("finish line");
-        competition.StartPositions = new List<Vector3> { new Vector3(0f, 0.3f, 0f), new Vector3(0f, 0.1f, 0f), new Vector3(0f, -0.1f, 0f), new Vector3(0f, -0.3f, 0f) };
+        competition.StartPositions = Parts.Lanes();
         string[] environments = { "stadium day", "stadium sunset", "stadium night" };
         competition.Environment = new GameObject[environments.Length];
         for (int i = 0; i < environments.Length; i++)
@@ -24,35 +23,12 @@ public static class MiddleDistanceScene
 
         PlayerControllerMiddleDistanceRunning p1 = Runner("Player1", false, competition.meta);
         PlayerControllerMiddleDistanceRunning p2 = Runner("Player2", true, competition.meta);
-        Kit.Set(competition, "p1", p1.animator);
-        Kit.Set(competition, "p2", p2.animator);
-        GhostControllerMiddleDistanceRunning[] rivals = new GhostControllerMiddleDistanceRunning[3];
-        Animator[] ghosts = new Animator[rivals.Length];
-        for (int i = 0; i < rivals.Length; i++)
-        {
-            rivals[i] = Parts.Rival<GhostControllerMiddleDistanceRunning>("Rival" + (i + 1));
-            ghosts[i] = rivals[i].animator;
-        }
-        Kit.Set(competition, "ghosts", ghosts);
+        Parts.Players(competition, p1, p2);
+        GhostControllerMiddleDistanceRunning[] rivals = Parts.Rivals<GhostControllerMiddleDistanceRunning>(competition);
 
         Transform canvas = Parts.Canvas("Canvas");
         Parts.Judge(competition, canvas);
-        UI100M ui = Kit.Ui("RaceUI", canvas).AddComponent<UI100M>();
-        competition.ui = ui;
-        Kit.Button("PauseButton", canvas, ui, "ButtonPause");
-        ui.panelSingle = Kit.Ui("PanelSingle", ui.transform);
-        ui.panelSingleAnim = ui.panelSingle.AddComponent<Animator>();
-        ui.timerText = Kit.Text("Timer", ui.panelSingle.transform);
-        ui.speedometerFill = Kit.Image("Speed", ui.panelSingle.transform, "speedometer");
-        Parts.TapAreas(ui.panelSingle.transform, "", p1, competition, 0);
-        ui.panelDouble = Kit.Ui("PanelDouble", ui.transform);
-        ui.panelDoubleAnim = ui.panelDouble.AddComponent<Animator>();
-        ui.timerTextP1 = Kit.Text("TimerP1", ui.panelDouble.transform);
-        ui.timerTextP2 = Kit.Text("TimerP2", ui.panelDouble.transform);
-        ui.speedometerFillP1 = Kit.Image("SpeedP1", ui.panelDouble.transform, "speedometer");
-        ui.speedometerFillP2 = Kit.Image("SpeedP2", ui.panelDouble.transform, "speedometer");
-        Parts.TapAreas(ui.panelDouble.transform, "P1", p1, competition, -320);
-        Parts.TapAreas(ui.panelDouble.transform, "P2", p2, competition, 320);
+        Parts.RaceUI<UI100M>(competition, canvas, p1, p2, (parent, suffix, player, x) => Parts.TapAreas(parent, suffix, player, competition, x));
         MiniMap(canvas, competition.meta, p1, p2, rivals);
         Parts.AttemptInfo(canvas);
         Camera(competition, p1, p2);
@@ -92,28 +68,15 @@ public static class MiddleDistanceScene
     }
 
     /// <summary>
-    /// The camera (Parts.Camera's) with the 800 m's target, which also scales the P1 and P2 marks
-    /// over the players' heads with the zoom.
+    /// The camera with the 800 m's target, which also scales the P1 and P2 marks over the players'
+    /// heads with the zoom.
     /// </summary>
     private static void Camera(CompetitionControllerTrack competition, BasePlayerController p1, BasePlayerController p2)
     {
-        GameObject go = Kit.Obj("Main Camera");
-        UnityEngine.Camera camera = go.AddComponent<UnityEngine.Camera>();
-        camera.orthographicSize = 1.2f;
-        CameraController controller = go.AddComponent<CameraController>();
-        controller.myCamera = camera;
-        controller.pid = new PID { pFactor = 3f, iFactor = 0f, dFactor = 0.1f };
-        controller.animator = go.AddComponent<Animator>();
-        controller.meta = competition.meta;
-        controller.ThresholdY = 0.5f;
-        MiddleDistanceRunningCameraTargetBehaviour target = Kit.Obj("CameraTarget").AddComponent<MiddleDistanceRunningCameraTargetBehaviour>();
-        Kit.Set(target, "target1", p1.transform);
-        Kit.Set(target, "target2", p2.transform);
-        Kit.Set(target, "cameraControler", controller);
+        CameraController camera = Parts.Camera<MiddleDistanceRunningCameraTargetBehaviour>(competition, p1, p2, false);
+        MiddleDistanceRunningCameraTargetBehaviour target = camera.cameraTarget.GetComponent<MiddleDistanceRunningCameraTargetBehaviour>();
         target.markerP1 = Marker("MarkerP1", p1.transform, "P1");
         target.markerP2 = Marker("MarkerP2", p2.transform, "P2");
-        controller.cameraTarget = target.transform;
-        competition.cameraMan = controller;
     }
 
     private static GameObject Marker(string name, Transform player, string sprite)

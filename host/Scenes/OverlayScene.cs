@@ -162,9 +162,8 @@ public static class OverlayScene
         UITheAdsGuy adsGuy = guy.AddComponent<UITheAdsGuy>();
         adsGuy.v1 = Kit.Button("AdsGuyV1", guy.transform, adsGuy, "ButtonAdsGuyV1").gameObject;
         adsGuy.v1.AddComponent<Animator>();
-        adsGuy.v2 = Kit.Button("AdsGuyV2", guy.transform, adsGuy, "ButtonAdsGuyV2").gameObject;
+        adsGuy.v2 = Kit.Button("AdsGuyV2", guy.transform, adsGuy, "ButtonAdsGuyV2", sprite: "ads guy").gameObject;
         adsGuy.v2.AddComponent<Animator>();
-        adsGuy.v2.GetComponent<Image>().sprite = Kit.Sprite("ads guy");
         adsGuy.requestPopUp = Kit.Ui("AdsGuyRequest", guy.transform, 0, 0, false);
         adsGuy.requestText = Kit.Text("AdsGuyRequestText", adsGuy.requestPopUp.transform);
         Kit.Button("AdsGuyWatch", adsGuy.requestPopUp.transform, adsGuy, "ButtonWatchAdFromPopUp");

@@ -1,8 +1,8 @@
-// Pieces the event scenes share: the judge, the camera, the athletes and rivals, the tap areas and
-// the attempt header, as each event's scene holds them.
+// Pieces the event scenes share: the lanes, the athletes and rivals, the judge, the camera, the
+// race and attempt panels, the tap areas and the headers, as each event's scene holds them.
 using System.Collections.Generic;
-using TMPro;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 public static class Parts
@@ -23,19 +23,25 @@ public static class Parts
         Kit.Set(competition, "starterCommands", new[] { "ON YOUR MARKS", "GET SET", "GO!" });
     }
 
-    /// <summary>The camera with its PID and the target object that frames the athletes.</summary>
-    public static CameraController Camera<T>(CompetitionControllerTrack competition, BasePlayerController p1, BasePlayerController p2, bool isTechnical) where T : CameraTargetBehaviour
+    /// <summary>
+    /// The camera with its PID and the target object (T) that frames the athletes, both starting at
+    /// startX. The PID's output is the camera's step in a frame, so it takes a fraction of the gap
+    /// and settles.
+    /// </summary>
+    public static CameraController Camera<T>(CompetitionControllerTrack competition, BasePlayerController p1, BasePlayerController p2, bool isTechnical, float startX = 0f) where T : MonoBehaviour
     {
         GameObject go = Kit.Obj("Main Camera");
+        go.transform.position = new Vector3(startX, 0f, 0f);
         UnityEngine.Camera camera = go.AddComponent<UnityEngine.Camera>();
         camera.orthographicSize = 1.2f;
         CameraController controller = go.AddComponent<CameraController>();
         controller.myCamera = camera;
-        controller.pid = new PID { pFactor = 3f, iFactor = 0f, dFactor = 0.1f };
+        controller.pid = new PID { pFactor = 0.1f };
         controller.animator = go.AddComponent<Animator>();
         controller.meta = competition.meta;
         controller.ThresholdY = 0.5f;
         T target = Kit.Obj("CameraTarget").AddComponent<T>();
+        target.transform.position = go.transform.position;
         Kit.Set(target, "target1", p1.transform);
         Kit.Set(target, "target2", p2.transform);
         Kit.Set(target, "cameraControler", controller);
@@ -43,6 +49,120 @@ public static class Parts
         controller.cameraTarget = target.transform;
         competition.cameraMan = controller;
         return controller;
+    }
+
+    /// <summary>The four lanes' start positions, lane 0 on top, all at x = 0.</summary>
+    public static List<Vector3> Lanes()
+    {
+        return new List<Vector3> { new Vector3(0f, 0.3f, 0f), new Vector3(0f, 0.1f, 0f), new Vector3(0f, -0.1f, 0f), new Vector3(0f, -0.3f, 0f) };
+    }
+
+    /// <summary>The players' animators, as the competition holds them.</summary>
+    public static void Players(CompetitionControllerTrack competition, BasePlayerController p1, BasePlayerController p2)
+    {
+        Kit.Set(competition, "p1", p1.animator);
+        Kit.Set(competition, "p2", p2.animator);
+    }
+
+    /// <summary>The three rivals (objects `Rival1` to `Rival3`), their animators handed to the competition.</summary>
+    public static T[] Rivals<T>(CompetitionControllerTrack competition) where T : BaseGhostController
+    {
+        T[] rivals = new T[3];
+        Animator[] ghosts = new Animator[rivals.Length];
+        for (int i = 0; i < rivals.Length; i++)
+        {
+            rivals[i] = Rival<T>("Rival" + (i + 1));
+            ghosts[i] = rivals[i].animator;
+        }
+        Kit.Set(competition, "ghosts", ghosts);
+        return rivals;
+    }
+
+    /// <summary>
+    /// A race's panel T (UI100M, UIHurdles and UISwimming hold the same fields) with the pause
+    /// button: one player's panel with the timer, the speed gauge and player 1's controls, and the
+    /// two players' panel with both timers, gauges and both players' controls (suffixes P1, P2).
+    /// </summary>
+    public static T RaceUI<T>(CompetitionControllerTrack competition, Transform canvas, BasePlayerController p1, BasePlayerController p2, System.Action<Transform, string, BasePlayerController, float> controls) where T : UICompetition
+    {
+        T ui = Kit.Ui("RaceUI", canvas).AddComponent<T>();
+        competition.ui = ui;
+        Kit.Button("PauseButton", canvas, ui, "ButtonPause");
+        GameObject single = Kit.Ui("PanelSingle", ui.transform);
+        Kit.Set(ui, "panelSingle", single);
+        Kit.Set(ui, "panelSingleAnim", single.AddComponent<Animator>());
+        Kit.Set(ui, "timerText", Kit.Text("Timer", single.transform));
+        Kit.Set(ui, "speedometerFill", Kit.Image("Speed", single.transform, "speedometer"));
+        controls(single.transform, "", p1, 0);
+        GameObject both = Kit.Ui("PanelDouble", ui.transform);
+        Kit.Set(ui, "panelDouble", both);
+        Kit.Set(ui, "panelDoubleAnim", both.AddComponent<Animator>());
+        Kit.Set(ui, "timerTextP1", Kit.Text("TimerP1", both.transform));
+        Kit.Set(ui, "timerTextP2", Kit.Text("TimerP2", both.transform));
+        Kit.Set(ui, "speedometerFillP1", Kit.Image("SpeedP1", both.transform, "speedometer"));
+        Kit.Set(ui, "speedometerFillP2", Kit.Image("SpeedP2", both.transform, "speedometer"));
+        controls(both.transform, "P1", p1, -320);
+        controls(both.transform, "P2", p2, 320);
+        return ui;
+    }
+
+    /// <summary>A technical event's judge: its words on the canvas, the judge himself beside the line.</summary>
+    public static void LineJudge(CompetitionControllerTrack competition, Transform canvas, string name, string sprite, Vector3 position)
+    {
+        competition.JudgeText = Kit.Text("Judge", canvas);
+        GameObject judge = Kit.Obj(name);
+        judge.transform.position = position;
+        judge.AddComponent<SpriteRenderer>().sprite = Kit.Sprite(sprite);
+        competition.JudgeAnimatorController = judge.AddComponent<Animator>();
+    }
+
+    /// <summary>
+    /// Player n's panel in a technical event (UIJavelinThrow, UILongJump and UIPoleVault hold the
+    /// same fields): the speed gauge, the result text, the two tap areas and the action button,
+    /// held (pressed) and let go (released). Only the active player's panel shows, so both panels
+    /// name their tap areas and button alike. Returns the button.
+    /// </summary>
+    public static GameObject TechnicalPanel(UICompetition ui, int n, string text, BasePlayerController athlete, CompetitionControllerTrack competition, string button, string pressed, string released)
+    {
+        string p = "P" + n;
+        GameObject panel = Kit.Ui("PanelPlayer" + n, ui.transform);
+        Kit.Set(ui, "PanelPlayer" + n, panel);
+        Kit.Set(ui, "PanelPlayer" + n + "Anim", panel.AddComponent<Animator>());
+        Kit.Set(ui, "speedometerFill" + p, Kit.Image("Speed" + p, panel.transform, "speedometer", -450, 250));
+        Kit.Set(ui, "distance" + p, Kit.Text(text + p, panel.transform));
+        TapAreas(panel.transform, "", athlete, competition, -300);
+        GameObject action = Kit.Image(button, panel.transform, button.ToLowerInvariant(), 400, -200).gameObject;
+        Kit.Trigger(action, EventTriggerType.PointerDown, athlete, pressed);
+        Kit.Trigger(action, EventTriggerType.PointerUp, athlete, released);
+        return action;
+    }
+
+    /// <summary>The results table between attempts and the tap for the next attempt.</summary>
+    public static void AttemptResults(UICompetition ui, Transform canvas)
+    {
+        Kit.Set(ui, "results", OverlayScene.ResultsTable(canvas));
+        Kit.Set(ui, "TapToContinue", Kit.Button("TapToContinue", canvas, ui, "ButtonTapForNextAttempt", sprite: "tap to continue").gameObject);
+    }
+
+    /// <summary>The angle gauge, hidden until the button is held: one arrow picture per 15 degrees.</summary>
+    public static GradientDegreesController AngleGauge(Transform canvas)
+    {
+        GameObject graph = Kit.Ui("AngleGraph", canvas, 300, 100, false);
+        GradientDegreesController gauge = graph.AddComponent<GradientDegreesController>();
+        Kit.Set(gauge, "backgroundImage", Kit.Image("AngleBackground", graph.transform, "angle gauge"));
+        Kit.Set(gauge, "baseImage", Kit.Image("AngleBase", graph.transform));
+        Image arrow = Kit.Image("AngleArrow", graph.transform);
+        Kit.Set(gauge, "arrowImage", arrow);
+        Kit.Set(gauge, "arrowTransform", arrow.transform);
+        Kit.Set(gauge, "degreesText", Kit.Text("Degrees", graph.transform));
+        Kit.Set(gauge, "degreeSign", Kit.Image("DegreeSign", graph.transform));
+        List<Sprite> arrows = new List<Sprite>();
+        for (int i = 0; i < 7; i++)
+        {
+            arrows.Add(Kit.Sprite("angle " + (i * 15) + "-" + (i * 15 + 15)));
+        }
+        Kit.Set(gauge, "arrowSprites", arrows);
+        return gauge;
     }
 
     /// <summary>

@@ -1,8 +1,6 @@
 // Scene 10: the pole vault. The run-up goes along x from 0 to the jump area (meta) at x = 3.5 and the
 // pole's plant at x = 4 (PolePosition); the bar stands just beyond it, and the code lifts the bar
 // holder from y = 0.3 (4.0 m) to 0.5 (9.9 m). The ground is at y = -0.27.
-using System.Collections.Generic;
-using TMPro;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -26,37 +24,26 @@ public static class PoleVaultScene
 
         PlayerControllerPoleVault p1 = Vaulter("Player1", false, competition.meta, plant);
         PlayerControllerPoleVault p2 = Vaulter("Player2", true, competition.meta, plant);
-        Kit.Set(competition, "p1", p1.animator);
-        Kit.Set(competition, "p2", p2.animator);
+        Parts.Players(competition, p1, p2);
         Kit.Set(competition, "ghosts", new Animator[0]);
 
         Transform canvas = Parts.Canvas("Canvas");
-        competition.JudgeText = Kit.Text("Judge", canvas);
-        GameObject judge = Kit.Obj("BarJudge");
-        judge.transform.position = new Vector3(Plant + 0.8f, Ground, 0f);
-        judge.AddComponent<SpriteRenderer>().sprite = Kit.Sprite("bar judge");
-        competition.JudgeAnimatorController = judge.AddComponent<Animator>();
+        Parts.LineJudge(competition, canvas, "BarJudge", "bar judge", new Vector3(Plant + 0.8f, Ground, 0f));
 
         UIPoleVault ui = Kit.Ui("VaultUI", canvas).AddComponent<UIPoleVault>();
         competition.ui = ui;
         Kit.Button("PauseButton", canvas, ui, "ButtonPause");
         SetHeightPanel(ui, canvas);
-        ui.PanelPlayer1 = Panel(ui, "P1", p1, competition, out ui.PanelPlayer1Anim, out ui.speedometerFillP1, out ui.distanceP1, out ui.JumpButtonP1);
-        ui.PanelPlayer2 = Panel(ui, "P2", p2, competition, out ui.PanelPlayer2Anim, out ui.speedometerFillP2, out ui.distanceP2, out ui.JumpButtonP2);
+        // The bar height shows in each panel's text.
+        ui.JumpButtonP1 = Parts.TechnicalPanel(ui, 1, "Height", p1, competition, "Jump", "JumpButtonPressed", "JumpButtonReleased");
+        ui.JumpButtonP2 = Parts.TechnicalPanel(ui, 2, "Height", p2, competition, "Jump", "JumpButtonPressed", "JumpButtonReleased");
         JumpSlider(ui, canvas);
-        Kit.Set(ui, "results", OverlayScene.ResultsTable(canvas));
-        ui.TapToContinue = Kit.Button("TapToContinue", canvas, ui, "ButtonTapForNextAttempt").gameObject;
-        ui.TapToContinue.GetComponent<Image>().sprite = Kit.Sprite("tap to continue");
+        Parts.AttemptResults(ui, canvas);
         Parts.AttemptInfo(canvas);
         Bar(ui, competition);
 
-        CameraController camera = Parts.Camera<PoleVaultCameraTargetBehaviour>(competition, p1, p2, true);
-        // The PID's output is a step per frame: a fraction of the gap, so that it settles.
-        camera.pid = new PID { pFactor = 0.1f };
         // The camera starts on the athletes and the target pans to the bar while the height is set.
-        float startX = 0.5f + 0.8333f * Screen.height / Screen.width / 4f;
-        camera.transform.position = new Vector3(startX, 0f, 0f);
-        camera.cameraTarget.position = camera.transform.position;
+        CameraController camera = Parts.Camera<PoleVaultCameraTargetBehaviour>(competition, p1, p2, true, 0.5f + 0.8333f * Screen.height / Screen.width / 4f);
         ui.cameraTarget = camera.cameraTarget.GetComponent<PoleVaultCameraTargetBehaviour>();
         ui.cameraTarget.setHeightTransform = ui.BarHolder.transform;
 
@@ -104,24 +91,7 @@ public static class PoleVaultScene
         GameObject down = Kit.Image("HeightDown", ui.PanelSetHeight.transform, "arrow down", 0, -120).gameObject;
         Kit.Trigger(down, EventTriggerType.PointerDown, ui, "DecreaseHeightPointerDown");
         Kit.Trigger(down, EventTriggerType.PointerUp, ui, "DecreaseHeightPointerUp");
-        Kit.Button("HeightOk", ui.PanelSetHeight.transform, ui, "OkButton").GetComponent<Image>().sprite = Kit.Sprite("ok");
-    }
-
-    /// <summary>
-    /// A player's panel: speed, bar height, the two tap areas and the jump button. Only the
-    /// vaulter's panel is active, so both panels name their tap areas and jump button alike.
-    /// </summary>
-    private static GameObject Panel(UIPoleVault ui, string player, PlayerControllerPoleVault vaulter, CompetitionControllerTrack competition, out Animator anim, out Image speed, out TextMeshProUGUI height, out GameObject jump)
-    {
-        GameObject panel = Kit.Ui("PanelPlayer" + player.Substring(1), ui.transform);
-        anim = panel.AddComponent<Animator>();
-        speed = Kit.Image("Speed" + player, panel.transform, "speedometer", -450, 250);
-        height = Kit.Text("Height" + player, panel.transform);
-        Parts.TapAreas(panel.transform, "", vaulter, competition, -300);
-        jump = Kit.Image("Jump", panel.transform, "jump", 400, -200).gameObject;
-        Kit.Trigger(jump, EventTriggerType.PointerDown, vaulter, "JumpButtonPressed");
-        Kit.Trigger(jump, EventTriggerType.PointerUp, vaulter, "JumpButtonReleased");
-        return panel;
+        Kit.Button("HeightOk", ui.PanelSetHeight.transform, ui, "OkButton", sprite: "ok");
     }
 
     /// <summary>

@@ -15,46 +15,20 @@ public static class RowingScene
         CompetitionControllerRowing competition = root.AddComponent<CompetitionControllerRowing>();
         competition.meta = Kit.Obj("Meta").transform;
         competition.meta.position = new Vector3(Distance, 0f, 0f);
-        float[] lanes = { 0.3f, 0.1f, -0.1f, -0.3f };
-        competition.StartPositions = new List<Vector3>();
-        foreach (float y in lanes)
-        {
-            competition.StartPositions.Add(new Vector3(0f, y, 0f));
-        }
+        competition.StartPositions = Parts.Lanes();
         Kit.Obj("Background").AddComponent<SpriteRenderer>().sprite = Kit.Sprite("lake");
         competition.lampAnimator = Kit.Obj("Lamp").AddComponent<Animator>();
-        competition.flagsAndHolding = Lanes(lanes.Length, out competition.holdingGuysAnimator);
+        competition.flagsAndHolding = Lanes(competition.StartPositions.Count, out competition.holdingGuysAnimator);
 
         PlayerControllerRowing p1 = Boat("Player1", false, competition.meta);
         PlayerControllerRowing p2 = Boat("Player2", true, competition.meta);
-        Kit.Set(competition, "p1", p1.animator);
-        Kit.Set(competition, "p2", p2.animator);
-        Animator[] ghosts = new Animator[3];
-        for (int i = 0; i < ghosts.Length; i++)
-        {
-            ghosts[i] = Parts.Rival<GhostControllerRowing>("Rival" + (i + 1)).animator;
-        }
-        Kit.Set(competition, "ghosts", ghosts);
+        Parts.Players(competition, p1, p2);
+        Parts.Rivals<GhostControllerRowing>(competition);
         Bikers(competition.meta, p1);
 
         Transform canvas = Parts.Canvas("Canvas");
         Parts.Judge(competition, canvas);
-        UISwimming ui = Kit.Ui("RaceUI", canvas).AddComponent<UISwimming>();
-        competition.ui = ui;
-        Kit.Button("PauseButton", canvas, ui, "ButtonPause");
-        ui.panelSingle = Kit.Ui("PanelSingle", ui.transform);
-        ui.panelSingleAnim = ui.panelSingle.AddComponent<Animator>();
-        ui.timerText = Kit.Text("Timer", ui.panelSingle.transform);
-        ui.speedometerFill = Kit.Image("Speed", ui.panelSingle.transform, "speedometer");
-        Strip(ui.panelSingle.transform, "", p1, 0);
-        ui.panelDouble = Kit.Ui("PanelDouble", ui.transform);
-        ui.panelDoubleAnim = ui.panelDouble.AddComponent<Animator>();
-        ui.timerTextP1 = Kit.Text("TimerP1", ui.panelDouble.transform);
-        ui.timerTextP2 = Kit.Text("TimerP2", ui.panelDouble.transform);
-        ui.speedometerFillP1 = Kit.Image("SpeedP1", ui.panelDouble.transform, "speedometer");
-        ui.speedometerFillP2 = Kit.Image("SpeedP2", ui.panelDouble.transform, "speedometer");
-        Strip(ui.panelDouble.transform, "P1", p1, -320);
-        Strip(ui.panelDouble.transform, "P2", p2, 320);
+        Parts.RaceUI<UISwimming>(competition, canvas, p1, p2, (parent, suffix, player, x) => Strip(parent, suffix, (PlayerControllerRowing)player, x));
         Parts.AttemptInfo(canvas);
         Parts.Camera<CameraTargetBehaviour>(competition, p1, p2, false);
     }

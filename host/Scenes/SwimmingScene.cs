@@ -2,7 +2,6 @@
 // finish wall (meta), so a swimmer at speed factor 1 swims about 2 m a second; four lanes start at
 // x = 0. Each swimmer is driven by a swipe strip: a finger goes down on its first element and runs
 // across the others in order.
-using System.Collections.Generic;
 using UnityEngine;
 
 public static class SwimmingScene
@@ -18,38 +17,17 @@ public static class SwimmingScene
         competition.inGameMeter = 0.5f;
         competition.meta = Kit.Obj("Meta").transform;
         competition.meta.position = new Vector3(50f * competition.inGameMeter, 0f, 0f);
-        competition.StartPositions = new List<Vector3> { new Vector3(0f, 0.3f, 0f), new Vector3(0f, 0.1f, 0f), new Vector3(0f, -0.1f, 0f), new Vector3(0f, -0.3f, 0f) };
+        competition.StartPositions = Parts.Lanes();
         Kit.Obj("Background").AddComponent<SpriteRenderer>().sprite = Kit.Sprite("pool");
 
         PlayerControllerSwimming50 p1 = Swimmer("Player1", false, competition.meta);
         PlayerControllerSwimming50 p2 = Swimmer("Player2", true, competition.meta);
-        Kit.Set(competition, "p1", p1.animator);
-        Kit.Set(competition, "p2", p2.animator);
-        Animator[] ghosts = new Animator[3];
-        for (int i = 0; i < ghosts.Length; i++)
-        {
-            ghosts[i] = Parts.Rival<GhostControllerSwimming50>("Rival" + (i + 1)).animator;
-        }
-        Kit.Set(competition, "ghosts", ghosts);
+        Parts.Players(competition, p1, p2);
+        Parts.Rivals<GhostControllerSwimming50>(competition);
 
         Transform canvas = Parts.Canvas("Canvas");
         Parts.Judge(competition, canvas);
-        UISwimming ui = Kit.Ui("RaceUI", canvas).AddComponent<UISwimming>();
-        competition.ui = ui;
-        Kit.Button("PauseButton", canvas, ui, "ButtonPause");
-        ui.panelSingle = Kit.Ui("PanelSingle", ui.transform);
-        ui.panelSingleAnim = ui.panelSingle.AddComponent<Animator>();
-        ui.timerText = Kit.Text("Timer", ui.panelSingle.transform);
-        ui.speedometerFill = Kit.Image("Speed", ui.panelSingle.transform, "speedometer");
-        Strip(ui.panelSingle.transform, "", p1, 0);
-        ui.panelDouble = Kit.Ui("PanelDouble", ui.transform);
-        ui.panelDoubleAnim = ui.panelDouble.AddComponent<Animator>();
-        ui.timerTextP1 = Kit.Text("TimerP1", ui.panelDouble.transform);
-        ui.timerTextP2 = Kit.Text("TimerP2", ui.panelDouble.transform);
-        ui.speedometerFillP1 = Kit.Image("SpeedP1", ui.panelDouble.transform, "speedometer");
-        ui.speedometerFillP2 = Kit.Image("SpeedP2", ui.panelDouble.transform, "speedometer");
-        Strip(ui.panelDouble.transform, "P1", p1, -320);
-        Strip(ui.panelDouble.transform, "P2", p2, 320);
+        Parts.RaceUI<UISwimming>(competition, canvas, p1, p2, (parent, suffix, player, x) => Strip(parent, suffix, (PlayerControllerSwimming50)player, x));
         Parts.AttemptInfo(canvas);
         Parts.Camera<CameraTargetBehaviour>(competition, p1, p2, false);
     }
