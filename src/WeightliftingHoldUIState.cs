@@ -152,7 +152,8 @@ public class WeightliftingHoldUIState : MonoBehaviour, IState
 
                 }
             }
-            else
+            // When both bars are down, the right-bar branch above has already failed the lift.
+            else if (uiController.RightPowerSliderController.value > 0)
             {
                 CompetitionControllerWeightlifting.Instance.ChangeToState(CompetitionControllerWeightlifting.Phase.Lose03);
                 if (uiController.LeftPowerSliderController.value < uiController.RightPowerSliderController.value)

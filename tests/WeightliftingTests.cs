@@ -15,12 +15,12 @@ public class WeightliftingTests
     /// button shows (a press while it comes in does not lift), then the lift and `holdTaps` pairs
     /// through the hold; returns the screen once the attempt has ended.
     /// </summary>
-    private static string Attempt(Play play, int taps = 40, bool lift = true, int holdTaps = 25)
+    private static string Attempt(Play play, int taps = 40, bool lift = true, int holdTaps = 25, float gap = 0.08f)
     {
         play.Run("down StartLift\nwait 3.5");
         for (int i = 0; i < taps && !Ui.LiftButton.gameObject.activeSelf; i++)
         {
-            play.Tap(1);
+            play.Tap(1, "", gap);
         }
         if (Ui.LiftButton.gameObject.activeSelf)
         {
@@ -99,6 +99,33 @@ public class WeightliftingTests
         Assert.Contains("Row4Attempt3: X", screen);
         Assert.Contains("Best: 10kg", screen);
         Assert.Equal(1, Prefs.GetGamesPlayed(Discipline.Weightlifting));
+    }
+
+    [Fact]
+    public void BothBarsDroppedTogetherInTheHoldAreOneFailedAttempt()
+    {
+        foreach (bool twoPlayers in new[] { false, true })
+        {
+            Play play = new Play();
+            play.Enter(Discipline.Weightlifting, twoPlayers);
+            play.Run("wait 3.1");
+            if (twoPlayers)
+            {
+                Attempt(play);
+                Next(play);
+            }
+            play.Run("down Increase\nwait 1.3\nup Increase");
+            string screen = Attempt(play, holdTaps: 0, gap: 0f);
+            Assert.Contains("Light1: [light ok]", screen);
+            Assert.Contains("Attempt1: X", screen);
+            Assert.DoesNotContain("Attempt2: X", screen);
+            Assert.Contains("PLAYER 1   ATTEMPT 2", Next(play));
+            if (twoPlayers)
+            {
+                Attempt(play, 0);
+                Assert.Contains("PLAYER 2   ATTEMPT 2", Next(play));
+            }
+        }
     }
 
     [Fact]
