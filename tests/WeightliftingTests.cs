@@ -117,8 +117,9 @@ public class WeightliftingTests
             play.Run("down Increase\nwait 1.3\nup Increase");
             string screen = Attempt(play, holdTaps: 0, gap: 0f);
             Assert.Contains("Light1: [light ok]", screen);
-            Assert.Contains("Attempt1: X", screen);
-            Assert.DoesNotContain("Attempt2: X", screen);
+            string row = twoPlayers ? "Row2" : "Row4";
+            Assert.Contains(row + "Attempt1: X", screen);
+            Assert.Contains(row + "Attempt2: -", screen);
             Assert.Contains("PLAYER 1   ATTEMPT 2", Next(play));
             if (twoPlayers)
             {
