@@ -266,6 +266,8 @@ public class UIGameOver : MonoBehaviour
 
         bonusesToPickup[0].Collect();
         bonusesToPickup.Remove(bonusesToPickup[0]);
+        // The cards stand in the order of the active bonuses, so the first one is collected.
+        BonusController.Instance.GetActiveBonuses().RemoveAt(0);
 
         AudioController.Instance.PlayBonusExp();
 

@@ -34,6 +34,22 @@ public class SprintTests
     }
 
     [Fact]
+    public void PlayNowOnTheLevelUpPaysOnlyTheCardsNotYetCollected()
+    {
+        Play play = new Play();
+        Prefs.SetInt("CurrentExp", 20);
+        play.Enter(Discipline.Sprint);
+        Finish(play, 60, 0.08f);
+        string screen = play.Run("click Mastery\nwait 1.5\nclick Bonus(Clone)\nwait 3\nshow");
+        Assert.Contains("LevelUpText: You have reached level 2!", screen);
+        Assert.Equal(5, Prefs.GetInt("CurrentExp"));
+        int waiting = BonusController.Instance.GetBonusData(Bonus.FirstPlay).masteryExperience[1] +
+                      BonusController.Instance.GetBonusData(Bonus.NewBest).masteryExperience[1];
+        play.Run("click UILevelUp.ButtonPlayNow\nwait 2");
+        Assert.Equal(5 + waiting, Prefs.GetInt("CurrentExp"));
+    }
+
+    [Fact]
     public void ASlowerRunScoresWorseAndOnlyAFasterOneBecomesTheBest()
     {
         Play play = new Play();
