@@ -254,8 +254,7 @@ public class Game
     }
 
     /// <summary>
-    /// Not under a disabled canvas or a transparent group, and a UI object's centre on the
-    /// 1280-wide screen (the menu's panels slide in and out sideways).
+    /// Not under a canvas group that takes no input or lets touches through.
     /// </summary>
     private static bool Interactable(GameObject go)
     {
@@ -270,6 +269,10 @@ public class Game
         return true;
     }
 
+    /// <summary>
+    /// Not under a disabled canvas or a transparent group, and a UI object's centre on the
+    /// 1280-wide screen (the menu's panels slide in and out sideways).
+    /// </summary>
     private static bool Visible(GameObject go)
     {
         if (go.transform is RectTransform && Mathf.Abs(go.transform.position.x) >= 640f)

@@ -15,7 +15,7 @@ public class IAPController : MonoBehaviour
     private const string UnlockDisciplinePrefix = "unlock_";
 
     /// <summary>
-    /// Prices shown by the menu; the scene sets them.
+    /// Prices shown by the menu.
     /// </summary>
     public string removeAdsPrice = "$1.99";
     public string unlockAllPrice = "$2.99";

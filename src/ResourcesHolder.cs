@@ -34,12 +34,11 @@ public class ResourcesHolder : MonoBehaviour
     {
         for (int i = 0; i < disciplines.Count; i++)
         {
-            if (disciplines[i] != null && disciplines[i].Discipline == discipline)
+            if (disciplines[i].Discipline == discipline)
             {
                 return disciplines[i];
             }
         }
-        Debug.LogWarning("No data for discipline " + discipline);
         return null;
     }
 
@@ -50,12 +49,11 @@ public class ResourcesHolder : MonoBehaviour
     {
         for (int i = 0; i < disciplines.Count; i++)
         {
-            if (disciplines[i] != null && disciplines[i].UnlockLevel == level)
+            if (disciplines[i].UnlockLevel == level)
             {
                 return disciplines[i];
             }
         }
-        Debug.LogWarning("No discipline unlocks at level " + level);
         return null;
     }
 
@@ -63,23 +61,17 @@ public class ResourcesHolder : MonoBehaviour
     {
         for (int i = 0; i < countries.Count; i++)
         {
-            if (countries[i] != null && countries[i].Country == country)
+            if (countries[i].Country == country)
             {
                 return countries[i];
             }
         }
-        Debug.LogWarning("No data for country " + country);
         return null;
     }
 
     public Sprite GetFlagForCountry(Country country)
     {
-        CountryScriptable data = GetCountryScriptable(country);
-        if (data == null)
-        {
-            return null;
-        }
-        return data.Flag;
+        return GetCountryScriptable(country).Flag;
     }
 
     /// <summary>
@@ -89,10 +81,6 @@ public class ResourcesHolder : MonoBehaviour
     public Country GetNextCountry(Country country)
     {
         List<CountryScriptable> sorted = GetSelectableCountries();
-        if (sorted.Count == 0)
-        {
-            return country;
-        }
         for (int i = 0; i < sorted.Count; i++)
         {
             if (sorted[i].Country > country)
@@ -110,10 +98,6 @@ public class ResourcesHolder : MonoBehaviour
     public Country GetPrevCountry(Country country)
     {
         List<CountryScriptable> sorted = GetSelectableCountries();
-        if (sorted.Count == 0)
-        {
-            return country;
-        }
         for (int i = sorted.Count - 1; i >= 0; i--)
         {
             if (sorted[i].Country < country)
@@ -126,13 +110,7 @@ public class ResourcesHolder : MonoBehaviour
 
     public Material GetBodyMaterial(SkinColor color)
     {
-        int index = (int)color;
-        if (bodyMaterials == null || index < 0 || index >= bodyMaterials.Length)
-        {
-            Debug.LogWarning("No body material for skin color " + color);
-            return null;
-        }
-        return bodyMaterials[index];
+        return bodyMaterials[(int)color];
     }
 
     /// <summary>
@@ -143,7 +121,7 @@ public class ResourcesHolder : MonoBehaviour
         List<CountryScriptable> sorted = new List<CountryScriptable>();
         for (int i = 0; i < countries.Count; i++)
         {
-            if (countries[i] != null && countries[i].Country != Country.ZzzEasterEgg)
+            if (countries[i].Country != Country.ZzzEasterEgg)
             {
                 sorted.Add(countries[i]);
             }

@@ -31,14 +31,7 @@ public class Share : MonoBehaviour
     public void ShareScore(string score, Discipline discipline)
     {
         DisciplineScriptable discData = ResourcesHolder.Instance.GetDisciplineData(discipline);
-        string eventName = discipline.ToString();
-        string suffix = string.Empty;
-        if (discData != null)
-        {
-            eventName = discData.DisciplineName;
-            suffix = discData.scoreSufix;
-        }
-        string message = string.Format("I scored {0}{1} in {2}! Can you beat it?", score, suffix, eventName);
+        string message = string.Format("I scored {0}{1} in {2}! Can you beat it?", score, discData.scoreSufix, discData.DisciplineName);
         Application.OpenURL(ShareUrl + Uri.EscapeDataString(message));
     }
 }

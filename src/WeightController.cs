@@ -16,17 +16,10 @@ public class WeightController : MonoBehaviour
 
     public void checkWeight(float weight)
     {
-        if (plates == null)
-        {
-            return;
-        }
         int shown = Mathf.Clamp(Mathf.FloorToInt((weight - BarWeight) / PlateStep), 0, plates.Length);
         for (int i = 0; i < plates.Length; i++)
         {
-            if (plates[i] != null)
-            {
-                plates[i].SetActive(i < shown);
-            }
+            plates[i].SetActive(i < shown);
         }
     }
 }

@@ -9,7 +9,7 @@ public class HurdlesTests
 
     private static PlayerController110Hurdles Runner(bool isPlayer2 = false)
     {
-        return Object.FindObjectsOfType<PlayerController110Hurdles>().First(p => p.isPlayer2 == isPlayer2);
+        return Play.All<PlayerController110Hurdles>().First(p => p.isPlayer2 == isPlayer2);
     }
 
     private static Animator Hurdle(PlayerController110Hurdles runner, int i)
@@ -147,7 +147,7 @@ public class HurdlesTests
             play.Enter(Discipline.Hurdles);
             CompetitionController110Hurdles race = Object.FindObjectOfType<CompetitionController110Hurdles>();
             PlayerController110Hurdles runner = Runner();
-            Transform[] rows = Object.FindObjectsOfType<GhostControllerHurdles110>().Select(g => g.HurdlesLine).Append(runner.HurdlesLine).ToArray();
+            Transform[] rows = Play.All<GhostControllerHurdles110>().Select(g => g.HurdlesLine).Append(runner.HurdlesLine).ToArray();
             Assert.Equal(4, rows.Distinct().Count());
             Assert.NotSame(race.Hurdles[0], runner.HurdlesLine);
             Assert.Equal(runner.HurdlesLine.position.y, runner.transform.position.y);

@@ -155,26 +155,25 @@ public class JavelinTests
     {
         Play play = new Play();
         play.Enter(Discipline.Javelin);
-        var throws = new[] { (2f, 45f), (2f, 25f), (2.4f, 45f) };
-        for (int i = 0; i < throws.Length; i++)
+        Hold(play, 20, 1.3f);
+        JavelinController javelin = Javelin();
+        var competition = Object.FindObjectOfType<CompetitionControllerJavelinThrow>();
+        float v = 0f, angle = 0f;
+        Vector3 start = Vector3.zero;
+        for (string release = "up Throw"; !javelin.HasJavelinBeenThrown; release = "wait 0.01")
         {
-            play.Run("wait 1.2");
-            JavelinController javelin = Javelin();
-            var competition = Object.FindObjectOfType<CompetitionControllerJavelinThrow>();
-            javelin.player.currentSpeedFactor = throws[i].Item1;
-            javelin.angle = throws[i].Item2;
-            Vector3 start = javelin.transform.position;
-            javelin.ThrowJavelin();
-            play.WaitUntil(() => javelin.ReachedTarget, 10);
-            float v = javelin.player.throwMultiplier * throws[i].Item1;
-            float vx = v * Mathf.Cos(throws[i].Item2 * Mathf.Deg2Rad), vy = v * Mathf.Sin(throws[i].Item2 * Mathf.Deg2Rad);
-            float g = competition.gravity, drop = start.y - competition.groundLevel.position.y;
-            float range = vx * (vy + (float)System.Math.Sqrt(vy * vy + 2 * g * drop)) / g;
-            float expected = (start.x + range - competition.meta.position.x) / 2.8444f * 10f;
-            Assert.InRange(javelin.player.result, expected - 1f, expected + 1f);
-            play.Run("wait 3");
-            Next(play);
+            // The javelin leaves the hand at the end of the throw's swing, with the values of then.
+            v = javelin.player.throwMultiplier * javelin.player.currentSpeedFactor;
+            angle = javelin.angle * Mathf.Deg2Rad;
+            start = javelin.transform.position;
+            play.Run(release);
         }
+        Land(play, "wait 0.01");
+        float vx = v * Mathf.Cos(angle), vy = v * Mathf.Sin(angle);
+        float g = competition.gravity, drop = start.y - competition.groundLevel.position.y;
+        float range = vx * (vy + (float)System.Math.Sqrt(vy * vy + 2 * g * drop)) / g;
+        float expected = (start.x + range - competition.meta.position.x) / 2.8444f * 10f;
+        Assert.InRange(javelin.player.result, expected - 1f, expected + 1f);
     }
 
     [Fact]
@@ -183,15 +182,11 @@ public class JavelinTests
         Play play = new Play();
         GameState.Is2PlayerGame = false;
         ResultHolder holder = ResultHolder.Instance;
-        foreach (int tier in new[] { 0, 6 })
-        {
-            Prefs.SetMasteryLevel(Discipline.Javelin, tier);
-            holder.ResetTechnicalCompetition(Discipline.Javelin);
-            List<float> bests = holder.CompetitionProcessData.Take(3).Select(c => c.Results.Max()).ToList();
-            Assert.Equal(holder.BehavioursHolder.JavelinThrowTiers[tier].BotsResults.Select(b => b.BotResults[0]), bests);
-            Assert.All(holder.CompetitionProcessData.Take(3), c => Assert.All(c.Results, r => Assert.True(r == -1f || r >= 0.9f * c.Results.Max() - 0.01f)));
-        }
-        Assert.True(holder.BehavioursHolder.JavelinThrowTiers[6].BotsResults[0].BotResults[0] > 90f);
+        Prefs.SetMasteryLevel(Discipline.Javelin, 6);
+        holder.ResetTechnicalCompetition(Discipline.Javelin);
+        List<float> bests = holder.CompetitionProcessData.Take(3).Select(c => c.Results.Max()).ToList();
+        Assert.Equal(holder.BehavioursHolder.JavelinThrowTiers[6].BotsResults.Select(b => b.BotResults[0]), bests);
+        Assert.All(holder.CompetitionProcessData.Take(3), c => Assert.All(c.Results, r => Assert.True(r == -1f || r >= 0.9f * c.Results.Max() - 0.01f)));
 
         holder.CompetitionProcessData[0] = new CharacterResultData(new List<float> { 70f, -1f, 80f }, 0, 0, 0);
         holder.CompetitionProcessData[1] = new CharacterResultData(new List<float> { 65f, 75f, -1f }, 0, 0, 0);

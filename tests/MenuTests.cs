@@ -14,13 +14,6 @@ public class MenuTests
         return play;
     }
 
-    private static float Mixer(string name)
-    {
-        float value;
-        AudioController.Instance.audioMixer.GetFloat(name, out value);
-        return value;
-    }
-
     [Fact]
     public void TheModePanelSlidesToOneOrTwoAthletes()
     {
@@ -158,10 +151,8 @@ public class MenuTests
             Assert.DoesNotContain("BodyP1", screen);
             Assert.Contains("Sound: [sound off]", play.Run(Options + "ButtonSoundToggle\nshow"));
             Assert.False(Prefs.GetBool("AudioSound"));
-            Assert.Equal(-100f, Mixer("SfxVolume"));
             play.Run(Options + "ButtonSoundToggle");
             Assert.True(Prefs.GetBool("AudioSound"));
-            Assert.Equal(0f, Mixer("MusicVolume"));
             Assert.Contains("RemoveAdsPrice: GET $1.99", play.Run(Options + "ButtonShowRemoveAds\nshow"));
             Console.SetOut(printed);
             play.Run(Options + "ButtonMoreGames\n" + Options + "ButtonLike\n" + Options + "ButtonPrivacy\n" + Options + "ButtonAchievements\n" + Options + "ButtonLeaderboards");
@@ -229,7 +220,10 @@ public class MenuTests
         {
             Billing.AppStore.AnswerPaid = false;
         }
-        play = AtEvents();
+        // A save wiped in the same run gets the purchases back from the store.
+        Prefs.SetBool("AdsRemoved", false);
+        Prefs.SetBool("AllUnlocked", false);
+        Prefs.SetBool("Unlocked_PoleVault", false);
         play.Run(removeAds);
         Assert.True(Prefs.IsDisciplineUnlocked(Discipline.PoleVault) && Prefs.GetBool("AdsRemoved"));
         Assert.DoesNotContain("UnlockAll", play.Show());

@@ -1,6 +1,7 @@
 // Helper for the tests: a fresh game on a new save folder, played through the host's commands.
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -113,8 +114,8 @@ public sealed class Play
     }
 
     /// <summary>
-    /// Plays an event from the menu, unlocked first as the levels would unlock it; a first game
-    /// goes through the tutorial's Play.
+    /// Plays an event from the menu, first unlocked in the save; a first game goes through the
+    /// tutorial's Play.
     /// </summary>
     public void Enter(Discipline discipline, bool twoPlayers = false)
     {
@@ -127,6 +128,12 @@ public sealed class Play
             Run("click UITutorial.ButtonPlay");
         }
         Run("wait 0.1");
+    }
+
+    /// <summary>The components of a type on the game's active objects, looked up as the host finds what a finger touches.</summary>
+    public static T[] All<T>() where T : Component
+    {
+        return Engine.ActiveObjects().Select(go => go.GetComponent<T>()).Where(c => c != null).ToArray();
     }
 
     /// <summary>Alternate taps on a player's two areas, `gap` seconds apart.</summary>

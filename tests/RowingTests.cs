@@ -48,7 +48,7 @@ public class RowingTests
         screen = Row(play, 80, 0.6f);
         Assert.Contains("PlaceP1: 4th", screen);
         Assert.Matches(@"ScoreP1: 5\d\.\d{3}s", screen);
-        foreach (GhostControllerRowing ghost in Object.FindObjectsOfType<GhostControllerRowing>())
+        foreach (GhostControllerRowing ghost in Play.All<GhostControllerRowing>())
         {
             Assert.Contains("FinishFlag" + Lane(ghost) + ": " + Flag(ghost.CountryID), screen);
         }
@@ -81,7 +81,7 @@ public class RowingTests
         Play play = new Play();
         play.Enter(Discipline.Rowing);
         string screen = play.Run("wait 0.5\nshow");
-        GhostControllerRowing[] ghosts = Object.FindObjectsOfType<GhostControllerRowing>();
+        GhostControllerRowing[] ghosts = Play.All<GhostControllerRowing>();
         Assert.Contains("StartFlag" + Lane(Object.FindObjectOfType<PlayerControllerRowing>()) + ": [flag Great Britain]", screen);
         foreach (GhostControllerRowing ghost in ghosts)
         {
@@ -103,7 +103,7 @@ public class RowingTests
         play.Enter(Discipline.Rowing, true);
         GameObject[] guys = Race().holdingGuysAnimator.Select(a => a.gameObject).ToArray();
         string screen = play.Run("wait 6.1\nshow");
-        PlayerControllerRowing[] boats = Object.FindObjectsOfType<PlayerControllerRowing>();
+        PlayerControllerRowing[] boats = Play.All<PlayerControllerRowing>();
         const string flag2 = "[flag Poland]";
         foreach (PlayerControllerRowing boat in boats)
         {

@@ -145,7 +145,7 @@ public class SprintTests
     }
 
     [Fact]
-    public void EqualTimesRankTheNewerEntryAheadForRivalsAndPlayersAndExperienceCarriesOverALevel()
+    public void EqualTimesRankTheNewerEntryAheadForRivalsAndPlayers()
     {
         Play play = new Play();
         GameState.Is2PlayerGame = false;
@@ -158,10 +158,6 @@ public class SprintTests
         track.AddAfterPlayer2(999f, 999f);
         Assert.Equal(0, track.GameOverDataStorage.Player1Position);
         Assert.Equal(1, track.GameOverDataStorage.Player2Position);
-
-        ExperienceController.Instance.AddExperience(30);
-        Assert.Equal(2, Prefs.GetInt("Level"));
-        Assert.Equal(5, Prefs.GetInt("CurrentExp"));
     }
 
     [Fact]

@@ -16,7 +16,7 @@ public class SwimmingTests
 
     private static PlayerControllerSwimming50 Swimmer(bool isPlayer2 = false)
     {
-        return Object.FindObjectsOfType<PlayerControllerSwimming50>().Single(p => p.isPlayer2 == isPlayer2);
+        return Play.All<PlayerControllerSwimming50>().Single(p => p.isPlayer2 == isPlayer2);
     }
 
     [Fact]

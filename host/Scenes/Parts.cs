@@ -7,7 +7,7 @@ using UnityEngine.UI;
 
 public static class Parts
 {
-    /// <summary>The event's canvas, with the pause button.</summary>
+    /// <summary>The event's canvas.</summary>
     public static Transform Canvas(string name)
     {
         GameObject canvas = Kit.Ui(name, null);

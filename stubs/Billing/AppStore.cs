@@ -22,9 +22,15 @@ namespace Billing
         private const float AnswerDelay = 0.5f;
 
         /// <summary>
-        /// Product ids bought while AnswerPaid was true, in memory only.
+        /// Product ids bought while AnswerPaid was true, in memory only; made at the first use, so
+        /// that a new start of the game (the tests' reset of the statics) owns nothing.
         /// </summary>
-        private static readonly List<string> owned = new List<string>();
+        private static List<string> owned;
+
+        private static List<string> Owned
+        {
+            get { return owned ?? (owned = new List<string>()); }
+        }
 
         /// <summary>
         /// Answers true (paid) only if AnswerPaid was true when asked; a paid product is kept as
@@ -35,9 +41,9 @@ namespace Billing
             bool paid = AnswerPaid;
             Timing.CallDelayed(AnswerDelay, () =>
             {
-                if (paid && !owned.Contains(productId))
+                if (paid && !Owned.Contains(productId))
                 {
-                    owned.Add(productId);
+                    Owned.Add(productId);
                 }
                 if (onResult != null)
                 {
@@ -55,7 +61,7 @@ namespace Billing
             {
                 if (onOwned != null)
                 {
-                    onOwned(new List<string>(owned));
+                    onOwned(new List<string>(Owned));
                 }
             });
         }

@@ -120,9 +120,7 @@ namespace UnityEngine
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
-            RuntimeAnimatorController.State state = FindState(stateName);
-            float length = state == null ? 0f : state.length;
-            return new AnimatorStateInfo(stateName, length > 0f ? stateTime / length : 0f, length);
+            return new AnimatorStateInfo(stateName);
         }
 
         private RuntimeAnimatorController.State FindState(string name)

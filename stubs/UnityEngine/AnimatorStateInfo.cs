@@ -6,17 +6,10 @@ namespace UnityEngine
     {
         private readonly string stateName;
 
-        internal AnimatorStateInfo(string stateName, float normalizedTime, float length)
+        internal AnimatorStateInfo(string stateName)
         {
             this.stateName = stateName;
-            this.normalizedTime = normalizedTime;
-            this.length = length;
         }
-
-        /// <summary>The integer part counts the loops done, the fraction is the progress.</summary>
-        public float normalizedTime { get; }
-
-        public float length { get; }
 
         /// <summary>True for the state's name, also with its layer in front ("Base Layer.Name").</summary>
         public bool IsName(string name)

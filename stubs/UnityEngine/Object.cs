@@ -1,7 +1,6 @@
 // Stand-in for Unity's UnityEngine.Object (the engine is not rebuilt here): names, destruction that
 // makes references compare equal to null, Instantiate and the object searches the game calls.
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -86,16 +85,6 @@ namespace UnityEngine
                 return (T)(Object)c;
             }
             return null;
-        }
-
-        public static T[] FindObjectsOfType<T>() where T : Object
-        {
-            List<T> found = new List<T>();
-            foreach (Component c in Engine.ActiveComponents(typeof(T)))
-            {
-                found.Add((T)(Object)c);
-            }
-            return found.ToArray();
         }
     }
 }
