@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
@@ -7,22 +6,9 @@ using Xunit;
 
 public class JavelinTests
 {
-    private const string Taps = "down TapLeft; wait 0.08; down TapRight; wait 0.08";
+    private static string Hold(Play play, int pairs, float hold) => play.Hold(pairs, hold, "Throw");
 
-    /// <summary>The whistle, taps, then the throw button held (0: not pressed); the screen while held.</summary>
-    private static string Hold(Play play, int pairs, float hold)
-    {
-        play.Run("wait 1.2\nrepeat " + pairs + " " + Taps);
-        return hold > 0 ? play.Run("down Throw\nwait " + hold.ToString(CultureInfo.InvariantCulture) + "\nshow") : "";
-    }
-
-    /// <summary>The release, the flight, the landing and the table (or the results).</summary>
-    private static string Land(Play play, string release = "up Throw")
-    {
-        play.Run(release);
-        play.WaitUntil(() => Object.FindObjectOfType<UIJavelinThrow>().TapToContinue.activeSelf || GameOver.Instance.IsGameOver, 15);
-        return play.Show();
-    }
+    private static string Land(Play play, string release = "up Throw") => play.Land(release, () => Object.FindObjectOfType<UIJavelinThrow>().TapToContinue);
 
     private static string Attempt(Play play, int pairs, float hold) => Hold(play, pairs, hold) + Land(play);
 

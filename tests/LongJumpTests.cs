@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
@@ -7,22 +6,9 @@ using Xunit;
 
 public class LongJumpTests
 {
-    private const string Taps = "down TapLeft; wait 0.08; down TapRight; wait 0.08";
+    private static string Hold(Play play, int pairs, float hold) => play.Hold(pairs, hold, "Jump");
 
-    /// <summary>The whistle, the run-up, then the jump button held (0: not pressed); the screen while held.</summary>
-    private static string Hold(Play play, int pairs, float hold)
-    {
-        play.Run("wait 1.2\nrepeat " + pairs + " " + Taps);
-        return hold > 0 ? play.Run("down Jump\nwait " + hold.ToString(CultureInfo.InvariantCulture) + "\nshow") : "";
-    }
-
-    /// <summary>The release, the flight, the landing and the table (or the results).</summary>
-    private static string Land(Play play)
-    {
-        play.Run("up Jump");
-        play.WaitUntil(() => Object.FindObjectOfType<UILongJump>().TapToContinue.activeSelf || GameOver.Instance.IsGameOver, 15);
-        return play.Show();
-    }
+    private static string Land(Play play) => play.Land("up Jump", () => Object.FindObjectOfType<UILongJump>().TapToContinue);
 
     private static string Attempt(Play play, int pairs, float hold) => Hold(play, pairs, hold) + Land(play);
 
@@ -105,7 +91,9 @@ public class LongJumpTests
         Assert.Equal(landing, Track().bestMarkP1.position.x, 2);
         Assert.Equal(-999f, Track().bestMarkP2.localPosition.x);
         // The same run-up and angle taken off a step earlier lands that much shorter.
-        play.Run("wait 0.2\nrepeat 17 " + Taps + "\ndown Jump\nwait 0.75");
+        play.Run("wait 0.2");
+        play.Tap(17);
+        play.Run("down Jump\nwait 0.75");
         Land(play);
         Assert.InRange(Jumper().result, 1f, jumper.result - 1.5f);
     }

@@ -136,6 +136,25 @@ public sealed class Play
         return Engine.ActiveObjects().Select(go => go.GetComponent<T>()).Where(c => c != null).ToArray();
     }
 
+    /// <summary>
+    /// A run-up attempt (javelin, long jump): the whistle, pairs of taps, then the action button
+    /// held (0: not pressed); the screen while held.
+    /// </summary>
+    public string Hold(int pairs, float hold, string button)
+    {
+        Run("wait 1.2");
+        Tap(pairs);
+        return hold > 0 ? Run("down " + button + "\nwait " + hold.ToString(System.Globalization.CultureInfo.InvariantCulture) + "\nshow") : "";
+    }
+
+    /// <summary>The release, the flight, the landing and the table (or the results).</summary>
+    public string Land(string release, Func<GameObject> tapToContinue)
+    {
+        Run(release);
+        WaitUntil(() => tapToContinue().activeSelf || GameOver.Instance.IsGameOver, 15);
+        return Show();
+    }
+
     /// <summary>Alternate taps on a player's two areas, `gap` seconds apart.</summary>
     public void Tap(int pairs, string player = "", float gap = 0.08f)
     {
