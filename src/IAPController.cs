@@ -36,39 +36,31 @@ public class IAPController : MonoBehaviour
 
     public void BuyRemoveAds()
     {
-        ShowLoader();
-        AppStore.Purchase(RemoveAdsId, paid =>
-        {
-            HideLoader();
-            if (paid)
-            {
-                ApplyRemoveAds();
-            }
-        });
+        Buy(RemoveAdsId, ApplyRemoveAds);
     }
 
     public void BuyUnlockAll()
     {
-        ShowLoader();
-        AppStore.Purchase(UnlockAllId, paid =>
-        {
-            HideLoader();
-            if (paid)
-            {
-                ApplyUnlockAll();
-            }
-        });
+        Buy(UnlockAllId, ApplyUnlockAll);
     }
 
     public void BuyDiscipline(Discipline discipline)
     {
+        Buy(UnlockDisciplinePrefix + discipline, () => ApplyDiscipline(discipline));
+    }
+
+    /// <summary>
+    /// Asks the store for the product behind the loader, and applies it when paid.
+    /// </summary>
+    private void Buy(string productId, System.Action apply)
+    {
         ShowLoader();
-        AppStore.Purchase(UnlockDisciplinePrefix + discipline, paid =>
+        AppStore.Purchase(productId, paid =>
         {
             HideLoader();
             if (paid)
             {
-                ApplyDiscipline(discipline);
+                apply();
             }
         });
     }
