@@ -64,7 +64,6 @@ public static class HurdlesScene
         PlayerController110Hurdles runner = Parts.Athlete<PlayerController110Hurdles, Hurdles110Animator>(name, isPlayer2, meta, controller);
         runner.accelerationFactor = 0.085f;
         runner.dragFactor = 0.7f;
-        runner.breakingtime = 2f;
         return runner;
     }
 }

@@ -1,7 +1,6 @@
 // Scene 5: the javelin. The run-up goes along x from 0 to the foul line (meta) at x = 10; the ground
 // is at y = -0.6. Distances count from the line at 2.8444 units per 10 m (the code's scale), and
 // inGameMeter follows that scale, so the javelin flies under real gravity.
-using System.Collections.Generic;
 using TMPro;
 using UnityEngine;
 
@@ -87,7 +86,6 @@ public static class JavelinScene
         player.transform.position = new Vector3(0f, Ground, 0f);
         player.accelerationFactor = 0.2f;
         player.dragFactor = 1f;
-        player.breakingtime = 2f;
         player.throwMultiplier = 4f;
         hand = Kit.Obj("Hand" + (isPlayer2 ? "P2" : "P1"), player.animator.transform).transform;
         hand.localPosition = new Vector3(0.1f, 0.6f, 0f);
@@ -100,19 +98,11 @@ public static class JavelinScene
     /// </summary>
     private static void Background(JavelinController javelin, float line)
     {
-        JavelinThrowBackgroundController field = Kit.Obj("Field").AddComponent<JavelinThrowBackgroundController>();
-        field.Banners = new List<Sprite> { Kit.Sprite("banner 1"), Kit.Sprite("banner 2"), Kit.Sprite("banner 3") };
-        field.Player1 = javelin.transform;
-        field.Player2 = javelin.transform;
-        field.BackgroundElements = new List<GameObject>();
+        JavelinThrowBackgroundController field = Parts.Track<JavelinThrowBackgroundController, JavelinBackgroundElementData>("Field", javelin.transform, javelin.transform, line - 5 * Unit, 15 * Unit);
         for (int k = 0; k < 3; k++)
         {
-            GameObject piece = Kit.Obj("FieldPiece" + (k + 1), field.transform);
-            piece.transform.position = new Vector3(line + (15 * k - 5) * Unit, 0f, 0f);
-            JavelinBackgroundElementData data = piece.AddComponent<JavelinBackgroundElementData>();
-            data.ElementWidth = 15 * Unit;
-            data.BannerHolders = Kit.Obj("Banners", piece.transform);
-            Kit.Obj("Banner", data.BannerHolders.transform).AddComponent<SpriteRenderer>();
+            GameObject piece = field.BackgroundElements[k];
+            JavelinBackgroundElementData data = piece.GetComponent<JavelinBackgroundElementData>();
             data.DistanceTexts = new TextMeshPro[3];
             for (int i = 0; i < 3; i++)
             {
@@ -122,7 +112,6 @@ public static class JavelinScene
                 data.DistanceTexts[i] = mark.AddComponent<TextMeshPro>();
                 data.DistanceTexts[i].text = meters > 0 ? meters.ToString() : "";
             }
-            field.BackgroundElements.Add(piece);
         }
     }
 

@@ -65,7 +65,6 @@ public static class LongJumpScene
         // About 10 m/s from 10 taps a second; the take-off keeps that speed.
         player.accelerationFactor = 0.18f;
         player.dragFactor = 1f;
-        player.breakingtime = 2f;
         player.jumpMultiplier = 1.25f;
         player.angleSpeed = 60f;
         // Slow motion for a take-off near 45 degrees, fast and within 2 m of the line.
@@ -87,7 +86,7 @@ public static class LongJumpScene
     /// </summary>
     private static BackgroundController Background(PlayerControllerLongJump p1, PlayerControllerLongJump p2)
     {
-        BackgroundController track = Parts.Track(p1, p2);
+        BackgroundController track = Parts.Track<BackgroundController, BackgroundElementData>("Track", p1.transform, p2.transform, -4f, 4f, "track");
         track.meter1posX = Line;
         track.pointsPerMeter = Unit;
         track.bestMarkP1 = BestMark("BestMarkP1", track.transform, "best mark P1");

@@ -13,8 +13,7 @@ public static class MainMenuScene
         Kit.Obj("FirstLaunchSettings").AddComponent<FirstLaunchSettings>();
         BuildManagers();
 
-        Transform canvas = Kit.Ui("Canvas", null).transform;
-        canvas.gameObject.AddComponent<Canvas>();
+        Transform canvas = Parts.Canvas("Canvas");
         UIMainMenu menu = canvas.gameObject.AddComponent<UIMainMenu>();
         menu.panels = Kit.Ui("Panels", canvas).GetComponent<RectTransform>();
         menu.panelSelectMode = BuildModePanel(menu);

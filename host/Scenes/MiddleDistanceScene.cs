@@ -43,7 +43,6 @@ public static class MiddleDistanceScene
         PlayerControllerMiddleDistanceRunning runner = Parts.Athlete<PlayerControllerMiddleDistanceRunning, Run100Animator>(name, isPlayer2, meta);
         runner.accelerationFactor = 0.1f;
         runner.dragFactor = 1f;
-        runner.breakingtime = 2f;
         runner.minSpeed = 0.3f;
         return runner;
     }

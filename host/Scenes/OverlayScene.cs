@@ -59,8 +59,7 @@ public static class OverlayScene
         BuildPodium(gameOver);
 
         BuildPause();
-        GameObject flagReload = Kit.Ui("FlagReload", null);
-        flagReload.AddComponent<Canvas>();
+        GameObject flagReload = Parts.Canvas("FlagReload").gameObject;
         flagReload.AddComponent<FlagReloadController>();
         Kit.Image("FlagReloadFlag", flagReload.transform).gameObject.AddComponent<Animator>();
     }
@@ -206,9 +205,8 @@ public static class OverlayScene
 
     private static void BuildPause()
     {
-        GameObject canvas = Kit.Ui("PauseCanvas", null);
-        canvas.AddComponent<Canvas>();
-        GameObject panel = Kit.Ui("Pause", canvas.transform);
+        Transform canvas = Parts.Canvas("PauseCanvas");
+        GameObject panel = Kit.Ui("Pause", canvas);
         UIPause pause = panel.AddComponent<UIPause>();
         pause.canvasGroup = panel.AddComponent<CanvasGroup>();
         pause.soundImage = Kit.Button("PauseSound", panel.transform, pause, "ButtonAudio").GetComponent<Image>();

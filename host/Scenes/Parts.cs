@@ -167,7 +167,8 @@ public static class Parts
 
     /// <summary>
     /// An athlete: the controller on the parent (the object the competition moves), its animator on
-    /// a child, which also holds the discipline's animation-event script A.
+    /// a child, which also holds the discipline's animation-event script A. Every event gives it a
+    /// breakingtime of 2 s.
     /// </summary>
     public static T Athlete<T, A>(string name, bool isPlayer2, Transform meta, RuntimeAnimatorController controller = null) where T : BasePlayerController where A : MonoBehaviour
     {
@@ -179,12 +180,13 @@ public static class Parts
         player.animator = body.AddComponent<Animator>();
         player.animMale = controller ?? new RuntimeAnimatorController("male");
         player.animFemale = controller ?? new RuntimeAnimatorController("female");
+        player.breakingtime = 2f;
         Kit.Set(body.AddComponent<A>(), "playerController", player);
         return player;
     }
 
     /// <summary>A rival: the ghost controller on the parent, its animator on a child.</summary>
-    public static T Rival<T>(string name) where T : BaseGhostController
+    private static T Rival<T>(string name) where T : BaseGhostController
     {
         GameObject go = Kit.Obj(name);
         T ghost = go.AddComponent<T>();
@@ -261,21 +263,28 @@ public static class Parts
         return data;
     }
 
-    /// <summary>The run-up in three 4-unit pieces with banners; the piece left behind is moved ahead.</summary>
-    public static BackgroundController Track(BasePlayerController p1, BasePlayerController p2)
+    /// <summary>
+    /// The ground in three pieces of the given width from firstX (objects `{name}Piece1` to
+    /// `{name}Piece3`, with the sprite, if any), each with a banner; the piece the two followed
+    /// objects leave behind is moved ahead.
+    /// </summary>
+    public static C Track<C, D>(string name, Transform follow1, Transform follow2, float firstX, float width, string sprite = null) where C : BackgroundController where D : BackgroundElementData
     {
-        BackgroundController track = Kit.Obj("Track").AddComponent<BackgroundController>();
+        C track = Kit.Obj(name).AddComponent<C>();
         track.Banners = new List<Sprite> { Kit.Sprite("banner 1"), Kit.Sprite("banner 2"), Kit.Sprite("banner 3") };
-        track.Player1 = p1.transform;
-        track.Player2 = p2.transform;
+        track.Player1 = follow1;
+        track.Player2 = follow2;
         track.BackgroundElements = new List<GameObject>();
         for (int k = 0; k < 3; k++)
         {
-            GameObject piece = Kit.Obj("TrackPiece" + (k + 1), track.transform);
-            piece.transform.position = new Vector3(4f * (k - 1), 0f, 0f);
-            piece.AddComponent<SpriteRenderer>().sprite = Kit.Sprite("track");
-            BackgroundElementData data = piece.AddComponent<BackgroundElementData>();
-            data.ElementWidth = 4f;
+            GameObject piece = Kit.Obj(name + "Piece" + (k + 1), track.transform);
+            piece.transform.position = new Vector3(firstX + width * k, 0f, 0f);
+            if (sprite != null)
+            {
+                piece.AddComponent<SpriteRenderer>().sprite = Kit.Sprite(sprite);
+            }
+            D data = piece.AddComponent<D>();
+            data.ElementWidth = width;
             data.BannerHolders = Kit.Obj("Banners", piece.transform);
             Kit.Obj("Banner", data.BannerHolders.transform).AddComponent<SpriteRenderer>();
             track.BackgroundElements.Add(piece);

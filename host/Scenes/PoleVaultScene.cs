@@ -25,7 +25,6 @@ public static class PoleVaultScene
         PlayerControllerPoleVault p1 = Vaulter("Player1", false, competition.meta, plant);
         PlayerControllerPoleVault p2 = Vaulter("Player2", true, competition.meta, plant);
         Parts.Players(competition, p1, p2);
-        Kit.Set(competition, "ghosts", new Animator[0]);
 
         Transform canvas = Parts.Canvas("Canvas");
         Parts.LineJudge(competition, canvas, "BarJudge", "bar judge", new Vector3(Plant + 0.8f, Ground, 0f));
@@ -47,7 +46,8 @@ public static class PoleVaultScene
         ui.cameraTarget = camera.cameraTarget.GetComponent<PoleVaultCameraTargetBehaviour>();
         ui.cameraTarget.setHeightTransform = ui.BarHolder.transform;
 
-        competition.bgController = Background(p1, p2);
+        // The run-up in three 4-unit pieces.
+        competition.bgController = Parts.Track<BackgroundController, BackgroundElementData>("Track", p1.transform, p2.transform, -4f, 4f, "track");
     }
 
     /// <summary>
@@ -76,7 +76,6 @@ public static class PoleVaultScene
         player.accelerationFactor = 0.1f;
         player.dragFactor = 1f;
         player.minSpeed = 0.3f;
-        player.breakingtime = 2f;
         return player;
     }
 
@@ -134,12 +133,5 @@ public static class PoleVaultScene
         }
         ui.poleAnimator.runtimeAnimatorController = clips;
         pole.AddComponent<PoleBarAnimator>().barObjectTransform = bar;
-    }
-
-    /// <summary>The run-up in three 4-unit pieces with banners (the piece left behind is moved ahead).</summary>
-    private static BackgroundController Background(PlayerControllerPoleVault p1, PlayerControllerPoleVault p2)
-    {
-        BackgroundController track = Parts.Track(p1, p2);
-        return track;
     }
 }

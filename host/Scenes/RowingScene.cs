@@ -38,7 +38,6 @@ public static class RowingScene
         PlayerControllerRowing boat = Parts.Athlete<PlayerControllerRowing, RowingAnimator>(name, isPlayer2, meta);
         boat.accelerationFactor = 0.03f;
         boat.dragFactor = 0.5f;
-        boat.breakingtime = 2f;
         return boat;
     }
 

@@ -30,7 +30,6 @@ public static class SprintScene
         PlayerController100Run runner = Parts.Athlete<PlayerController100Run, Run100Animator>(name, isPlayer2, meta);
         runner.accelerationFactor = 0.13f;
         runner.dragFactor = 1f;
-        runner.breakingtime = 2f;
         return runner;
     }
 }

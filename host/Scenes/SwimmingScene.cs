@@ -42,7 +42,6 @@ public static class SwimmingScene
         PlayerControllerSwimming50 swimmer = Parts.Athlete<PlayerControllerSwimming50, SwimmingAnimator>(name, isPlayer2, meta);
         swimmer.accelerationFactor = 0.06f;
         swimmer.dragFactor = 1f;
-        swimmer.breakingtime = 2f;
         return swimmer;
     }
 
