@@ -40,6 +40,8 @@ public class JCloudData
         get { return Path.Combine(Application.persistentDataPath, "jcloud.json"); }
     }
 
+    private static readonly JsonSerializerOptions JsonOptions = new JsonSerializerOptions { WriteIndented = true };
+
     private static Dictionary<string, string> Load()
     {
         Dictionary<string, string> values = null;
@@ -54,11 +56,6 @@ public class JCloudData
     {
         Dictionary<string, string> values = Load();
         values[key] = value;
-        string folder = Path.GetDirectoryName(FilePath);
-        if (!string.IsNullOrEmpty(folder))
-        {
-            Directory.CreateDirectory(folder);
-        }
-        File.WriteAllText(FilePath, JsonSerializer.Serialize(values, new JsonSerializerOptions { WriteIndented = true }));
+        File.WriteAllText(FilePath, JsonSerializer.Serialize(values, JsonOptions));
     }
 }

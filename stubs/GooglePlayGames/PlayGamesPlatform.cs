@@ -147,11 +147,6 @@ namespace GooglePlayGames
 
         private static void Save(Records records)
         {
-            string folder = Path.GetDirectoryName(RecordsPath);
-            if (!string.IsNullOrEmpty(folder))
-            {
-                Directory.CreateDirectory(folder);
-            }
             File.WriteAllText(RecordsPath, JsonSerializer.Serialize(records, JsonOptions));
         }
 

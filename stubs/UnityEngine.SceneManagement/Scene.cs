@@ -4,11 +4,8 @@ namespace UnityEngine.SceneManagement
 {
     public struct Scene
     {
-        internal readonly int handle;
-
-        internal Scene(int handle, string name, int buildIndex)
+        internal Scene(string name, int buildIndex)
         {
-            this.handle = handle;
             this.name = name;
             this.buildIndex = buildIndex;
         }

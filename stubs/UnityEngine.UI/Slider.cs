@@ -4,7 +4,6 @@ namespace UnityEngine.UI
 {
     public class Slider : Selectable
     {
-        private float min;
         private float max = 1f;
         private float current;
 
@@ -21,7 +20,7 @@ namespace UnityEngine.UI
         public float value
         {
             get { return current; }
-            set { current = Mathf.Clamp(value, min, max); }
+            set { current = Mathf.Clamp(value, 0f, max); }
         }
     }
 }

@@ -1,6 +1,6 @@
-// Stand-in for Unity's UnityEngine.Animator (the engine is not rebuilt here): parameters, speed,
-// controller and current state; with a placeholder controller holding clip data it plays the
-// states' lengths, animation events and transitions each frame.
+// Stand-in for Unity's UnityEngine.Animator (the engine is not rebuilt here): bool and trigger
+// parameters, speed, controller and current state; with a placeholder controller holding clip data
+// it plays the states' lengths, animation events and transitions each frame.
 using System.Collections.Generic;
 using System.Text;
 
@@ -8,11 +8,7 @@ namespace UnityEngine
 {
     public class Animator : Behaviour
     {
-        private static readonly Dictionary<int, string> hashNames = new Dictionary<int, string>();
-
         private RuntimeAnimatorController controller;
-        private Dictionary<string, float> floats = new Dictionary<string, float>();
-        private Dictionary<string, int> ints = new Dictionary<string, int>();
         private Dictionary<string, bool> bools = new Dictionary<string, bool>();
         private Dictionary<string, bool> triggers = new Dictionary<string, bool>();
         private string stateName = "";
@@ -22,10 +18,7 @@ namespace UnityEngine
 
         public float speed { get; set; } = 1f;
 
-        /// <summary>
-        /// A CRC-32 of the name: the same in every run. The name is kept, so that parameters set by
-        /// id and by name meet.
-        /// </summary>
+        /// <summary>A CRC-32 of the name: the same in every run.</summary>
         public static int StringToHash(string name)
         {
             uint crc = 0xFFFFFFFFu;
@@ -37,15 +30,7 @@ namespace UnityEngine
                     crc = (crc & 1u) != 0u ? (crc >> 1) ^ 0xEDB88320u : crc >> 1;
                 }
             }
-            int hash = unchecked((int)~crc);
-            hashNames[hash] = name;
-            return hash;
-        }
-
-        private static string NameOf(int id)
-        {
-            string name;
-            return hashNames.TryGetValue(id, out name) ? name : "Hash " + id;
+            return unchecked((int)~crc);
         }
 
         /// <summary>Assigning a different controller enters its first state; parameters stay.</summary>
@@ -85,19 +70,17 @@ namespace UnityEngine
             return bools.TryGetValue(name, out value) && value;
         }
 
+        // Float and integer parameters drive no transition here, so they are not kept.
         public void SetFloat(string name, float value)
         {
-            floats[name] = value;
         }
 
         public void SetFloat(int id, float value)
         {
-            SetFloat(NameOf(id), value);
         }
 
         public void SetInteger(string name, int value)
         {
-            ints[name] = value;
         }
 
         /// <summary>

@@ -20,17 +20,16 @@ namespace UnityEngine
     public static class Engine
     {
         /// <summary>The fixed length of a frame, in seconds.</summary>
-        public static float FrameStep = 1f / 60f;
+        public const float FrameStep = 1f / 60f;
 
         private const BindingFlags AllInstance = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
         private static readonly List<SceneRoots> scenes = new List<SceneRoots>();
-        private static SceneRoots kept = new SceneRoots { scene = new Scene(-1, "DontDestroyOnLoad", -1) };
-        private static SceneRoots assets = new SceneRoots { scene = new Scene(-2, "Assets", -1) };
+        private static SceneRoots kept = new SceneRoots { scene = new Scene("DontDestroyOnLoad", -1) };
+        private static SceneRoots assets = new SceneRoots { scene = new Scene("Assets", -1) };
         private static SceneRoots active;
         private static SceneRoots loading;
         private static bool creatingAsset;
-        private static int sceneHandles;
 
         private static readonly List<Behaviour> behaviours = new List<Behaviour>();
         private static readonly Stack<List<Component>> suspended = new Stack<List<Component>>();
@@ -52,7 +51,6 @@ namespace UnityEngine
         private sealed class Routine
         {
             public MonoBehaviour owner;
-            public IEnumerator first;
             public readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
             public Coroutine handle = new Coroutine();
             public int resumeFrame;
@@ -156,13 +154,7 @@ namespace UnityEngine
         /// </summary>
         public static void Reset()
         {
-            foreach (SceneRoots s in AllScenes(true))
-            {
-                foreach (Transform root in s.roots.ToArray())
-                {
-                    DestroyNow(root.gameObject);
-                }
-            }
+            DestroyRoots(AllScenes(true));
             scenes.Clear();
             active = null;
             loading = null;
@@ -361,7 +353,7 @@ namespace UnityEngine
                         Disable(c);
                         if (c is MonoBehaviour mb)
                         {
-                            StopCoroutine(mb, null, null);
+                            StopCoroutine(mb, null);
                         }
                     }
                 }
@@ -408,7 +400,7 @@ namespace UnityEngine
                 home = loading ?? active;
                 if (home == null)
                 {
-                    active = home = new SceneRoots { scene = new Scene(++sceneHandles, "Untitled", -1) };
+                    active = home = new SceneRoots { scene = new Scene("Untitled", -1) };
                     scenes.Add(active);
                 }
             }
@@ -443,6 +435,17 @@ namespace UnityEngine
             if (withAssets)
             {
                 yield return assets;
+            }
+        }
+
+        private static void DestroyRoots(IEnumerable<SceneRoots> of)
+        {
+            foreach (SceneRoots s in of)
+            {
+                foreach (Transform root in s.roots.ToArray())
+                {
+                    DestroyNow(root.gameObject);
+                }
             }
         }
 
@@ -576,15 +579,7 @@ namespace UnityEngine
                 }
                 o.destroyed = true;
             }
-            Transform t = go.transform;
-            if (t.parent != null)
-            {
-                t.parent.children.Remove(t);
-            }
-            else if (go.home != null)
-            {
-                go.home.roots.Remove(t);
-            }
+            go.transform.Siblings.Remove(go.transform);
         }
 
         /// <summary>
@@ -633,17 +628,11 @@ namespace UnityEngine
             KeyValuePair<string, Action> builder = builders[request.index];
             if (!request.additive)
             {
-                foreach (SceneRoots s in scenes.ToArray())
-                {
-                    foreach (Transform root in s.roots.ToArray())
-                    {
-                        DestroyNow(root.gameObject);
-                    }
-                }
+                DestroyRoots(scenes.ToArray());
                 scenes.Clear();
                 behaviours.RemoveAll(b => b.destroyed);
             }
-            SceneRoots scene = new SceneRoots { scene = new Scene(++sceneHandles, builder.Key, request.index) };
+            SceneRoots scene = new SceneRoots { scene = new Scene(builder.Key, request.index) };
             scenes.Add(scene);
             if (!request.additive || active == null)
             {
@@ -705,14 +694,11 @@ namespace UnityEngine
         /// </summary>
         private static IEnumerable<FieldInfo> SerializedFields(Type type, Type stopAt)
         {
-            for (Type t = type; t != null && t != stopAt && t != typeof(object); t = t.BaseType)
+            foreach (FieldInfo f in AllFields(type, stopAt))
             {
-                foreach (FieldInfo f in t.GetFields(AllInstance))
+                if (!f.IsInitOnly && !f.IsNotSerialized && (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && IsSerializableType(f.FieldType))
                 {
-                    if (!f.IsInitOnly && !f.IsNotSerialized && (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && IsSerializableType(f.FieldType))
-                    {
-                        yield return f;
-                    }
+                    yield return f;
                 }
             }
         }
@@ -963,7 +949,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
                 return null;
             }
-            Routine r = new Routine { owner = owner, first = routine };
+            Routine r = new Routine { owner = owner };
             r.stack.Push(routine);
             routines.Add(r);
             Advance(r);
@@ -1047,11 +1033,11 @@ namespace UnityEngine
             }
         }
 
-        internal static void StopCoroutine(MonoBehaviour owner, Coroutine handle, IEnumerator routine)
+        internal static void StopCoroutine(MonoBehaviour owner, Coroutine handle)
         {
             foreach (Routine r in routines.ToArray())
             {
-                if (r.owner == owner && (handle == null || r.handle == handle) && (routine == null || r.first == routine))
+                if (r.owner == owner && (handle == null || r.handle == handle))
                 {
                     Finish(r);
                 }

@@ -13,7 +13,7 @@ namespace UnityEngine
 
         public void StopCoroutine(Coroutine routine)
         {
-            Engine.StopCoroutine(this, routine, null);
+            Engine.StopCoroutine(this, routine);
         }
 
         public void Invoke(string methodName, float time)

@@ -21,15 +21,8 @@ namespace UnityEngine
             other.localRot = localRot;
             other.scale = scale;
             other.parentTransform = parentTransform;
-            if (parentTransform != null)
-            {
-                parentTransform.children[parentTransform.children.IndexOf(this)] = other;
-            }
-            else
-            {
-                List<Transform> roots = gameObject.home.roots;
-                roots[roots.IndexOf(this)] = other;
-            }
+            List<Transform> siblings = Siblings;
+            siblings[siblings.IndexOf(this)] = other;
             other.children.AddRange(children);
             foreach (Transform child in children)
             {
@@ -73,24 +66,13 @@ namespace UnityEngine
             Vector3 worldScale = lossyScale;
             bool wasActive = gameObject.activeInHierarchy;
             SceneRoots home = root.gameObject.home;
-            if (parentTransform != null)
-            {
-                parentTransform.children.Remove(this);
-            }
-            else if (home != null)
-            {
-                home.roots.Remove(this);
-            }
+            Siblings.Remove(this);
             parentTransform = newParent;
-            if (newParent != null)
+            if (newParent == null)
             {
-                newParent.children.Add(this);
-            }
-            else if (home != null)
-            {
-                home.roots.Add(this);
                 gameObject.home = home;
             }
+            Siblings.Add(this);
             if (worldPositionStays)
             {
                 rotation = worldRot;
@@ -183,7 +165,7 @@ namespace UnityEngine
             return children[index];
         }
 
-        private List<Transform> Siblings
+        internal List<Transform> Siblings
         {
             get { return parentTransform != null ? parentTransform.children : gameObject.home.roots; }
         }
