@@ -4,12 +4,9 @@ using Xunit;
 
 public class HurdlesTests
 {
-    private const string Pair = "down TapLeft; wait 0.08; down TapRight; wait 0.08";
-    private const string Pairs2 = "down TapLeftP1; down TapLeftP2; wait 0.08; down TapRightP1; down TapRightP2; wait 0.08";
-
-    private static PlayerController110Hurdles Runner(bool isPlayer2 = false)
+    private static PlayerController110Hurdles Runner()
     {
-        return Play.All<PlayerController110Hurdles>().First(p => p.isPlayer2 == isPlayer2);
+        return Play.All<PlayerController110Hurdles>().First(p => !p.isPlayer2);
     }
 
     private static Animator Hurdle(PlayerController110Hurdles runner, int i)
@@ -21,19 +18,19 @@ public class HurdlesTests
     {
         for (int i = 0; i < 100 && !done(); i++)
         {
-            play.Run("repeat 1 " + Pair);
+            play.Tap(1);
         }
     }
 
     /// <summary>Taps pairs from GO until the results; `button` jumps just before each of the runner's hurdles.</summary>
-    private static string Race(Play play, string pair, string button = null)
+    private static string Race(Play play, bool twoPlayers, string button = null)
     {
         play.Run("wait 6.1");
         PlayerController110Hurdles runner = Runner();
         int next = 0;
         for (int i = 0; i < 200 && !(runner.CurrentState is Hurdles110FinishState || runner.CurrentState is Hurdles110EndState); i++)
         {
-            play.Run("repeat 1 " + pair);
+            play.Tap(1, twoPlayers: twoPlayers);
             if (button != null && next < 10 && runner.transform.position.x > runner.HurdlesLine.GetChild(next).position.x - 0.4f)
             {
                 play.Run("click " + button);
@@ -48,7 +45,7 @@ public class HurdlesTests
     {
         Play play = new Play();
         play.Enter(Discipline.Hurdles);
-        string screen = Race(play, Pair, "PlayerController110Hurdles.JumpButton");
+        string screen = Race(play, false, "PlayerController110Hurdles.JumpButton");
         float best = Prefs.GetBest(Discipline.Hurdles);
         Assert.Contains("PlaceP1: 1st", screen);
         Assert.Contains("ScoreP1: " + best.ToString("N3") + "s", screen);
@@ -56,7 +53,7 @@ public class HurdlesTests
         Assert.InRange(best, 13f, 16f);
         play.Collect();
         play.Run("click UIGameOver.ButtonRetry\nwait 0.1");
-        screen = Race(play, Pair);
+        screen = Race(play, false);
         Assert.Matches(@"PlaceP1: [234]", screen);
         Assert.Matches(@"ScoreP1: 1[89]\.\d{3}s", screen);
         Assert.Contains("Best: " + best.ToString("N3") + "s", screen);
@@ -68,7 +65,7 @@ public class HurdlesTests
     {
         Play play = new Play();
         play.Enter(Discipline.Hurdles, true);
-        string screen = Race(play, Pairs2, "JumpP1");
+        string screen = Race(play, true, "JumpP1");
         Assert.Contains("PlaceP1: 1st", screen);
         Assert.Contains("PlaceP2: 2nd", screen);
         Assert.Matches(@"ScoreP1: 1\d\.\d{3}s", screen);
@@ -100,8 +97,7 @@ public class HurdlesTests
         play.Enter(Discipline.Hurdles);
         Assert.DoesNotContain("NakedMan(Clone)", play.Run("wait 15\nshow"));
         play.Run("click UICompetition.ButtonPause\nclick UIPause.ButtonRetry\nwait 0.1");
-        play.WaitUntil(() => play.Show().Contains("NakedMan(Clone): [naked man]"), 15);
-        Assert.Contains("NakedMan(Clone): [naked man]", play.Show());
+        Assert.Contains("NakedMan(Clone): [naked man]", play.ShowWhen("NakedMan(Clone): [naked man]", 15));
         Assert.Equal(0, Prefs.GetInt("NakedManOccurenceNumber"));
     }
 

@@ -12,8 +12,6 @@ public class JavelinTests
 
     private static string Attempt(Play play, int pairs, float hold) => Hold(play, pairs, hold) + Land(play);
 
-    private static void Next(Play play) => play.Run("click TapToContinue\nwait 0.6");
-
     private static JavelinController Javelin() => Object.FindObjectOfType<JavelinController>();
 
     [Fact]
@@ -42,7 +40,7 @@ public class JavelinTests
                 Assert.Matches("Row\\dAttempt" + distances.Count + ": " + Regex.Escape(distance.ToString()), screen);
                 Assert.Contains("TapToContinue: [tap to continue]", screen);
                 Assert.Contains("Attempt: ATTEMPT " + distances.Count, screen);
-                Next(play);
+                play.Next();
             }
         }
         Assert.Equal(3, distances.Distinct().Count());
@@ -53,7 +51,7 @@ public class JavelinTests
         Assert.Contains("Row1Name: PLAYER 1", results);
         Assert.Contains("Row1Attempt1: " + best, results);
         Assert.Equal(1, Prefs.GetMasteryLevel(Discipline.Javelin));
-        results = play.Run("click Mastery\nwait 1.5\nrepeat 3 click Bonus(Clone); wait 1.5\nshow");
+        results = play.Collect();
         Assert.Contains("BonusText: FIRST PLACE! | +10 XP", results);
         Assert.Contains("BonusText: NEW BEST! | +5 XP", results);
     }
@@ -75,7 +73,7 @@ public class JavelinTests
             {
                 Assert.Contains("Row4Name: PLAYER 1", screen);
                 Assert.Contains("Row4Attempt" + (i + 1) + ": X", screen);
-                Next(play);
+                play.Next();
             }
         }
         string results = play.Run("wait 2\nshow");
@@ -94,14 +92,13 @@ public class JavelinTests
         Assert.DoesNotContain("Parrot(Clone)", Land(play, "keyup Space"));
         Assert.True(Javelin().player.result > 20f);
         Assert.Equal(1, Prefs.GetInt("ParrotOccurenceNumber"));
-        Next(play);
+        play.Next();
         Assert.DoesNotContain("Parrot(Clone)", Attempt(play, 20, 1.3f));
         Assert.Equal(2, Prefs.GetInt("ParrotOccurenceNumber"));
-        Next(play);
+        play.Next();
         Hold(play, 20, 1.3f);
         play.Run("up Throw");
-        play.WaitUntil(() => play.Show().Contains("Parrot(Clone): [parrot]"), 3);
-        Assert.Contains("Parrot(Clone): [parrot]", play.Show());
+        Assert.Contains("Parrot(Clone): [parrot]", play.ShowWhen("Parrot(Clone): [parrot]", 3));
         Assert.Equal(0, Prefs.GetInt("ParrotOccurenceNumber"));
     }
 
@@ -126,14 +123,14 @@ public class JavelinTests
                 }
                 if (round < 3 || !second)
                 {
-                    Next(play);
+                    play.Next();
                 }
             }
         }
         string results = play.Run("wait 2\nshow");
         Assert.Contains("Row1Name: PLAYER 1", results);
         Assert.Contains("Row2Name: PLAYER 2", results);
-        Assert.Contains("FRIENDLY GAME", play.Run("repeat 3 click Bonus(Clone); wait 1.5\nshow"));
+        Assert.Contains("FRIENDLY GAME", play.Collect());
     }
 
     [Fact]

@@ -12,8 +12,6 @@ public class LongJumpTests
 
     private static string Attempt(Play play, int pairs, float hold) => Hold(play, pairs, hold) + Land(play);
 
-    private static void Next(Play play) => play.Run("click TapToContinue\nwait 0.6");
-
     private static PlayerControllerLongJump Jumper() => Object.FindObjectOfType<PlayerControllerLongJump>();
 
     private static BackgroundController Track() => Object.FindObjectOfType<BackgroundController>();
@@ -42,7 +40,7 @@ public class LongJumpTests
                 Assert.Contains("DistanceP1: " + distance + "m", screen);
                 Assert.Matches("Row\\dAttempt" + distances.Count + ": " + Regex.Escape(distance.ToString()), screen);
                 Assert.Contains("Attempt: ATTEMPT " + distances.Count, screen);
-                Next(play);
+                play.Next();
             }
         }
         Assert.Equal(3, distances.Distinct().Count());
@@ -65,7 +63,7 @@ public class LongJumpTests
         Assert.InRange(Time.timeScale, 0.29f, 0.5f);
         Land(play);
         Assert.Equal(1f, Time.timeScale, 3);
-        Next(play);
+        play.Next();
         string screen = Hold(play, 15, 1.4f);
         Assert.True(Jumper().HasJumped);
         Assert.Contains("Degrees: 8", screen);
@@ -84,7 +82,7 @@ public class LongJumpTests
         float landing = jumper.transform.position.x;
         Assert.True(jumper.transform.position.y < -0.281f);
         Assert.Equal(Mathf.Round((landing - 7f) / 1.70664f * 1000f) / 100f, jumper.result);
-        Next(play);
+        play.Next();
         Assert.Equal(-999f, Track().bestMarkP1.localPosition.x);
         play.Run("wait 1");
         Assert.Equal(Mark(jumper.result), Track().bestMarkP1.localPosition.x, 3);
@@ -112,7 +110,7 @@ public class LongJumpTests
             Assert.Contains("Judge: STEPPED OVER!", screen);
             Assert.Contains("Row4Name: PLAYER 1", screen);
             Assert.Contains("Row4Attempt" + (i + 1) + ": X", screen);
-            Next(play);
+            play.Next();
         }
     }
 
@@ -130,7 +128,7 @@ public class LongJumpTests
             Assert.Equal(count, Prefs.GetInt("LongJumpFailOccurenceNumber"));
             if (count > 0)
             {
-                Next(play);
+                play.Next();
             }
         }
     }
@@ -156,13 +154,13 @@ public class LongJumpTests
                 Assert.Equal(second ? round + 1 : round, ResultHolder.Instance.CurrentAttempt);
                 if (round < 3 || !second)
                 {
-                    Next(play);
+                    play.Next();
                 }
             }
         }
         string results = play.Run("wait 2\nshow");
         Assert.Contains("Row1Name: PLAYER 1", results);
         Assert.Contains("Row2Name: PLAYER 2", results);
-        Assert.Contains("FRIENDLY GAME", play.Run("repeat 3 click Bonus(Clone); wait 1.5\nshow"));
+        Assert.Contains("FRIENDLY GAME", play.Collect());
     }
 }

@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -139,33 +137,23 @@ public class MenuTests
     [Fact]
     public void OptionsToggleTheSoundOpenLinksAndHideTheFigures()
     {
-        TextWriter console = Console.Out;
-        StringWriter printed = new StringWriter();
-        try
-        {
-            Play play = new Play();
-            string screen = play.Run("wait 1\nclick UIMainMenu.ButtonShowOptions\nshow");
-            Assert.Contains("Sound: [sound on]", screen);
-            Assert.Contains("RemoveAds: [remove ads]", screen);
-            Assert.DoesNotContain("Rate", screen);
-            Assert.DoesNotContain("BodyP1", screen);
-            Assert.Contains("Sound: [sound off]", play.Run(Options + "ButtonSoundToggle\nshow"));
-            Assert.False(Prefs.GetBool("AudioSound"));
-            play.Run(Options + "ButtonSoundToggle");
-            Assert.True(Prefs.GetBool("AudioSound"));
-            Assert.Contains("RemoveAdsPrice: GET $1.99", play.Run(Options + "ButtonShowRemoveAds\nshow"));
-            Console.SetOut(printed);
-            play.Run(Options + "ButtonMoreGames\n" + Options + "ButtonLike\n" + Options + "ButtonPrivacy\n" + Options + "ButtonAchievements\n" + Options + "ButtonLeaderboards");
-            Assert.Equal("OpenURL: https://store.example/apps/developer?id=studio+games\nOpenURL: https://social.example/studiogames\nOpenURL: http://www.studiogames.example/privacypolicy\nAchievements: no progress recorded\nLeaderboards: no scores recorded\n", printed.ToString());
-            Assert.Contains("Sound: [sound on]", play.Run(Menu + "ButtonCloseOptions\nshow"));
-            screen = play.Run(Menu + "ButtonCloseOptions\nshow");
-            Assert.DoesNotContain("Sound", screen);
-            Assert.Contains("BodyP1", screen);
-        }
-        finally
-        {
-            Console.SetOut(console);
-        }
+        Play play = new Play();
+        string screen = play.Run("wait 1\nclick UIMainMenu.ButtonShowOptions\nshow");
+        Assert.Contains("Sound: [sound on]", screen);
+        Assert.Contains("RemoveAds: [remove ads]", screen);
+        Assert.DoesNotContain("Rate", screen);
+        Assert.DoesNotContain("BodyP1", screen);
+        Assert.Contains("Sound: [sound off]", play.Run(Options + "ButtonSoundToggle\nshow"));
+        Assert.False(Prefs.GetBool("AudioSound"));
+        play.Run(Options + "ButtonSoundToggle");
+        Assert.True(Prefs.GetBool("AudioSound"));
+        Assert.Contains("RemoveAdsPrice: GET $1.99", play.Run(Options + "ButtonShowRemoveAds\nshow"));
+        string printed = play.Run(Options + "ButtonMoreGames\n" + Options + "ButtonLike\n" + Options + "ButtonPrivacy\n" + Options + "ButtonAchievements\n" + Options + "ButtonLeaderboards");
+        Assert.Equal("OpenURL: https://store.example/apps/developer?id=studio+games\nOpenURL: https://social.example/studiogames\nOpenURL: http://www.studiogames.example/privacypolicy\nAchievements: no progress recorded\nLeaderboards: no scores recorded\n", printed);
+        Assert.Contains("Sound: [sound on]", play.Run(Menu + "ButtonCloseOptions\nshow"));
+        screen = play.Run(Menu + "ButtonCloseOptions\nshow");
+        Assert.DoesNotContain("Sound", screen);
+        Assert.Contains("BodyP1", screen);
     }
 
     [Fact]

@@ -10,9 +10,7 @@ public class MiddleDistanceTests
         Play play = new Play();
         play.Enter(Discipline.MiddleDistanceRunning);
         Assert.Contains("Environment2: [stadium sunset]", play.Show());
-        play.Run("wait 6.1");
-        play.Tap(590);
-        string screen = play.Results();
+        string screen = play.Finish(590);
         Assert.Contains("PlaceP1: 1st", screen);
         string time = Regex.Match(screen, @"ScoreP1: (1\d\d\.\d{3}s)").Groups[1].Value;
         Assert.NotEqual("", time);
@@ -31,7 +29,9 @@ public class MiddleDistanceTests
     {
         Play play = new Play();
         play.Enter(Discipline.MiddleDistanceRunning, true);
-        string screen = play.Run("wait 6.1\nrepeat 650 down TapLeftP1; down TapLeftP2; wait 0.08; down TapRightP1; down TapRightP2; wait 0.08\nwait 6\nshow");
+        play.Run("wait 6.1");
+        play.Tap(650, twoPlayers: true);
+        string screen = play.Run("wait 6\nshow");
         Assert.Matches(@"ScoreP1: 1\d\d\.\d{3}s", screen);
         Assert.Matches(@"ScoreP2: 1\d\d\.\d{3}s", screen);
         Assert.Contains("PlaceP1: 1st", screen);
@@ -66,8 +66,7 @@ public class MiddleDistanceTests
         Play play = new Play();
         Prefs.SetInt("JaguarOccurenceNumber", 6);
         play.Enter(Discipline.MiddleDistanceRunning);
-        play.WaitUntil(() => play.Show().Contains("Jaguar(Clone): [jaguar]"), 13);
-        Assert.Contains("Jaguar(Clone): [jaguar]", play.Show());
+        Assert.Contains("Jaguar(Clone): [jaguar]", play.ShowWhen("Jaguar(Clone): [jaguar]", 13));
         Assert.Equal(0, Prefs.GetInt("JaguarOccurenceNumber"));
     }
 

@@ -86,6 +86,14 @@ public sealed class Play
         }
     }
 
+    /// <summary>Lets time pass until the screen shows the text (at most `seconds`); returns the last screen.</summary>
+    public string ShowWhen(string text, float seconds)
+    {
+        string shown = null;
+        WaitUntil(() => (shown = Show()).Contains(text), seconds);
+        return shown;
+    }
+
     /// <summary>Lets time pass until the results screen has come up.</summary>
     public string Results()
     {
@@ -105,6 +113,20 @@ public sealed class Play
             printed += Run("click Bonus(Clone)\nwait 1.5");
         }
         return printed + Run("wait 1\nshow");
+    }
+
+    /// <summary>A race from the start: GO at 6.1 s, pairs of taps `gap` seconds apart, then the results screen.</summary>
+    public string Finish(int pairs, float gap = 0.08f)
+    {
+        Run("wait 6.1");
+        Tap(pairs, gap);
+        return Results();
+    }
+
+    /// <summary>On from the table after an attempt (javelin, long jump, pole vault).</summary>
+    public void Next()
+    {
+        Run("click TapToContinue\nwait 0.6");
     }
 
     /// <summary>From the mode panel to the events panel, for one or two players.</summary>
@@ -155,10 +177,12 @@ public sealed class Play
         return Show();
     }
 
-    /// <summary>Alternate taps on a player's two areas, `gap` seconds apart.</summary>
-    public void Tap(int pairs, string player = "", float gap = 0.08f)
+    /// <summary>Alternate taps on the two areas, `gap` seconds apart; with two players both tap at once.</summary>
+    public void Tap(int pairs, float gap = 0.08f, bool twoPlayers = false)
     {
         string wait = "; wait " + gap.ToString(System.Globalization.CultureInfo.InvariantCulture);
-        Run("repeat " + pairs + " down TapLeft" + player + wait + "; down TapRight" + player + wait);
+        string left = twoPlayers ? "down TapLeftP1; down TapLeftP2" : "down TapLeft";
+        string right = twoPlayers ? "down TapRightP1; down TapRightP2" : "down TapRight";
+        Run("repeat " + pairs + " " + left + wait + "; " + right + wait);
     }
 }

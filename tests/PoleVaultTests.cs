@@ -14,7 +14,7 @@ public class PoleVaultTests
         play.Run("wait 1.2\nclick UIPoleVault.OkButton");
         for (int i = 0; i < 80 && Ui().speedJumpP1.fillAmount == 0f; i++)
         {
-            play.Tap(1, "", 0.05f);
+            play.Tap(1, 0.05f);
         }
         for (float last = -1f; Ui().speedJumpP1.fillAmount > last;)
         {
@@ -84,7 +84,7 @@ public class PoleVaultTests
         Assert.Contains("HeightP1: 4.00 m", screen);
         Assert.DoesNotContain("BarHeight", screen);
         Assert.DoesNotContain("JumpSlider", screen);
-        play.Tap(30, "", 0.05f);
+        play.Tap(30, 0.05f);
         Assert.Contains("JumpSlider: <0.00>", play.Show());
     }
 
@@ -99,14 +99,14 @@ public class PoleVaultTests
         Assert.Contains("Row1Attempt1: 6", screen);
         Assert.False(PoleFell());
         Assert.Equal(0.3f + 0.2f * 2f / 5.9f, BarY(), 3);
-        play.Run("click TapToContinue\nwait 0.6");
+        play.Next();
         screen = Vault(play, 0.2f);
         Assert.Contains("Judge: STEPPED OVER!", screen);
         Assert.Contains("Row1Attempt2: X", screen);
         play.Run("wait 1");
         Assert.True(PoleFell());
         Assert.Equal(0.3f, BarY(), 3);
-        play.Run("click TapToContinue\nwait 0.6");
+        play.Next();
         Vault(play, null);
         Assert.Equal(-1f, Object.FindObjectOfType<PlayerControllerPoleVault>().result);
         Assert.True(PoleFell());
@@ -125,7 +125,7 @@ public class PoleVaultTests
             play.Run(bar);
             Vault(play, late);
             Assert.Equal(result, Object.FindObjectOfType<PlayerControllerPoleVault>().result);
-            play.Run("click TapToContinue\nwait 0.6");
+            play.Next();
         }
     }
 
@@ -135,9 +135,9 @@ public class PoleVaultTests
         Play play = new Play();
         play.Enter(Discipline.PoleVault);
         Vault(play);
-        play.Run("click TapToContinue\nwait 0.6");
+        play.Next();
         Vault(play, 0.2f);
-        play.Run("click TapToContinue\nwait 0.6");
+        play.Next();
         Vault(play, 0.2f);
         string screen = play.Results();
         Assert.Contains("ResultsDiscipline: POLE VAULT", screen);
@@ -154,7 +154,10 @@ public class PoleVaultTests
         for (int i = 0; i < 6; i++)
         {
             Assert.Contains(i % 2 == 0 ? "HeightP1" : "HeightP2", Vault(play, i % 2 == 0 ? 0f : 0.2f));
-            play.Run(i < 5 ? "click TapToContinue\nwait 0.6" : "");
+            if (i < 5)
+            {
+                play.Next();
+            }
         }
         screen = play.Results();
         Assert.Contains("Row1Name: PLAYER 1", screen);

@@ -4,11 +4,11 @@ using Xunit;
 
 public class RowingTests
 {
-    /// <summary>Full strokes along a player's strip (the finger slides off its end), `gap` seconds apart.</summary>
-    private static string Row(Play play, int strokes, float gap, string player = "")
+    /// <summary>Full strokes along the strip (the finger slides off its end), `gap` seconds apart.</summary>
+    private static string Row(Play play, int strokes, float gap)
     {
-        string cells = string.Join("; ", Enumerable.Range(2, 4).Select(i => "enter Stroke" + i + player));
-        play.Run("repeat " + strokes + " down Stroke1" + player + "; " + cells + "; exit Stroke5" + player + "; up Stroke5" + player + "; wait " + gap.ToString(System.Globalization.CultureInfo.InvariantCulture));
+        string cells = string.Join("; ", Enumerable.Range(2, 4).Select(i => "enter Stroke" + i));
+        play.Run("repeat " + strokes + " down Stroke1; " + cells + "; exit Stroke5; up Stroke5; wait " + gap.ToString(System.Globalization.CultureInfo.InvariantCulture));
         return play.Results();
     }
 

@@ -10,9 +10,7 @@ public class ServicesTests
     /// <summary>A sprint run to its results, with the mastery medal and the bonuses collected.</summary>
     private static string Sprint(Play play)
     {
-        play.Run("wait 6.1");
-        play.Tap(60);
-        play.Results();
+        play.Finish(60);
         return play.Collect();
     }
 

@@ -4,19 +4,12 @@ using Xunit;
 
 public class SprintTests
 {
-    private static string Finish(Play play, int pairs, float gap)
-    {
-        play.Run("wait 6.1");
-        play.Tap(pairs, "", gap);
-        return play.Results();
-    }
-
     [Fact]
     public void ARaceEndsOnTheResultsWithBonusesExperienceAndTheNextEventUnlocked()
     {
         Play play = new Play();
         play.Enter(Discipline.Sprint);
-        string screen = Finish(play, 60, 0.08f);
+        string screen = play.Finish(60);
         Assert.Contains("PlaceP1: 1st", screen);
         Assert.Matches(@"ScoreP1: 1\d\.\d{3}s", screen);
         Assert.Equal(1, Prefs.GetMasteryLevel(Discipline.Sprint));
@@ -39,7 +32,7 @@ public class SprintTests
         Play play = new Play();
         Prefs.SetInt("CurrentExp", 20);
         play.Enter(Discipline.Sprint);
-        Finish(play, 60, 0.08f);
+        play.Finish(60);
         string screen = play.Run("click Mastery\nwait 1.5\nclick Bonus(Clone)\nwait 3\nshow");
         Assert.Contains("LevelUpText: You have reached level 2!", screen);
         Assert.Equal(5, Prefs.GetInt("CurrentExp"));
@@ -54,11 +47,11 @@ public class SprintTests
     {
         Play play = new Play();
         play.Enter(Discipline.Sprint);
-        Finish(play, 60, 0.08f);
+        play.Finish(60);
         float best = Prefs.GetBest(Discipline.Sprint);
         play.Collect();
         play.Run("click UIGameOver.ButtonRetry\nwait 0.1");
-        string screen = Finish(play, 60, 0.15f);
+        string screen = play.Finish(60, 0.15f);
         Assert.Equal(best, Prefs.GetBest(Discipline.Sprint));
         Assert.Contains("Best: " + best.ToString("N3") + "s", screen);
         Assert.DoesNotContain("PlaceP1: 1st", screen);
@@ -66,7 +59,7 @@ public class SprintTests
         play.Collect();
         play.Run("key Escape\nwait 0.1");
         Assert.False(GameOver.Instance.IsGameOver);
-        Finish(play, 80, 0.05f);
+        play.Finish(80, 0.05f);
         Assert.True(Prefs.GetBest(Discipline.Sprint) < best);
     }
 
@@ -75,8 +68,10 @@ public class SprintTests
     {
         Play play = new Play();
         play.Enter(Discipline.Sprint, true);
-        play.Run("wait 6.1\nrepeat 60 down TapLeftP1; down TapLeftP2; wait 0.08; down TapRightP1; down TapRightP2; wait 0.08\nwait 6");
-        string screen = play.Run("repeat 4 click Bonus(Clone); wait 1.5\nshow");
+        play.Run("wait 6.1");
+        play.Tap(60, twoPlayers: true);
+        play.Run("wait 6");
+        string screen = play.Collect();
         Assert.Matches(@"ScoreP1: 1\d\.\d{3}s", screen);
         Assert.Matches(@"ScoreP2: 1\d\.\d{3}s", screen);
         Assert.Contains("PlaceP2: ", screen);
@@ -139,8 +134,7 @@ public class SprintTests
         play.Enter(Discipline.Sprint);
         Assert.DoesNotContain("Jaguar(Clone)", play.Run("wait 13\nshow"));
         play.Run("click UICompetition.ButtonPause\nclick UIPause.ButtonRetry\nwait 0.1");
-        play.WaitUntil(() => play.Show().Contains("Jaguar(Clone): [jaguar]"), 13);
-        Assert.Contains("Jaguar(Clone): [jaguar]", play.Show());
+        Assert.Contains("Jaguar(Clone): [jaguar]", play.ShowWhen("Jaguar(Clone): [jaguar]", 13));
         Assert.Equal(0, Prefs.GetInt("JaguarOccurenceNumber"));
     }
 
@@ -183,7 +177,7 @@ public class SprintTests
             {
                 AddGhostResult(new List<float> { t }, 0, 0, 0);
             }
-            typeof(CompetitionControllerTrack).GetField("p1Time", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(this, 11f);
+            SetTime("p1Time", 11f);
             AddPlayerResult(false);
             return GameOverDataStorage.CharactersResultDataSet.Count - 1;
         }
@@ -191,10 +185,16 @@ public class SprintTests
         /// <summary>Player 2's time, then player 1's, as a third false start adds them.</summary>
         public void AddAfterPlayer2(float p2, float p1)
         {
-            typeof(CompetitionControllerTrack).GetField("p2Time", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(this, p2);
+            SetTime("p2Time", p2);
             AddPlayerResult(true);
-            typeof(CompetitionControllerTrack).GetField("p1Time", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(this, p1);
+            SetTime("p1Time", p1);
             AddPlayerResult(false);
+        }
+
+        /// <summary>Sets a player's private finish time.</summary>
+        private void SetTime(string field, float time)
+        {
+            typeof(CompetitionControllerTrack).GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(this, time);
         }
     }
 }

@@ -14,9 +14,9 @@ public class SwimmingTests
         return play.Results();
     }
 
-    private static PlayerControllerSwimming50 Swimmer(bool isPlayer2 = false)
+    private static PlayerControllerSwimming50 Swimmer()
     {
-        return Play.All<PlayerControllerSwimming50>().Single(p => p.isPlayer2 == isPlayer2);
+        return Play.All<PlayerControllerSwimming50>().Single(p => !p.isPlayer2);
     }
 
     [Fact]

@@ -20,7 +20,7 @@ public class WeightliftingTests
         play.Run("down StartLift\nwait 3.5");
         for (int i = 0; i < taps && !Ui.LiftButton.gameObject.activeSelf; i++)
         {
-            play.Tap(1, "", gap);
+            play.Tap(1, gap);
         }
         if (Ui.LiftButton.gameObject.activeSelf)
         {
