@@ -26,11 +26,9 @@ public class AdsTapdaqOnBootup : MonoBehaviour {
 	private void OnDisable()
 	{
 		// Unsubscribing is safe even when OnEnable did not subscribe, since removing an absent
-		// delegate does nothing.
-		if(!Prefs.GetBool("AdsRemoved")) {
-			Tapdaq.hasInterstitialsAvailableForOrientation -= DisplayInterstitialWhenAvailable;
-			Tapdaq.didCloseInterstitial -= DidCloseInterstitial;
-		}
+		// delegate does nothing; ads removed since then still leave handlers to remove.
+		Tapdaq.hasInterstitialsAvailableForOrientation -= DisplayInterstitialWhenAvailable;
+		Tapdaq.didCloseInterstitial -= DidCloseInterstitial;
 	}
 
 	private void Update()

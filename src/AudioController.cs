@@ -338,8 +338,7 @@ public class AudioController : MonoBehaviour
     }
 
     /// <summary>
-    /// wasLeftSoundPlayed is never changed in this class, so which stamp plays depends only on its
-    /// initial value.
+    /// The left and right stamps play in turn.
     /// </summary>
     public void PlayStamp()
     {
@@ -351,6 +350,7 @@ public class AudioController : MonoBehaviour
         {
             stampLeft.Play();
         }
+        wasLeftSoundPlayed = !wasLeftSoundPlayed;
     }
 
     public void PlayJump(Gender gender)

@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// Base state for ghosts in different competitions
 /// </summary>
-public abstract class BaseGhostState : MonoBehaviour, IGhostState
+public abstract class BaseGhostState : IGhostState
 {
     /// <summary>
     /// Controller that owns this state; the To...State methods switch its CurrentState to the state

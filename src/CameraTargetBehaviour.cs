@@ -25,7 +25,7 @@ public class CameraTargetBehaviour : MonoBehaviour {
 
     public virtual void Awake() {
         player1 = target1.GetComponent<BasePlayerController>();
-        player2 = target2.GetComponent<BasePlayerController>();
+        player2 = target2 != null ? target2.GetComponent<BasePlayerController>() : null;
 
         minSpeed = player1.minSpeed;
 

@@ -120,7 +120,7 @@ public class CompetitionControllerRowing : CompetitionControllerTrack {
 	}
 
 	public override void StartCounting() {
-        Timing.RunCoroutine(WaitForRun());
+        countdown = Timing.RunCoroutine(WaitForRun());
     }
 
     public void UnhideFlag(int flagNumber)
@@ -176,7 +176,7 @@ public class CompetitionControllerRowing : CompetitionControllerTrack {
 								break;
 						}
 					}		
-				} else {
+				} else if (JudgeAnimatorController != null) {
 					JudgeAnimatorController.SetTrigger("Go");
 				}
 			}

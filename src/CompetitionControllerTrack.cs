@@ -55,6 +55,8 @@ public abstract class CompetitionControllerTrack : MonoBehaviour
     
     protected bool p1Finished;
     protected bool p2Finished;
+    // The running countdown, so a false start can stop it.
+    protected IEnumerator<float> countdown;
 
     [HideInInspector]
     public bool HasFailed;
@@ -272,7 +274,7 @@ public abstract class CompetitionControllerTrack : MonoBehaviour
 
     public virtual void StartCounting()
     {
-        Timing.RunCoroutine(WaitForRun());
+        countdown = Timing.RunCoroutine(WaitForRun());
     }
 
     /// <summary>
@@ -292,7 +294,7 @@ public abstract class CompetitionControllerTrack : MonoBehaviour
         JudgeText.text = "FALSE START!";
         JudgeAnimatorController.SetTrigger("FalseStart");
         AudioController.Instance.PlayFalseStartSound();
-        Timing.KillCoroutine(WaitForRun());
+        Timing.KillCoroutine(countdown);
         ui.SlideOut();
         // With 2 fails already recorded, this increment makes 3 and no transition is scheduled.
         if (ExperienceController.Instance.NumberOfPlayer1Fails + ExperienceController.Instance.NumberOfPlayer2Fails < 3)

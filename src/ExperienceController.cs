@@ -58,6 +58,9 @@ public class ExperienceController : MonoBehaviour
         if (level < 8 && exp >= expForLevel[Mathf.Clamp(level, 0, expForLevel.Length)])
         {
             LevelUp();
+            // Listeners get the new level and the experience left over.
+            level = Prefs.GetInt("Level");
+            exp = Prefs.GetInt("CurrentExp");
         }
         else if (level == 8 && exp >= expForLevel[Mathf.Clamp(level, 0, expForLevel.Length)])
         {
@@ -79,7 +82,7 @@ public class ExperienceController : MonoBehaviour
         Debug.Log("LEVEL UP! " + Prefs.GetInt("Level"));
         Discipline discipline = ResourcesHolder.Instance.GetDisciplineForLevel(Prefs.GetInt("Level")).Discipline;
         bool isNew = false;
-        if (Prefs.IsDisciplineUnlocked(discipline))
+        if (!Prefs.IsDisciplineUnlocked(discipline))
         {
             isNew = true;
         }

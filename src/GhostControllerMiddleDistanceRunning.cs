@@ -8,8 +8,8 @@ public class GhostControllerMiddleDistanceRunning : BaseGhostController
     [HideInInspector] public float currentSpeed;
 
     /// <summary>
-    /// The run state reads startXPosition in its constructor, which runs here, so only a value
-    /// present at Awake is used.
+    /// The states are built here; the run state reads startXPosition on entry, so the spawner may
+    /// set it after Awake.
     /// </summary>
     protected override void Awake()
     {

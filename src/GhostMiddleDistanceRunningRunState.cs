@@ -36,9 +36,6 @@ public class GhostMiddleDistanceRunningRunState : BaseGhostRunState
     public GhostMiddleDistanceRunningRunState(GhostControllerMiddleDistanceRunning ghostController) : base(ghostController)
     {
         this.ghostController = ghostController;
-        // Read once during the controller's Awake, not on entry, so later changes to
-        // startXPosition are ignored.
-        xStartPosition = ghostController.startXPosition; //global start position of each competition
     }
 
     public override void SetDesiredTimes(List<float> times) { }
@@ -46,6 +43,7 @@ public class GhostMiddleDistanceRunningRunState : BaseGhostRunState
     public override void EnterState()
     {
         behaviourPattern = ghostController.behaviourPattern; //receive run behaviour pattern from set variable inherited from concreted ghostController
+        xStartPosition = ghostController.startXPosition; //global start position of each competition
 
         ghost.animator.SetFloat(AnimHash.ParamSpeed, 1f);
         currentSpeed = 0f;

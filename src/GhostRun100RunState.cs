@@ -31,9 +31,6 @@ public class GhostRun100RunState : BaseGhostRunState
     public GhostRun100RunState(GhostController100Run ghostController) : base(ghostController)
     {
         this.ghostController = ghostController;
-        // Read once during the controller's Awake, not on entry, so later changes to
-        // startXPosition are ignored.
-        xStartPosition = ghostController.startXPosition; //global start position of each competition
     }
 
     public override void SetDesiredTimes(List<float> times) { }
@@ -41,6 +38,7 @@ public class GhostRun100RunState : BaseGhostRunState
     public override void EnterState()
     {
         behaviourPattern = ghostController.behaviourPattern; //receive run behaviour pattern from set variable inherited from concreted ghostController
+        xStartPosition = ghostController.startXPosition; //global start position of each competition
 
         ghost.animator.SetFloat(AnimHash.ParamSpeed, 1f);
         currentSpeed = 0f;

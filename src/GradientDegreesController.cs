@@ -27,6 +27,8 @@ public class GradientDegreesController : MonoBehaviour {
     private float timeSinceStarted;
     private float percentageProgress;
     private float currentAlpha;
+    // The pending delay or fade of a hide, cancelled when the graph is shown again.
+    private IEnumerator<float> fade;
 
     [SerializeField]
     private float fadeDelay = 1f;
@@ -63,7 +65,7 @@ public class GradientDegreesController : MonoBehaviour {
         }
         else
         {
-            Timing.CallDelayed(fadeDelay, () =>
+            fade = Timing.CallDelayed(fadeDelay, () =>
             {
                 CallFadeOut();
             });
@@ -75,6 +77,7 @@ public class GradientDegreesController : MonoBehaviour {
     /// </summary>
     private void SetVisible()
     {
+        Timing.KillCoroutine(fade);
         degreesText.color = new Color(1, 1, 1, 1);
         degreeSign.color = new Color(1, 1, 1, 1);
         backgroundImage.color = Color.white;
@@ -94,7 +97,7 @@ public class GradientDegreesController : MonoBehaviour {
     {
         startTime = Time.time;
         // FadeOut runs once per tick for fadeDuration seconds, then the object is deactivated.
-        Timing.CallPeriodically(fadeDuration, Time.deltaTime,delegate {
+        fade = Timing.CallPeriodically(fadeDuration, Time.deltaTime,delegate {
             FadeOut();
         },delegate {
             gameObject.SetActive(false);

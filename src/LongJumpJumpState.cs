@@ -100,6 +100,8 @@ public class LongJumpJumpState : BasePlayerState
 
 		Timing.CallPeriodically (playerController.speedUpDuration, Time.deltaTime, () => {
 			LerpTimescale (playerController.targetTimescale, 1, playerController.speedUpSpeed);
+		}, () => {
+			Time.timeScale = 1;
 		});
 	}
 
@@ -107,8 +109,8 @@ public class LongJumpJumpState : BasePlayerState
 	{
 		timeSinceStarted = Time.unscaledTime - startTime;
 		percentageProgress = timeSinceStarted / duration;
-		// Past full progress the time scale is left unchanged, so it holds at the target instead
-		// of overshooting.
+		// Past full progress the time scale is left unchanged, so it does not overshoot; the
+		// speed-up's end sets it back to 1.
 		if (percentageProgress <= 1) {
 			Time.timeScale = Mathf.Lerp (baseScale, targetScale, percentageProgress);
 		}

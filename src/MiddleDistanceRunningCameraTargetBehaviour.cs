@@ -35,7 +35,7 @@ public class MiddleDistanceRunningCameraTargetBehaviour : MonoBehaviour
     public virtual void Awake()
     {
         player1 = target1.GetComponent<BasePlayerController>();
-        player2 = target2.GetComponent<BasePlayerController>();
+        player2 = target2 != null ? target2.GetComponent<BasePlayerController>() : null;
 
         minSpeed = player1.minSpeed;
 

@@ -104,6 +104,8 @@ public class PoleVaultJumpState : BasePlayerState
 
         Timing.CallPeriodically(playerController.speedUpDuration, Time.deltaTime, () => {
             LerpTimescale(playerController.targetTimescale, 1.0f, playerController.speedUpSpeed);
+        }, () => {
+            Time.timeScale = 1f;
         });
     }
 
@@ -111,7 +113,7 @@ public class PoleVaultJumpState : BasePlayerState
     {
         timeSinceStarted = Time.unscaledTime - startTime;
         // Here duration is the lerp length, not the CallPeriodically period; once progress passes
-        // 1 timeScale is left at its last value.
+        // 1 timeScale is left at its last value until the speed-up's end sets it back to 1.
         percentageProgress = timeSinceStarted / duration;
 
         if(percentageProgress <= 1f)Time.timeScale = Mathf.Lerp(baseScale, targetScale, percentageProgress);

@@ -64,13 +64,14 @@ public class SocialController : MonoBehaviour
     public static SocialController Instance;
 
     /// <summary>
-    /// A duplicate instance destroys its own object, but the rest of Awake still runs on it, so
-    /// Activate and the sign-in attempt happen again on every scene that holds a copy.
+    /// A duplicate instance destroys its own object and stops there, so Activate and the sign-in
+    /// attempt run once.
     /// </summary>
     void Awake()
     {
         if (Instance != null) {
             GameObject.Destroy(gameObject);
+            return;
         }
         else {
             Instance = this;

@@ -59,11 +59,11 @@ public class UI100M : UICompetition
         {
             if (isPlayer2)
             {
-                FillImage(normalizedSpeed, speedometerFillP1);
+                FillImage(normalizedSpeed, speedometerFillP2);
             }
             else
             {
-                FillImage(normalizedSpeed, speedometerFillP2);
+                FillImage(normalizedSpeed, speedometerFillP1);
             }
         }
         else
@@ -78,8 +78,8 @@ public class UI100M : UICompetition
         // image; for example, 0.5 gives 0.2.
         float fillAmount = normalizedSpeed * (0.36f - 0.04f) + 0.04f;
 
-        // rounding so it has 40 discrete steps
-        float fillAmountCorrected = Mathf.RoundToInt(Mathf.Lerp(speedometerFillImage.fillAmount, fillAmount, 0.1f) * 40) / 40f;
+        // eases 10% of the way, but at least one step, then rounds so it has 40 discrete steps
+        float fillAmountCorrected = Mathf.RoundToInt(Mathf.Lerp(speedometerFillImage.fillAmount, fillAmount, Mathf.Max(0.1f, 0.025f / Mathf.Abs(fillAmount - speedometerFillImage.fillAmount))) * 40) / 40f;
 
         speedometerFillImage.fillAmount = fillAmountCorrected;
     }

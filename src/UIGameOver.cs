@@ -281,9 +281,9 @@ public class UIGameOver : MonoBehaviour
         medal.transform.localPosition = Vector3.zero;
         medal.transform.localScale = Vector3.one;
 
-        // The target slot is indexed by the stored mastery level, so medalFlyingTargets needs an
-        // entry for every reachable level.
-        medal.Fly(medalFlyingStart.position, medalFlyingTargets[Prefs.GetMasteryLevel(data.Disc)].position, true, Prefs.GetMasteryLevel(data.Disc));
+        // The stored mastery level already counts the new medal, so its slot is one lower;
+        // medalFlyingTargets needs an entry for every reachable level.
+        medal.Fly(medalFlyingStart.position, medalFlyingTargets[Prefs.GetMasteryLevel(data.Disc) - 1].position, true, Prefs.GetMasteryLevel(data.Disc));
 
         // Medals are redrawn after the 1 s flight. masteryReached is already false by then, so
         // every earned medal lights up.

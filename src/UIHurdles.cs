@@ -56,10 +56,13 @@ public class UIHurdles : UICompetition
         // Maps speed 0..1 onto a fill of 0.04..0.36; for example, 1 gives 0.36.
         float fillAmount = normalizedSpeed * (0.36f - 0.04f) + 0.04f;
 
-        // rounding so it has 40 discrete steps
-        float fillAmountCorrected = Mathf.RoundToInt(Mathf.Lerp(speedometerFill.fillAmount, fillAmount, 0.1f) * 40) / 40f;
+        // Each player's gauge in a two-player race, else the single one.
+        Image speedometerFillImage = !is2PlayerGame ? speedometerFill : isPlayer2 ? speedometerFillP2 : speedometerFillP1;
 
-        speedometerFill.fillAmount = fillAmountCorrected;
+        // eases 10% of the way, but at least one step, then rounds so it has 40 discrete steps
+        float fillAmountCorrected = Mathf.RoundToInt(Mathf.Lerp(speedometerFillImage.fillAmount, fillAmount, Mathf.Max(0.1f, 0.025f / Mathf.Abs(fillAmount - speedometerFillImage.fillAmount))) * 40) / 40f;
+
+        speedometerFillImage.fillAmount = fillAmountCorrected;
     }
 
     public override void SlideIn()

@@ -182,8 +182,8 @@ public class UIPoleVault : UICompetition
     {
         float fillTarget = 0.32f * normalizedSpeed + 0.04f;
         // The fill is snapped to steps of 1/40. For example, full speed gives a target of 0.36,
-        // which is reached by easing 10% per call.
-        float fillRounded = Mathf.RoundToInt(Mathf.Lerp(speedometerFill.fillAmount, fillTarget, 0.1f) * 40f) / 40f;
+        // which is reached by easing 10% per call, but at least one step, to the step nearest it.
+        float fillRounded = Mathf.RoundToInt(Mathf.Lerp(speedometerFill.fillAmount, fillTarget, Mathf.Max(0.1f, 0.025f / Mathf.Abs(fillTarget - speedometerFill.fillAmount))) * 40f) / 40f;
         speedometerFill.fillAmount = fillRounded;
     }
 
@@ -404,8 +404,8 @@ public class UIPoleVault : UICompetition
         
         Debug.Log(barCamNormalized);
 
-        // The bar moves between y 0.3 and 0.5. The old y is passed into the z slot.
-        BarHolder.transform.position = new Vector3(BarHolder.transform.position.x, 0.3f + 0.2f * barCamNormalized, BarHolder.transform.position.y);
+        // The bar moves between y 0.3 and 0.5; x and z stay.
+        BarHolder.transform.position = new Vector3(BarHolder.transform.position.x, 0.3f + 0.2f * barCamNormalized, BarHolder.transform.position.z);
 
 
     }

@@ -61,14 +61,13 @@ public class UISwimming : UICompetition
     {
         if (is2PlayerGame)
         {
-            // Player 2 drives the P1 fill image and player 1 the P2 image.
             if (isPlayer2)
             {
-                FillImage(normalizedSpeed, speedometerFillP1);
+                FillImage(normalizedSpeed, speedometerFillP2);
             }
             else
             {
-                FillImage(normalizedSpeed, speedometerFillP2);
+                FillImage(normalizedSpeed, speedometerFillP1);
             }
         }
         else
@@ -83,10 +82,10 @@ public class UISwimming : UICompetition
         // speed of 0.5 targets 0.2.
         float target = (0.32f * normalizedSpeed) + 0.04f;
 
-        // Moves 10% of the way toward the target each call, then snaps to steps of 1/40 so the
-        // gauge moves in visible notches. With a fill of 0.1 and a target of 0.2, the lerp gives
-        // 0.11, and 4.4 rounds to 4, giving 0.1, so small gaps never move the gauge.
-        float fillAmount = Mathf.RoundToInt(Mathf.Lerp(speedometerFillImage.fillAmount, target, 0.1f) * 40) / 40f;
+        // Moves 10% of the way toward the target each call, but at least one step of 1/40, then
+        // snaps to steps of 1/40 so the gauge moves in visible notches. With a fill of 0.1 and a
+        // target of 0.2, it moves to 0.125, and it settles on the step nearest the target.
+        float fillAmount = Mathf.RoundToInt(Mathf.Lerp(speedometerFillImage.fillAmount, target, Mathf.Max(0.1f, 0.025f / Mathf.Abs(target - speedometerFillImage.fillAmount))) * 40) / 40f;
         speedometerFillImage.fillAmount = fillAmount;
     }
 

@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Holding the weight overhead after a successful lift.
 /// </summary>
-public class WeightliftingHoldState : MonoBehaviour, IState
+public class WeightliftingHoldState : IState
 {
     public PlayerControllerWeightlifting playerController;
 

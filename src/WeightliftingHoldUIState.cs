@@ -9,7 +9,7 @@ using Random = UnityEngine.Random;
 /// gravity to its base value. The lift succeeds if both bars stay above zero until the timer runs
 /// out.
 /// </summary>
-public class WeightliftingHoldUIState : MonoBehaviour, IState
+public class WeightliftingHoldUIState : IState
 {
     public UIControllerWeightlifting uiController;
 
@@ -28,8 +28,8 @@ public class WeightliftingHoldUIState : MonoBehaviour, IState
     private float gravityMultiply;
 
     /// <summary>
-    /// A MonoBehaviour must not be created with new in Unity; this constructor only stores the
-    /// controller passed in.
+    /// The state is a plain object made with new; this constructor only stores the controller
+    /// passed in.
     /// </summary>
     public WeightliftingHoldUIState(UIControllerWeightlifting uiController)
     {

@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// The lift itself: effort sound, lift animation and applause all start together on entry.
 /// </summary>
-public class WeightliftingLiftState : MonoBehaviour, IState
+public class WeightliftingLiftState : IState
 {
     public PlayerControllerWeightlifting playerController;
 

@@ -8,7 +8,7 @@ using Random = UnityEngine.Random;
 /// <summary>
 /// Lift phase: the player must press the lift button before the countdown bar runs out.
 /// </summary>
-public class WeightliftingLiftUIState : MonoBehaviour, IState
+public class WeightliftingLiftUIState : IState
 {
     public UIControllerWeightlifting uiController;
 

@@ -4,7 +4,7 @@ using UnityEngine;
 /// Failed lift. loseType 1 and 2 pick a fixed fail animation; any other value plays Fail03,
 /// mirrored to the side the UI asks for.
 /// </summary>
-public class WeightliftingLoseState : MonoBehaviour, IState
+public class WeightliftingLoseState : IState
 {
     public PlayerControllerWeightlifting playerController;
     private int loseType;

@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Loser UI state for Wightlifting.
 /// </summary>
-public class WeightliftingLoseUIState : MonoBehaviour, IState
+public class WeightliftingLoseUIState : IState
 {
     // Public variables
     //-----------------------------------------------------

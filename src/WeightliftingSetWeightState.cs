@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Neutral pose while the weight is chosen, with the opening applause.
 /// </summary>
-public class WeightliftingSetWeightState : MonoBehaviour, IState
+public class WeightliftingSetWeightState : IState
 {
     public PlayerControllerWeightlifting playerController;
 

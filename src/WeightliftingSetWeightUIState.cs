@@ -6,7 +6,7 @@ using UnityEngine.UI;
 /// <summary>
 /// SetWeight/WinMessage UI state for Wightlifting.
 /// </summary>
-public class WeightliftingSetWeightUIState : MonoBehaviour, IState
+public class WeightliftingSetWeightUIState : IState
 {
     public UIControllerWeightlifting uiController;
     public PlayerControllerWeightlifting playerController;
@@ -386,8 +386,8 @@ public class WeightliftingSetWeightUIState : MonoBehaviour, IState
         // The weight must stay above 49 for the logarithm to be defined, and the 50 floor on
         // minWeight keeps it there.
         uiController.competitionController.PowerPerTap = uiController.competitionController.PowerPerTapConst - Mathf.Log(currentWeight - 49, 2) * 1.8f;
-        print(uiController.competitionController.BasicGravityPower);
-        print(Mathf.Pow(Mathf.Log(currentWeight, 4), 2) / 5f + " | " + Mathf.Log(currentWeight, 5) / 2f + " | " + uiController.competitionController.PowerPerTap);
+        Debug.Log(uiController.competitionController.BasicGravityPower);
+        Debug.Log(Mathf.Pow(Mathf.Log(currentWeight, 4), 2) / 5f + " | " + Mathf.Log(currentWeight, 5) / 2f + " | " + uiController.competitionController.PowerPerTap);
         // The power per tap must be set before switching, because the ToLift state reads
         // PowerPerTap in its OnEnter.
         uiController.competitionController.ChangeToState(CompetitionControllerWeightlifting.Phase.ToLift);

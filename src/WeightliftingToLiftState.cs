@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Get-ready phase: three time signals one second apart, the third using a different sound.
 /// </summary>
-public class WeightliftingToLiftState : MonoBehaviour, IState
+public class WeightliftingToLiftState : IState
 {
     public PlayerControllerWeightlifting playerController;
     private int playSoundCount;

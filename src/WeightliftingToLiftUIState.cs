@@ -4,7 +4,7 @@ using UnityEngine.EventSystems;
 /// <summary>
 /// ToLift UI state for Wightlifting.
 /// </summary>
-public class WeightliftingToLiftUIState : MonoBehaviour, IState
+public class WeightliftingToLiftUIState : IState
 {
     public UIControllerWeightlifting uiController;
 
@@ -134,7 +134,7 @@ public class WeightliftingToLiftUIState : MonoBehaviour, IState
         {
             uiController.RightPowerSliderController.value += powerPerTap;
             currentGravityPower = baseGravityPower;
-            print(currentGravityPower);
+            Debug.Log(currentGravityPower);
             if (uiController.RightPowerSliderController.value >= 95 && uiController.LeftPowerSliderController.value >= 95)
             {
                 competitionController.ChangeToState(CompetitionControllerWeightlifting.Phase.Lift);

@@ -4,7 +4,7 @@ using UnityEngine;
 /// Successful drop: the bar hits the floor with applause, and the weight sound follows 0.3 s later,
 /// once only.
 /// </summary>
-public class WeightliftingWinState : MonoBehaviour, IState
+public class WeightliftingWinState : IState
 {
     public PlayerControllerWeightlifting playerController;
     private float timerDelay;

@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Winner UI state for Wightlifting.
 /// </summary>
-public class WeightliftingWinUIState : MonoBehaviour, IState
+public class WeightliftingWinUIState : IState
 {
     public UIControllerWeightlifting uiController;
 

@@ -74,6 +74,17 @@ public class HurdlesTests
     }
 
     [Fact]
+    public void EachPlayersGaugeShowsThatPlayersSpeed()
+    {
+        Play play = new Play();
+        play.Enter(Discipline.Hurdles, true);
+        play.Run("wait 6.1\nrepeat 4 down TapLeftP1; wait 0.08; down TapRightP1; wait 0.08");
+        UIHurdles ui = (UIHurdles)CompetitionControllerTrack.Instance.ui;
+        Play.ShowsSpeed(ui.speedometerFillP1, Runner());
+        Assert.Equal(1f, ui.speedometerFillP2.fillAmount);
+    }
+
+    [Fact]
     public void AFalseStartRestartsTheRaceAndTheThirdEndsItAsFalse()
     {
         Play play = new Play();

@@ -30,6 +30,7 @@ public class JavelinTests
                 int degrees = int.Parse(Regex.Match(screen, @"Degrees: (\d+)").Groups[1].Value);
                 Assert.InRange(degrees, 30 * hold - 4, 30 * hold);
                 Assert.Contains("AngleArrow: [angle " + degrees / 15 * 15 + "-", screen);
+                Play.ShowsSpeed(Object.FindObjectOfType<UIJavelinThrow>().speedometerFillP1, Javelin().player);
             }
             screen = Land(play);
             float distance = Javelin().player.result;

@@ -59,10 +59,11 @@ public class LongJumpTests
         Play play = new Play();
         play.Enter(Discipline.LongJump);
         Hold(play, 18, 0.75f);
+        Play.ShowsSpeed(Object.FindObjectOfType<UILongJump>().speedometerFillP1, Jumper());
         play.Run("up Jump\nwait 0.3");
         Assert.InRange(Time.timeScale, 0.29f, 0.5f);
         Land(play);
-        Assert.Equal(1f, Time.timeScale, 3);
+        Assert.Equal(1f, Time.timeScale);
         play.Next();
         string screen = Hold(play, 15, 1.4f);
         Assert.True(Jumper().HasJumped);
@@ -70,6 +71,18 @@ public class LongJumpTests
         Assert.Equal(1f, Time.timeScale, 3);
         Land(play);
         Assert.InRange(Jumper().result, 0.5f, 4f);
+    }
+
+    [Fact]
+    public void TheCameraFollowsTheJumperWithNoSecondTargetSet()
+    {
+        Play play = new Play();
+        play.Enter(Discipline.LongJump);
+        LongJumpCameraTargetBehaviour target = Object.FindObjectOfType<LongJumpCameraTargetBehaviour>();
+        Kit.Set(target, "target2", null);
+        target.Awake();
+        Hold(play, 10, 0f);
+        Assert.InRange(target.transform.position.x - Jumper().transform.position.x, 0.5f, 1f);
     }
 
     [Fact]

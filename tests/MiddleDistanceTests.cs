@@ -61,6 +61,20 @@ public class MiddleDistanceTests
     }
 
     [Fact]
+    public void ARivalFinishesAtTheLinePastItsOwnStartAndTheCameraNeedsNoSecondRunner()
+    {
+        Play play = new Play();
+        play.Enter(Discipline.MiddleDistanceRunning);
+        GhostControllerMiddleDistanceRunning rival = Play.All<GhostControllerMiddleDistanceRunning>()[0];
+        rival.startXPosition = 2f;
+        MiddleDistanceRunningCameraTargetBehaviour target = Object.FindObjectOfType<MiddleDistanceRunningCameraTargetBehaviour>();
+        Kit.Set(target, "target2", null);
+        target.Awake();
+        play.WaitUntil(() => rival.CurrentState == rival.finishState, 200);
+        Assert.InRange(rival.transform.position.x - CompetitionControllerTrack.Instance.meta.position.x, 2f, 2.1f);
+    }
+
+    [Fact]
     public void TheJaguarRunsAcrossTheSeventh800m()
     {
         Play play = new Play();

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -175,6 +176,12 @@ public sealed class Play
         Run(release);
         WaitUntil(() => tapToContinue().activeSelf || GameOver.Instance.IsGameOver, 15);
         return Show();
+    }
+
+    /// <summary>A speed gauge shows speed 0..1 as a fill of 0.04..0.36 in steps of 1/40: the step nearest the player's.</summary>
+    public static void ShowsSpeed(Image gauge, BasePlayerController player)
+    {
+        Assert.InRange(gauge.fillAmount, 0.32f * player.playerSpeed + 0.02f, 0.32f * player.playerSpeed + 0.06f);
     }
 
     /// <summary>Alternate taps on the two areas, `gap` seconds apart; with two players both tap at once.</summary>

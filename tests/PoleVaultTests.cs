@@ -78,13 +78,16 @@ public class PoleVaultTests
         screen = play.Run("down HeightUp\nwait 1.1\nup HeightUp\nshow");
         Assert.Contains("BarHeight: 6.80 m", screen);
         Assert.True(BarY() > low);
+        Assert.Equal(0f, Ui().BarHolder.transform.position.z);
         screen = play.Run("down HeightDown\nwait 2\nup HeightDown\nshow");
         Assert.Contains("BarHeight: 4.00 m", screen);
         screen = play.Run("click UIPoleVault.OkButton\nshow");
         Assert.Contains("HeightP1: 4.00 m", screen);
         Assert.DoesNotContain("BarHeight", screen);
         Assert.DoesNotContain("JumpSlider", screen);
-        play.Tap(30, 0.05f);
+        play.Tap(5, 0.05f);
+        Play.ShowsSpeed(Ui().speedometerFillP1, Object.FindObjectOfType<PlayerControllerPoleVault>());
+        play.Tap(25, 0.05f);
         Assert.Contains("JumpSlider: <0.00>", play.Show());
     }
 

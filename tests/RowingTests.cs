@@ -76,6 +76,16 @@ public class RowingTests
     }
 
     [Fact]
+    public void WithoutAJudgeTheGunStillReleasesTheBoats()
+    {
+        Play play = new Play();
+        play.Enter(Discipline.Rowing);
+        Race().JudgeAnimatorController = null;
+        play.Run("wait 6.1");
+        Assert.True(Race().CanRun);
+    }
+
+    [Fact]
     public void EachLaneFlagsItsBoatsCountryAndItsFinishFlagShowsWhenThatBoatArrives()
     {
         Play play = new Play();

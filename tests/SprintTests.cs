@@ -1,9 +1,12 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
 public class SprintTests
 {
+    private static Vector3 Position(string name) => Engine.ActiveObjects().Find(go => go.name == name).transform.position;
+
     [Fact]
     public void ARaceEndsOnTheResultsWithBonusesExperienceAndTheNextEventUnlocked()
     {
@@ -14,11 +17,15 @@ public class SprintTests
         Assert.Matches(@"ScoreP1: 1\d\.\d{3}s", screen);
         Assert.Equal(1, Prefs.GetMasteryLevel(Discipline.Sprint));
         Assert.Contains("MasteryText: NEW MASTERY MEDAL!", screen);
+        play.Run("click Mastery\nwait 1.1");
+        Assert.Equal(Position("ResultsMedal1").x, Position("FlyingMedal(Clone)").x, 3);
         screen = play.Collect();
         Assert.Contains("BonusText: FIRST PLACE! | +10 XP", screen);
         Assert.Contains("BonusText: FIRST 100 M! | +10 XP", screen);
         Assert.Contains("BonusText: NEW BEST! | +5 XP", screen);
         Assert.Contains("LevelUpDiscipline: 110 M HURDLES", screen);
+        Assert.Contains("LevelText: 2", screen);
+        Assert.Contains("ExperienceText: 0/250", screen);
         Assert.Equal(2, Prefs.GetInt("Level"));
         Assert.True(Prefs.IsDisciplineUnlocked(Discipline.Hurdles));
         screen = play.Run("click UILevelUp.ButtonPlayNow\nwait 2\nshow");
@@ -34,7 +41,8 @@ public class SprintTests
         play.Enter(Discipline.Sprint);
         play.Finish(60);
         string screen = play.Run("click Mastery\nwait 1.5\nclick Bonus(Clone)\nwait 3\nshow");
-        Assert.Contains("LevelUpText: You have reached level 2!", screen);
+        Assert.Contains("LevelUpText2: You have reached level 2!", screen);
+        Assert.DoesNotContain("LevelUpText:", screen);
         Assert.Equal(5, Prefs.GetInt("CurrentExp"));
         int waiting = BonusController.Instance.GetBonusData(Bonus.FirstPlay).masteryExperience[1] +
                       BonusController.Instance.GetBonusData(Bonus.NewBest).masteryExperience[1];
@@ -79,6 +87,17 @@ public class SprintTests
         Assert.Contains("CLOSE CALL!", screen);
         Assert.Contains("DOUBLE BEST!", screen);
         Assert.Equal(0, Prefs.GetMasteryLevel(Discipline.Sprint));
+    }
+
+    [Fact]
+    public void EachPlayersGaugeShowsThatPlayersSpeed()
+    {
+        Play play = new Play();
+        play.Enter(Discipline.Sprint, true);
+        play.Run("wait 6.1\nrepeat 4 down TapLeftP1; wait 0.08; down TapRightP1; wait 0.08");
+        UI100M ui = (UI100M)CompetitionControllerTrack.Instance.ui;
+        Play.ShowsSpeed(ui.speedometerFillP1, Play.All<PlayerController100Run>().First(p => !p.isPlayer2));
+        Assert.Equal(1f, ui.speedometerFillP2.fillAmount);
     }
 
     [Fact]

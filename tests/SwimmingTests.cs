@@ -83,6 +83,17 @@ public class SwimmingTests
     }
 
     [Fact]
+    public void EachSwimmersGaugeShowsThatSwimmersSpeed()
+    {
+        Play play = new Play();
+        play.Enter(Discipline.Swimming, true);
+        play.Run("wait 6.1\nrepeat 4 " + string.Format(Stroke, "P1") + "; wait 0.2");
+        UISwimming ui = (UISwimming)CompetitionControllerTrack.Instance.ui;
+        Play.ShowsSpeed(ui.speedometerFillP1, Swimmer());
+        Assert.Equal(1f, ui.speedometerFillP2.fillAmount);
+    }
+
+    [Fact]
     public void AThirdFalseStartEndsTheRaceAsFalse()
     {
         Play play = new Play();

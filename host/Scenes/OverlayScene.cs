@@ -71,7 +71,7 @@ public static class OverlayScene
         ui.medals = new Image[6];
         for (int i = 0; i < ui.medals.Length; i++)
         {
-            ui.medals[i] = Kit.Image("ResultsMedal" + (i + 1), screen, "medal " + (i + 1));
+            ui.medals[i] = Kit.Image("ResultsMedal" + (i + 1), screen, "medal " + (i + 1), 100f * i - 250f);
         }
         ui.medalOverlayGray = new Material("locked");
         ui.bestPanel = Kit.Ui("BestPanel", screen);
@@ -132,10 +132,10 @@ public static class OverlayScene
         ui.expFlyingStart = Kit.Ui("ExperienceStart", ui.panelBonuses.transform).transform;
         ui.expAdRewardFlyingStart = Kit.Ui("AdRewardStart", canvas, 400, -200).transform;
         ui.medalFlyingStart = Kit.Ui("MedalStart", ui.panelBonuses.transform).transform;
-        ui.medalFlyingTargets = new Transform[7];
+        ui.medalFlyingTargets = new Transform[ui.medals.Length];
         for (int i = 0; i < ui.medalFlyingTargets.Length; i++)
         {
-            ui.medalFlyingTargets[i] = ui.medals[System.Math.Min(i, ui.medals.Length - 1)].transform;
+            ui.medalFlyingTargets[i] = ui.medals[i].transform;
         }
         ui.masteryGainedInfo = Kit.Ui("Mastery", canvas, 0, 0, false).AddComponent<UIMastery>();
         ui.masteryGainedInfo.anim = ui.masteryGainedInfo.gameObject.AddComponent<Animator>();
