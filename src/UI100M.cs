@@ -78,8 +78,8 @@ public class UI100M : UICompetition
         // image; for example, 0.5 gives 0.2.
         float fillAmount = normalizedSpeed * (0.36f - 0.04f) + 0.04f;
 
-        // eases 10% of the way, but at least one step, then rounds so it has 40 discrete steps
-        float fillAmountCorrected = Mathf.RoundToInt(Mathf.Lerp(speedometerFillImage.fillAmount, fillAmount, Mathf.Max(0.1f, 0.025f / Mathf.Abs(fillAmount - speedometerFillImage.fillAmount))) * 40) / 40f;
+        // eases toward it in 40 discrete steps
+        float fillAmountCorrected = GaugeStep(speedometerFillImage.fillAmount, fillAmount);
 
         speedometerFillImage.fillAmount = fillAmountCorrected;
     }

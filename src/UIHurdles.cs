@@ -59,8 +59,8 @@ public class UIHurdles : UICompetition
         // Each player's gauge in a two-player race, else the single one.
         Image speedometerFillImage = !is2PlayerGame ? speedometerFill : isPlayer2 ? speedometerFillP2 : speedometerFillP1;
 
-        // eases 10% of the way, but at least one step, then rounds so it has 40 discrete steps
-        float fillAmountCorrected = Mathf.RoundToInt(Mathf.Lerp(speedometerFillImage.fillAmount, fillAmount, Mathf.Max(0.1f, 0.025f / Mathf.Abs(fillAmount - speedometerFillImage.fillAmount))) * 40) / 40f;
+        // eases toward it in 40 discrete steps
+        float fillAmountCorrected = GaugeStep(speedometerFillImage.fillAmount, fillAmount);
 
         speedometerFillImage.fillAmount = fillAmountCorrected;
     }

@@ -73,9 +73,8 @@ public class UIJavelinThrow : UICompetition {
 	public override void SetSpeedometer (float normalizedSpeed, bool is2PlayerGame, bool isPlayer2) {
 		// Maps speed 0..1 onto fill 0.04..0.36; for example 0.5 gives 0.2.
 		float value = 0.04f * 8.0f * normalizedSpeed + 0.04f;
-		// Eases 10% toward the target each call, but at least one step, then snaps to steps of
-		// 1/40 so the fill moves in notches.
-		float finalValue = Mathf.RoundToInt(Mathf.Lerp(speedometerFill.fillAmount, value, Mathf.Max(0.1f, 0.025f / Mathf.Abs(value - speedometerFill.fillAmount))) * 40f)/40.0f;
+		// Eases toward the target in notches of 1/40.
+		float finalValue = GaugeStep(speedometerFill.fillAmount, value);
         speedometerFill.fillAmount = finalValue;
 	}
 

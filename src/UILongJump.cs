@@ -65,10 +65,9 @@ public class UILongJump : UICompetition {
 	}
 
 	public override void SetSpeedometer (float normalizedSpeed, bool is2PlayerGame, bool isPlayer2) {		
-        // Maps speed 0..1 onto fill 0.04..0.36, then eases it (at least one step) and snaps it to
-        // steps of 1/40 below.
+        // Maps speed 0..1 onto fill 0.04..0.36, then eases toward it in steps of 1/40 below.
         float value = 0.04f * 8.0f * normalizedSpeed + 0.04f;
-		float finalValue = Mathf.RoundToInt(Mathf.Lerp(speedometerFill.fillAmount, value, Mathf.Max(0.1f, 0.025f / Mathf.Abs(value - speedometerFill.fillAmount))) * 40f)/40.0f;
+		float finalValue = GaugeStep(speedometerFill.fillAmount, value);
 		speedometerFill.fillAmount = finalValue;
 	}
 

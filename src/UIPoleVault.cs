@@ -181,9 +181,9 @@ public class UIPoleVault : UICompetition
 	public override void SetSpeedometer(float normalizedSpeed, bool is2PlayerGame, bool isPlayer2)
     {
         float fillTarget = 0.32f * normalizedSpeed + 0.04f;
-        // The fill is snapped to steps of 1/40. For example, full speed gives a target of 0.36,
-        // which is reached by easing 10% per call, but at least one step, to the step nearest it.
-        float fillRounded = Mathf.RoundToInt(Mathf.Lerp(speedometerFill.fillAmount, fillTarget, Mathf.Max(0.1f, 0.025f / Mathf.Abs(fillTarget - speedometerFill.fillAmount))) * 40f) / 40f;
+        // The fill moves in steps of 1/40. For example, full speed gives a target of 0.36, whose
+        // nearest step it settles on.
+        float fillRounded = GaugeStep(speedometerFill.fillAmount, fillTarget);
         speedometerFill.fillAmount = fillRounded;
     }
 

@@ -82,10 +82,9 @@ public class UISwimming : UICompetition
         // speed of 0.5 targets 0.2.
         float target = (0.32f * normalizedSpeed) + 0.04f;
 
-        // Moves 10% of the way toward the target each call, but at least one step of 1/40, then
-        // snaps to steps of 1/40 so the gauge moves in visible notches. With a fill of 0.1 and a
-        // target of 0.2, it moves to 0.125, and it settles on the step nearest the target.
-        float fillAmount = Mathf.RoundToInt(Mathf.Lerp(speedometerFillImage.fillAmount, target, Mathf.Max(0.1f, 0.025f / Mathf.Abs(target - speedometerFillImage.fillAmount))) * 40) / 40f;
+        // Moves toward the target in visible notches of 1/40. With a fill of 0.1 and a target of
+        // 0.2, it moves to 0.125.
+        float fillAmount = GaugeStep(speedometerFillImage.fillAmount, target);
         speedometerFillImage.fillAmount = fillAmount;
     }
 
