@@ -571,6 +571,11 @@ public abstract class CompetitionControllerTrack : MonoBehaviour
             else
             {
                 GameOverDataStorage.Player2Position = SortResults();
+                // Player 1, already in the list, moves down one place when player 2 goes ahead.
+                if (GameState.Is2PlayerGame && GameOverDataStorage.Player1Position >= GameOverDataStorage.Player2Position)
+                {
+                    GameOverDataStorage.Player1Position++;
+                }
             }
         }
     }

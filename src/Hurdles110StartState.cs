@@ -54,7 +54,7 @@ public class Hurdles110StartState : BaseStartState
         }
         else
         {
-            percentageProgress = timeSinceStartedAniamtion / (animationDuration * 0.66f);
+            percentageProgress = (timeSinceStartedAniamtion - animationDuration * 0.33f) / (animationDuration * 0.66f);
             // Target -0.01 ensures speed goes negative, which triggers the false-start animation.
             currentSpeed = Mathf.Lerp(maxSpeedValue, -0.01f, percentageProgress);
             hasStopped = true;

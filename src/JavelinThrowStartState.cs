@@ -21,7 +21,8 @@ public class JavelinThrowStartState : BaseStartState
     {
         if (CompetitionControllerTrack.Instance.CanRun)
         {
-            if (isLeftButtonTurn == isLeftButton || isLeftButtonTurn == null)
+            // Only the first tap starts the run; later taps before it begins are ignored.
+            if (isLeftButtonTurn == null)
             {
                 isLeftButtonTurn = !isLeftButton;
                 player.animator.SetTrigger("GetReadyToRun");

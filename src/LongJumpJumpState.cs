@@ -130,7 +130,7 @@ public class LongJumpJumpState : BasePlayerState
 	    xSpeed += competitionLongJumpController.windForce.x * dTime;
 
 		if (!competitionLongJumpController.HasFailed) {
-			if (player.transform.position.x >= player.transform.position.x) {
+			if (player.transform.position.x >= takeoff.transform.position.x) {
 				uiController.SetDistance (player.transform.position.x - takeoff.transform.position.x);
 			}
 		}

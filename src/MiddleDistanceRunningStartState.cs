@@ -65,7 +65,7 @@ public class MiddleDistanceRunningStartState : BaseStartState
 			percentageProgress = timeSinceStartedAniamtion / (animationDuration * 0.33f);
 			currentSpeed = Mathf.Lerp (0, maxSpeedValue, percentageProgress);
 		} else {
-			percentageProgress = timeSinceStartedAniamtion / (animationDuration * 0.66f);
+			percentageProgress = (timeSinceStartedAniamtion - animationDuration * 0.33f) / (animationDuration * 0.66f);
 			// The target is below zero, so speed actually crosses 0 and triggers the false-start
 			// animation.
 			currentSpeed = Mathf.Lerp (maxSpeedValue, -0.01f, percentageProgress);

@@ -116,21 +116,21 @@ public class PoleVaultPrepareState : BaseRunState
         {
             // Eases the handle's scale toward 1.2 inside the sweet spot and back toward 1 outside
             // it.
-            float myScale = Mathf.Lerp(uiController.JumpSliderP1.transform.localScale.x, 1.2f, 0.5f);
+            float myScale = Mathf.Lerp(uiController.JumpSliderP1.transform.GetChild(0).transform.localScale.x, 1.2f, 0.5f);
 
             uiController.JumpSliderP1.transform.GetChild(0).transform.localScale = new Vector3(myScale, myScale, myScale);
             uiController.JumpSliderFillGreenP1.fillAmount = 1f - uiController.JumpSliderP1.value;
         }
         else if (Mathf.Abs(uiController.JumpSliderP1.value - howCloseToPassSpeedOption) <= 0.05f)
         {
-            float myScale = Mathf.Lerp(uiController.JumpSliderP1.transform.localScale.x, 1.2f, 0.5f);
+            float myScale = Mathf.Lerp(uiController.JumpSliderP1.transform.GetChild(0).transform.localScale.x, 1.2f, 0.5f);
 
             uiController.JumpSliderP1.transform.GetChild(0).transform.localScale = new Vector3(myScale, myScale, myScale);
             uiController.JumpSliderFillGreenP1.fillAmount = 1f - uiController.JumpSliderP1.value;
         }
         else
         {
-            float myScale = Mathf.Lerp(uiController.JumpSliderP1.transform.localScale.x, 1f, 0.5f);
+            float myScale = Mathf.Lerp(uiController.JumpSliderP1.transform.GetChild(0).transform.localScale.x, 1f, 0.5f);
 
             uiController.JumpSliderP1.transform.GetChild(0).transform.localScale = new Vector3(myScale, myScale, myScale);
             uiController.JumpSliderFillGreenP1.fillAmount = 0;

@@ -79,6 +79,8 @@ public class RowingSwipingPanelController : MonoBehaviour, IEventSystemHandler, 
     {
         image.color = normalColor;
         StopScalingObject();
+        startTime = Time.time;
+        baseScale = slidingTransform.localScale;
         // Repeats every frame-length interval until cancelled; the lerp clamps at the target, so
         // the calls continue but stop changing the scale.
         InvokeRepeating("UnscaleObject", 0, Time.deltaTime);
@@ -88,6 +90,8 @@ public class RowingSwipingPanelController : MonoBehaviour, IEventSystemHandler, 
     {
         image.color = highlightedColor;
         StopUnscalingObject();
+        startTime = Time.time;
+        baseScale = slidingTransform.localScale;
         InvokeRepeating("ScaleObject", 0, Time.deltaTime);
     }
 
@@ -141,8 +145,8 @@ public class RowingSwipingPanelController : MonoBehaviour, IEventSystemHandler, 
     }
 
     /// <summary>
-    /// startTime is never set in this class, so progress is measured from time 0 and Lerp clamps to
-    /// the target almost at once.
+    /// Eases from the scale at the start of the loop to the target over the duration, then holds the
+    /// target, as Lerp clamps.
     /// </summary>
     private void LerpScale(Vector3 baseScale, Vector3 targetScale, float duration)
     {

@@ -31,9 +31,9 @@ public class RowingSwipingPanelElementController : MonoBehaviour, IPointerDownHa
 
     public void OnPointerEnter(PointerEventData eventData)
     {
-        // Hovering hides the cell and counts a swipe only in order; the first cell is hidden on
+        // Hovering hides a shown cell and counts a swipe only in order; the first cell is hidden on
         // pointer down without a swipe.
-        if(swimmingSlidingPanelController.CheckHidingPossibility(myIndex))
+        if(!isHidden && swimmingSlidingPanelController.CheckHidingPossibility(myIndex))
         {
             image.color = hiddenColor;
             isHidden = true;

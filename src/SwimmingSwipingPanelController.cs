@@ -78,6 +78,8 @@ public class SwimmingSwipingPanelController : MonoBehaviour, IPointerUpHandler, 
 	{
         image.color = normalColor;
         StopScalingObject();
+        startTime = Time.time;
+        baseScale = slidingTransform.localScale;
         // The opposite scaling loop is cancelled first, so two InvokeRepeating loops never write
         // localScale at the same time.
         InvokeRepeating("UnscaleObject", 0f, Time.deltaTime);
@@ -87,6 +89,8 @@ public class SwimmingSwipingPanelController : MonoBehaviour, IPointerUpHandler, 
 	{
 		image.color = highlightedColor;
 		StopUnscalingObject();
+		startTime = Time.time;
+		baseScale = slidingTransform.localScale;
 		InvokeRepeating("ScaleObject", 0f, Time.deltaTime);
 	}
 

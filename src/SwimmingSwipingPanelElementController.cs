@@ -40,9 +40,9 @@ public class SwimmingSwipingPanelElementController : MonoBehaviour, IPointerDown
 	
 	public void OnPointerEnter(PointerEventData eventData)
 	{
-		// Entering hides this element and counts as a swipe only when all earlier elements are
+		// Entering hides this shown element and counts as a swipe only when all earlier elements are
 		// already hidden.
-		if (swimmingSlidingPanelController.CheckHidingPossibility(myIndex))
+		if (!isHidden && swimmingSlidingPanelController.CheckHidingPossibility(myIndex))
 		{
 			image.color = hiddenColor;
 			isHidden = true;

@@ -125,9 +125,9 @@ public class WeightliftingHoldUIState : IState
             }
             else
             {
-                CompetitionControllerWeightlifting.Instance.ChangeToState(CompetitionControllerWeightlifting.Phase.Lose03);
-                // The fail side is the lower bar; when the bars are equal, the left side is used.
-                if (uiController.LeftPowerSliderController.value < uiController.RightPowerSliderController.value)
+                // The fail side is the lower bar; when the bars are equal, the left side is used. It is
+                // set before the lose state reads it on entry.
+                if (uiController.LeftPowerSliderController.value > uiController.RightPowerSliderController.value)
                 {
                     uiController.SetLeftFailAnimation(false);
                 }
@@ -135,6 +135,7 @@ public class WeightliftingHoldUIState : IState
                 {
                     uiController.SetLeftFailAnimation(true);
                 }
+                CompetitionControllerWeightlifting.Instance.ChangeToState(CompetitionControllerWeightlifting.Phase.Lose03);
             }
 
             // The left bar does not tick the timer; only the right-bar branch above does.
@@ -155,8 +156,7 @@ public class WeightliftingHoldUIState : IState
             // When both bars are down, the right-bar branch above has already failed the lift.
             else if (uiController.RightPowerSliderController.value > 0)
             {
-                CompetitionControllerWeightlifting.Instance.ChangeToState(CompetitionControllerWeightlifting.Phase.Lose03);
-                if (uiController.LeftPowerSliderController.value < uiController.RightPowerSliderController.value)
+                if (uiController.LeftPowerSliderController.value > uiController.RightPowerSliderController.value)
                 {
                     uiController.SetLeftFailAnimation(false);
                 }
@@ -164,6 +164,7 @@ public class WeightliftingHoldUIState : IState
                 {
                     uiController.SetLeftFailAnimation(true);
                 }
+                CompetitionControllerWeightlifting.Instance.ChangeToState(CompetitionControllerWeightlifting.Phase.Lose03);
             }
         }
     }

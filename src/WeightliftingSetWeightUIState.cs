@@ -241,7 +241,7 @@ public class WeightliftingSetWeightUIState : IState
 
     public void OnExit()
     {
-        // The LastAttemptButton triggers are not cleared here.
+        uiController.LastAttemptButton.GetComponent<EventTrigger>().triggers.Clear();
         uiController.IncreaseWeightButton.GetComponent<EventTrigger>().triggers.Clear();
         uiController.DecreaseWeightButton.GetComponent<EventTrigger>().triggers.Clear();
         uiController.StartWeightliftingButton.GetComponent<EventTrigger>().triggers.Clear();

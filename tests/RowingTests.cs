@@ -169,6 +169,7 @@ public class RowingTests
         Assert.Equal(0, boost("enter Stroke2"));
         play.Run("up Stroke5\nexit Stroke5\ndown Stroke1");
         Assert.Equal(3, boost("enter Stroke2"));
+        Assert.Equal(0, boost("enter Stroke2"));
         Assert.Equal(0, boost("enter Stroke4"));
     }
 }

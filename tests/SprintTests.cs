@@ -168,9 +168,13 @@ public class SprintTests
         Assert.Equal(1, track.GameOverDataStorage.Player1Position);
         GameState.Is2PlayerGame = true;
         track.GameOverDataStorage = new GameOverData(Discipline.Sprint);
-        track.AddAfterPlayer2(999f, 999f);
+        track.AddInOrder(true, 999f, 999f);
         Assert.Equal(0, track.GameOverDataStorage.Player1Position);
         Assert.Equal(1, track.GameOverDataStorage.Player2Position);
+        track.GameOverDataStorage = new GameOverData(Discipline.Sprint);
+        track.AddInOrder(false, 999f, 999f);
+        Assert.Equal(1, track.GameOverDataStorage.Player1Position);
+        Assert.Equal(0, track.GameOverDataStorage.Player2Position);
     }
 
     [Fact]
@@ -201,13 +205,13 @@ public class SprintTests
             return GameOverDataStorage.CharactersResultDataSet.Count - 1;
         }
 
-        /// <summary>Player 2's time, then player 1's, as a third false start adds them.</summary>
-        public void AddAfterPlayer2(float p2, float p1)
+        /// <summary>Both players' times, the first-named player first, as a third false start adds them.</summary>
+        public void AddInOrder(bool player2First, float first, float second)
         {
-            SetTime("p2Time", p2);
-            AddPlayerResult(true);
-            SetTime("p1Time", p1);
-            AddPlayerResult(false);
+            SetTime(player2First ? "p2Time" : "p1Time", first);
+            AddPlayerResult(player2First);
+            SetTime(player2First ? "p1Time" : "p2Time", second);
+            AddPlayerResult(!player2First);
         }
 
         /// <summary>Sets a player's private finish time.</summary>

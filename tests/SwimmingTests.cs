@@ -57,6 +57,7 @@ public class SwimmingTests
             "down Stroke1", "0", "enter Stroke3", "0", "enter Stroke2", "3", "enter Stroke3", "2", "enter Stroke4", "1",
             "enter Stroke5", "0", "enter Stroke6", "0", "down Stroke1", "0", "enter Stroke2", "0",
             "up Strip", "0", "enter Stroke6", "3", "exit Strip", "0", "enter Stroke4", "0", "down Stroke1", "0", "enter Stroke2", "3",
+            "enter Stroke2", "0",
         };
         for (int i = 0; i < steps.Length; i += 2)
         {
