@@ -110,6 +110,9 @@ public class UIPause : MonoBehaviour {
 		SceneManager.LoadScene( SceneManager.GetActiveScene().name );
 		// Scene build index 1 is loaded on top of the reloaded active scene.
 		SceneManager.LoadSceneAsync(1, LoadSceneMode.Additive);
+		// False starts count toward the third only within one competition.
+		ExperienceController.Instance.NumberOfPlayer1Fails = 0;
+		ExperienceController.Instance.NumberOfPlayer2Fails = 0;
 		
 		// Technical disciplines keep attempt results in ResultHolder, so those results are cleared
 		// for a fresh competition.
@@ -123,6 +126,8 @@ public class UIPause : MonoBehaviour {
 	{
 		Time.timeScale = 1;
 		GameState.SkipTapToStart = true;
+		ExperienceController.Instance.NumberOfPlayer1Fails = 0;
+		ExperienceController.Instance.NumberOfPlayer2Fails = 0;
 		SceneManager.LoadScene(0);
 		AudioController.Instance.PlayMusicMainMenu();
 	}

@@ -118,6 +118,17 @@ public class SprintTests
     }
 
     [Fact]
+    public void RetryAndHomeFromThePauseStartTheFalseStartCountAgain()
+    {
+        Play play = new Play();
+        play.Enter(Discipline.Sprint);
+        play.Run("wait 5\ndown TapLeft\nwait 4\nclick UICompetition.ButtonPause\nclick UIPause.ButtonRetry\nwait 5\ndown TapLeft\nwait 4");
+        Assert.Equal(1, ExperienceController.Instance.NumberOfPlayer1Fails);
+        play.Run("click UICompetition.ButtonPause\nclick UIPause.ButtonHome\nwait 1");
+        Assert.Equal(0, ExperienceController.Instance.NumberOfPlayer1Fails);
+    }
+
+    [Fact]
     public void PauseStopsTimeAndOffersSoundTutorialResumeRetryAndHome()
     {
         Play play = new Play();
