@@ -38,7 +38,7 @@ public class BikersController : MonoBehaviour
             // The int overload gives -2 to 1, and the offset carries over from biker to biker and
             // from group to group.
             bikersPositionX += Random.Range(-2, 2);
-            GameObject biker = Instantiate(bikersPrefab, Vector3.zero, Quaternion.Euler(0, 0, 0)) as GameObject;
+            GameObject biker = Instantiate(bikersPrefab, Vector3.zero, Quaternion.Euler(0, 0, 0));
             biker.transform.parent = bikersGroup[numberOfBikersGroup].transform;
             biker.transform.localPosition = new Vector3(bikersPositionX / 2f, bikersPositionY[Random.Range(0, bikersPositionY.Length)], 0f);
             int randomBikerAnimation = Random.Range(0, 3);
