@@ -79,9 +79,7 @@ public class UI100M : UICompetition
         float fillAmount = normalizedSpeed * (0.36f - 0.04f) + 0.04f;
 
         // eases toward it in 40 discrete steps
-        float fillAmountCorrected = GaugeStep(speedometerFillImage.fillAmount, fillAmount);
-
-        speedometerFillImage.fillAmount = fillAmountCorrected;
+        speedometerFillImage.fillAmount = GaugeStep(speedometerFillImage.fillAmount, fillAmount);
     }
 
     /// <summary>

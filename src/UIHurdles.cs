@@ -60,9 +60,7 @@ public class UIHurdles : UICompetition
         Image speedometerFillImage = !is2PlayerGame ? speedometerFill : isPlayer2 ? speedometerFillP2 : speedometerFillP1;
 
         // eases toward it in 40 discrete steps
-        float fillAmountCorrected = GaugeStep(speedometerFillImage.fillAmount, fillAmount);
-
-        speedometerFillImage.fillAmount = fillAmountCorrected;
+        speedometerFillImage.fillAmount = GaugeStep(speedometerFillImage.fillAmount, fillAmount);
     }
 
     public override void SlideIn()

@@ -84,8 +84,7 @@ public class UISwimming : UICompetition
 
         // Moves toward the target in visible notches of 1/40. With a fill of 0.1 and a target of
         // 0.2, it moves to 0.125.
-        float fillAmount = GaugeStep(speedometerFillImage.fillAmount, target);
-        speedometerFillImage.fillAmount = fillAmount;
+        speedometerFillImage.fillAmount = GaugeStep(speedometerFillImage.fillAmount, target);
     }
 
     public override void SlideIn()
