@@ -78,25 +78,25 @@ public class CompetitionControllerMiddleDistanceRunning : CompetitionControllerT
 				ghosts [i].transform.parent.position = GetRandomStartPosition ();
 				GhostControllerMiddleDistanceRunning GC = ghosts [i].transform.parent.gameObject.GetComponent<GhostControllerMiddleDistanceRunning> ();
 				GC.startXPosition = ghosts [i].transform.position.x;
-				int a = indexes [Random.Range (0, indexes.Count)];
-				GC.behaviourPattern = patterns [a];
-				// Remove deletes the value a, not the index; this works because indexes holds each
-				// value once.
-				indexes.Remove (a);
+				int behaviourIndex = indexes [Random.Range (0, indexes.Count)];
+				GC.behaviourPattern = patterns [behaviourIndex];
+				// Remove deletes the value behaviourIndex, not the index; this works because indexes
+				// holds each value once.
+				indexes.Remove (behaviourIndex);
 
-				float t = 0f;
+				float resultTimeGhost = 0f;
 				for
 				(int j = 0
 				 ; j < GC.behaviourPattern.BehaviourStages [0].desiredTimes.Count
 				 ; j++) {
 					// Each split gets jitter between -0.3 and +0.4 seconds; with four splits the
 					// total moves by -1.2 to +1.6 seconds.
-					t += GC.behaviourPattern.BehaviourStages [0].desiredTimes [j] + Random.Range (-0.3f, 0.4f);
+					resultTimeGhost += GC.behaviourPattern.BehaviourStages [0].desiredTimes [j] + Random.Range (-0.3f, 0.4f);
 				}
 				// The same total is stored as the ghost's result and as its target time, so the
 				// race matches the shown result.
-				AddGhostResult (new List<float>(){t}, GC.CountryID, GC.GenderID, GC.SkinColorID);
-				GC.runState.SetDesiredTimes (new List<float>(){t});
+				AddGhostResult (new List<float>(){resultTimeGhost}, GC.CountryID, GC.GenderID, GC.SkinColorID);
+				GC.runState.SetDesiredTimes (new List<float>(){resultTimeGhost});
 			}
 			p1.transform.parent.position = GetRandomStartPosition ();
 			p1.transform.parent.gameObject.GetComponent<PlayerControllerMiddleDistanceRunning> ().startXPosition = p1.transform.position.x;
@@ -115,9 +115,9 @@ public class CompetitionControllerMiddleDistanceRunning : CompetitionControllerT
 	/// </summary>
 	Vector3 GetRandomStartPosition() {
 		int i = Random.Range(0, StartPositions.Count);
-		Vector3 temp = StartPositions[i];
+		Vector3 position = StartPositions[i];
 		StartPositions.RemoveAt(i);
-		return temp;
+		return position;
 	}
 
 	public override IEnumerator<float> CallFallstart(bool isPlayer2) {

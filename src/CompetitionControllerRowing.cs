@@ -54,21 +54,21 @@ public class CompetitionControllerRowing : CompetitionControllerTrack {
 				// Unlike the running controller, this reads the parent's x, the position just
 				// assigned.
 				GC.startXPosition = ghosts [i].transform.parent.position.x;
-				int a = indexes [Random.Range (0, indexes.Count)];
-				GC.behaviourPattern = patterns [a];
-				indexes.Remove (a);
+				int behaviourIndex = indexes [Random.Range (0, indexes.Count)];
+				GC.behaviourPattern = patterns [behaviourIndex];
+				indexes.Remove (behaviourIndex);
 
-				float t = 0;
+				float resultTimeGhost = 0;
 				for
 				(int j = 0
 				 ; j < GC.behaviourPattern.BehaviourStages [0].desiredTimes.Count
 				 ; j++) {
 					// Ghost times are summed with no jitter, so rowing ghost results are fixed for
 					// each pattern.
-					t += GC.behaviourPattern.BehaviourStages [0].desiredTimes [j];
+					resultTimeGhost += GC.behaviourPattern.BehaviourStages [0].desiredTimes [j];
 				}
 
-				AddGhostResult (new List<float>(){t}, GC.CountryID, GC.GenderID, GC.SkinColorID);
+				AddGhostResult (new List<float>(){resultTimeGhost}, GC.CountryID, GC.GenderID, GC.SkinColorID);
 				// The lane is found by exact float match on y; a y not in positionsY returns -1.
 				int position = GetTrackPosition (ghosts [i].transform.parent.position.y);
 				flagsAndHolding.SetFlags (position, GC.CountryID);
@@ -90,9 +90,9 @@ public class CompetitionControllerRowing : CompetitionControllerTrack {
 
 	Vector3 GetRandomStartPosition() {
 		int i = Random.Range(0, StartPositions.Count);
-		Vector3 temp = StartPositions[i];
+		Vector3 position = StartPositions[i];
 		StartPositions.RemoveAt(i);
-		return temp;
+		return position;
 	}
 
 	public int GetTrackPosition(float posY) {
