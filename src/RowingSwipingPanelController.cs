@@ -10,7 +10,7 @@ using UnityEngine.UI;
 /// </summary>
 public class RowingSwipingPanelController : MonoBehaviour, IEventSystemHandler, IPointerUpHandler, IPointerExitHandler
 {
-    private RowingPanelSupervisor swimmingGroupPanelController;
+    private RowingPanelSupervisor panelSupervisor;
 
     private Image image;
     private Transform slidingTransform;
@@ -36,7 +36,7 @@ public class RowingSwipingPanelController : MonoBehaviour, IEventSystemHandler, 
         slidingPanelElements.AddRange(GetComponentsInChildren<RowingSwipingPanelElementController>());
         // Starts the search from the parent, because the supervisor sits above this panel's
         // parent.
-        swimmingGroupPanelController = transform.parent.GetComponentInParent<RowingPanelSupervisor>();
+        panelSupervisor = transform.parent.GetComponentInParent<RowingPanelSupervisor>();
         image = transform.parent.GetComponent<Image>();
     }
 
@@ -71,8 +71,8 @@ public class RowingSwipingPanelController : MonoBehaviour, IEventSystemHandler, 
     {
         // ChangeBoosting must run before OnSwipe, because OnSwipe counts nothing unless boosting
         // is on.
-        swimmingGroupPanelController.ChangeBoosting(true);
-        swimmingGroupPanelController.OnSwipe();
+        panelSupervisor.ChangeBoosting(true);
+        panelSupervisor.OnSwipe();
     }
 
     public void SetOnSwiping()
@@ -97,7 +97,7 @@ public class RowingSwipingPanelController : MonoBehaviour, IEventSystemHandler, 
 
     public void OnPointerExit(PointerEventData eventData)
     {
-        swimmingGroupPanelController.ChangeBoosting(false);
+        panelSupervisor.ChangeBoosting(false);
         // Unlike pointer up, exit also unhides the elements so the swipe can start again.
         StartCoroutine(RestoreAllElements());
         isInputBlocked = false;
@@ -105,7 +105,7 @@ public class RowingSwipingPanelController : MonoBehaviour, IEventSystemHandler, 
 
     public void OnPointerUp(PointerEventData eventData)
     {
-        swimmingGroupPanelController.ChangeBoosting(false);
+        panelSupervisor.ChangeBoosting(false);
         isInputBlocked = false;
     }
 

@@ -7,7 +7,7 @@ using UnityEngine.UI;
 /// </summary>
 public class RowingSwipingPanelElementController : MonoBehaviour, IPointerDownHandler, IEventSystemHandler, IPointerEnterHandler
 {
-    private RowingSwipingPanelController swimmingSlidingPanelController;
+    private RowingSwipingPanelController slidingPanel;
     private Image image;
     private Color normalColor;
     private Color hiddenColor = new Color(0f, 0f, 0f, 0f);
@@ -22,7 +22,7 @@ public class RowingSwipingPanelElementController : MonoBehaviour, IPointerDownHa
 
     private void Awake()
     {
-        swimmingSlidingPanelController = GetComponentInParent<RowingSwipingPanelController>();
+        slidingPanel = GetComponentInParent<RowingSwipingPanelController>();
         image = GetComponent<Image>();
         normalColor = image.color;
         // Read once in Awake, so reordering siblings later does not change it.
@@ -33,11 +33,11 @@ public class RowingSwipingPanelElementController : MonoBehaviour, IPointerDownHa
     {
         // Hovering hides a shown cell and counts a swipe only in order; the first cell is hidden on
         // pointer down without a swipe.
-        if(!isHidden && swimmingSlidingPanelController.CheckHidingPossibility(myIndex))
+        if(!isHidden && slidingPanel.CheckHidingPossibility(myIndex))
         {
             image.color = hiddenColor;
             isHidden = true;
-            swimmingSlidingPanelController.CallOnSwipe();
+            slidingPanel.CallOnSwipe();
         }
     }
 
