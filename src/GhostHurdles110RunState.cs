@@ -19,8 +19,8 @@ public class GhostHurdles110RunState : BaseGhostRunState
     private float xStartPosition;
     private Transform hurdlesLine;
     private float firstHurdlePositon = 1.8222f;
-    private float hurdlePosition = 1.3333f;
-    private int jumpIte = 0;
+    private float hurdleSpacing = 1.3333f;
+    private int hurdleIndex = 0;
     private float distancePerSec;
     #endregion
     #region Distance-Time Variables
@@ -96,17 +96,17 @@ public class GhostHurdles110RunState : BaseGhostRunState
 
 
         //jumps over "hurdles"
-        if (jumpIte < hurdlesLine.childCount)
+        if (hurdleIndex < hurdlesLine.childCount)
         {
             // Hurdle n is jumped past x = 1.6222 + n * 1.3333, e.g. 2.9555 for n = 1; this is
-            // absolute x, not offset by xStartPosition. jumpIte is not reset on entry.
-            if (ghost.transform.position.x > firstHurdlePositon - 0.2f + jumpIte * hurdlePosition)
+            // absolute x, not offset by xStartPosition. hurdleIndex is not reset on entry.
+            if (ghost.transform.position.x > firstHurdlePositon - 0.2f + hurdleIndex * hurdleSpacing)
             {
                 ghost.animator.SetTrigger("Jump");
                 // Holds for this frame only, since the next frame overwrites the animator speed
                 // while segments remain.
                 ghost.animator.speed -= 1;
-                jumpIte++;
+                hurdleIndex++;
             }
         }
 

@@ -13,7 +13,7 @@ public class Hurdles110RunState : BaseRunState
     private bool speedKeeping;
     private float jumpSpeed;
 
-    private int hurdleIte;
+    private int hurdleIndex;
     private PlayerController110Hurdles playerController;
     private Transform hurdlesLine;
 
@@ -22,7 +22,7 @@ public class Hurdles110RunState : BaseRunState
     /// 1.3333 = 4.4888.
     /// </summary>
     private float firstHurdlePosition = 1.8222f;
-    private float hurdlePosition = 1.3333f;
+    private float hurdleSpacing = 1.3333f;
 
     public Hurdles110RunState(PlayerController110Hurdles playerController) : base(playerController)
     {
@@ -46,15 +46,15 @@ public class Hurdles110RunState : BaseRunState
         base.UpdateState();
 
         // Make the runner fall against the hurdles
-        if (hurdleIte < hurdlesLine.childCount)
+        if (hurdleIndex < hurdlesLine.childCount)
         {
             if (player.transform.position.x >
-                firstHurdlePosition + hurdleIte * hurdlePosition)
+                firstHurdlePosition + hurdleIndex * hurdleSpacing)
             {
-                // Each hurdle is checked once; hurdleIte advances whether it was jumped or hit.
+                // Each hurdle is checked once; hurdleIndex advances whether it was jumped or hit.
                 if (!((PlayerController110Hurdles) player).hurdling)
                 {
-                    hurdlesLine.GetChild(hurdleIte).GetComponent<Animator>().SetTrigger("Fall");
+                    hurdlesLine.GetChild(hurdleIndex).GetComponent<Animator>().SetTrigger("Fall");
                     // A crash cuts speed to 0.5, still subject to the minSpeed floor.
                     player.speedFactor = 0.5f;
                     player.animator.SetTrigger("Crash");
@@ -62,7 +62,7 @@ public class Hurdles110RunState : BaseRunState
                     AudioController.Instance.PlayHurdlesFail(player.gender);
                 }
 
-                hurdleIte++;
+                hurdleIndex++;
             }
         }
 
