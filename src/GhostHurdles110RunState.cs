@@ -21,7 +21,7 @@ public class GhostHurdles110RunState : BaseGhostRunState
     private float firstHurdlePositon = 1.8222f;
     private float hurdleSpacing = 1.3333f;
     private int hurdleIndex = 0;
-    private float distancePerSec;
+    private float distancePerFrame;
     #endregion
     #region Distance-Time Variables
     private List<float> distances;
@@ -68,7 +68,7 @@ public class GhostHurdles110RunState : BaseGhostRunState
 
             ghost.animator.speed = currentSpeed * 50;
 
-            distancePerSec = currentSpeed;
+            distancePerFrame = currentSpeed;
             ghost.transform.position += Vector3.right * currentSpeed;
         }
         else

@@ -17,7 +17,7 @@ public class GhostMiddleDistanceRunningRunState : BaseGhostRunState
     private float percentageProgress;
     private GhostControllerMiddleDistanceRunning ghostController; //local scope of ghostController of inherited class
     private float xStartPosition;
-    private float distancePerSec;
+    private float distancePerFrame;
     #endregion
     #region Variables for Variance in Speed Determination
     private int sinRandom;
@@ -74,7 +74,7 @@ public class GhostMiddleDistanceRunningRunState : BaseGhostRunState
 
             ghost.animator.speed = currentSpeed * 50;
 
-            distancePerSec = currentSpeed;
+            distancePerFrame = currentSpeed;
             // The step is currentSpeed * (1 + 0.02 * sin), so the pace sways by at most 2 percent
             // either way.
             ghost.transform.position += Vector3.right * currentSpeed + Vector3.right * sinSpeed * 0.02f * currentSpeed;

@@ -17,7 +17,7 @@ public class GhostRowingState : BaseGhostRunState
     private float percentageProgress;
     private GhostControllerRowing ghostController; //local scope of ghostController of inherited class
     private float xStartPosition;
-    private float distancePerSec;
+    private float distancePerFrame;
     #endregion
     #region Distance-Time Variables
     private List<float> distances;
@@ -72,7 +72,7 @@ public class GhostRowingState : BaseGhostRunState
                 ghost.animator.speed = currentSpeed * 50f;
             }
 
-            distancePerSec = currentSpeed;
+            distancePerFrame = currentSpeed;
             ghost.transform.position += Vector3.right * currentSpeed;
         }
         else

@@ -17,7 +17,7 @@ public class GhostRun100RunState : BaseGhostRunState
     private float percentageProgress;
     private GhostController100Run ghostController; //local scope of ghostController of inherited class
     private float xStartPosition;
-    private float distancePerSec;
+    private float distancePerFrame;
     #endregion
     #region Distance-Time Variables
     private List<float> distances;
@@ -65,7 +65,7 @@ public class GhostRun100RunState : BaseGhostRunState
 
             ghost.animator.speed = currentSpeed * 50;
 
-            distancePerSec = currentSpeed;
+            distancePerFrame = currentSpeed;
             ghost.transform.position += Vector3.right * currentSpeed;
         }
         else

@@ -18,7 +18,7 @@ public class GhostSwimmingState : BaseGhostRunState
     private float percentageProgress;
     private GhostControllerSwimming50 ghostController;
     private float xStartPosition;
-    private float distancePerSec;
+    private float distancePerFrame;
 
     public GhostSwimmingState(GhostControllerSwimming50 ghostController) : base(ghostController)
     {
@@ -69,7 +69,7 @@ public class GhostSwimmingState : BaseGhostRunState
                 ghost.animator.speed = currentSpeed * 50f;
             }
 
-            distancePerSec = currentSpeed;
+            distancePerFrame = currentSpeed;
             ghost.transform.position += Vector3.right * currentSpeed;
         }
         else
