@@ -10,21 +10,21 @@ public class PoleVaultCameraTargetBehaviour : CameraTargetBehaviour
 
     public bool startCompeition = false;
 
-    private float x = .5f;
-    private float x3;
+    private float leadAfterJump = .5f;
+    private float panStopX;
 
     public override void Awake()
     {
         base.Awake();
 
-        x3 = setHeightTransform.position.x - 0.5f;
+        panStopX = setHeightTransform.position.x - 0.5f;
     }
 
     public override void LateUpdate()
     {
         if (!startCompeition)
         {
-            if(transform.position.x < x3)
+            if(transform.position.x < panStopX)
             {
                 // The step is per frame, not per second, so pan speed depends on frame rate.
                 transform.position += new Vector3(0.1f, 0, 0);
@@ -42,13 +42,13 @@ public class PoleVaultCameraTargetBehaviour : CameraTargetBehaviour
             }
             else if (!CompetitionControllerTrack.Instance.HasFailed)
             {
-                if (x > 0)
+                if (leadAfterJump > 0)
                 {
-                    p1x = p1x + x;
-                    p2x = p2x + x;
+                    p1x = p1x + leadAfterJump;
+                    p2x = p2x + leadAfterJump;
                 }
 
-                x -= Time.deltaTime;
+                leadAfterJump -= Time.deltaTime;
             }
 
 

@@ -14,7 +14,7 @@ public class PoleVaultEndState : BaseEndState
 
     private PlayerControllerPoleVault playerController;
     private UIPoleVault uiController;
-    private CompetitionControllerPoleVault longJumpCompetitionController;
+    private CompetitionControllerPoleVault poleVaultCompetitionController;
 
     public PoleVaultEndState(PlayerControllerPoleVault playerController) : base(playerController)
     {
@@ -23,14 +23,14 @@ public class PoleVaultEndState : BaseEndState
 
     public override void EnterState()
     {
-        longJumpCompetitionController = (CompetitionControllerPoleVault)CompetitionControllerTrack.Instance;
+        poleVaultCompetitionController = (CompetitionControllerPoleVault)CompetitionControllerTrack.Instance;
         uiController = (UIPoleVault)(CompetitionControllerTrack.Instance.ui);
 
         // Must run before CompleteAttempt so a foul's -1 result is in place when the attempt is
         // handed over.
         EndAttempt(playerController.EndAttemptType);
 
-        longJumpCompetitionController.PlayerSpeed = 0f;
+        poleVaultCompetitionController.PlayerSpeed = 0f;
 
         uiController.SetSpeedometer(player.playerSpeed, GameState.Is2PlayerGame, player.isPlayer2);
 
@@ -48,11 +48,11 @@ public class PoleVaultEndState : BaseEndState
             // keep the result set on leaving the jump state.
             case PoleVaultEndType.Fail:
                 playerController.result = -1f;
-                longJumpCompetitionController.CallFoul();
+                poleVaultCompetitionController.CallFoul();
                 break;
             case PoleVaultEndType.JumpLoose:
                 playerController.result = -1f;
-                longJumpCompetitionController.CallFoul();
+                poleVaultCompetitionController.CallFoul();
                 break;
             case PoleVaultEndType.JumpWim: break;
             default:
@@ -88,7 +88,7 @@ public class PoleVaultEndState : BaseEndState
 
     private void CompleteAttempt()
     {
-        longJumpCompetitionController.PlayerCompletedAttempt(player.isPlayer2);
+        poleVaultCompetitionController.PlayerCompletedAttempt(player.isPlayer2);
     }
 
     public override void OnButtonClicked(bool isLeftButton)

@@ -18,7 +18,7 @@ public class PoleVaultJumpState : BasePlayerState
     private Transform takeoff;
 
     private PlayerControllerPoleVault playerController;
-    private CompetitionControllerPoleVault competitionLongJumpController;
+    private CompetitionControllerPoleVault competitionPoleVaultController;
 
     private float startTime;
     private float timeSinceStarted;
@@ -33,9 +33,9 @@ public class PoleVaultJumpState : BasePlayerState
     {
         Debug.Log("Vault Jump State");
 
-        competitionLongJumpController = (CompetitionControllerPoleVault)CompetitionControllerTrack.Instance;
+        competitionPoleVaultController = (CompetitionControllerPoleVault)CompetitionControllerTrack.Instance;
 
-        uiController = (UIPoleVault)(competitionLongJumpController.ui);
+        uiController = (UIPoleVault)(competitionPoleVaultController.ui);
 
         player.animator.speed = 1f;
 
@@ -87,7 +87,7 @@ public class PoleVaultJumpState : BasePlayerState
     {
         startTime = Time.unscaledTime;
 
-        competitionLongJumpController.cameraMan.myCamera.GetComponent<Animator>().Play("ZoomIn");
+        competitionPoleVaultController.cameraMan.myCamera.GetComponent<Animator>().Play("ZoomIn");
 
         Timing.CallPeriodically(playerController.slowDownDuration, Time.deltaTime, () => {
             LerpTimescale(1.0f, playerController.targetTimescale, playerController.slowDownSpeed);
@@ -100,7 +100,7 @@ public class PoleVaultJumpState : BasePlayerState
     {
         startTime = Time.unscaledTime;
 
-        competitionLongJumpController.cameraMan.myCamera.GetComponent<Animator>().Play("ZoomOut");
+        competitionPoleVaultController.cameraMan.myCamera.GetComponent<Animator>().Play("ZoomOut");
 
         Timing.CallPeriodically(playerController.speedUpDuration, Time.deltaTime, () => {
             LerpTimescale(playerController.targetTimescale, 1.0f, playerController.speedUpSpeed);

@@ -10,11 +10,11 @@ public class PoleVaultPrepareState : BaseRunState
     private PlayerControllerPoleVault playerController;
     private UIPoleVault uiController;
 
-    private CompetitionControllerPoleVault longJumpCompetitionController;
+    private CompetitionControllerPoleVault poleVaultCompetitionController;
 
     private float jumpPower;
-    private float jumpPowerHelperIncrease;
-    private float jumpPowerHelperDecrease;
+    private float jumpPowerRising;
+    private float jumpPowerFalling;
 
     private bool flashBar;
     private int flashBarCount;
@@ -36,7 +36,7 @@ public class PoleVaultPrepareState : BaseRunState
         }
 
         player.animator.speed = 0.8f;
-        jumpPowerHelperIncrease = 0;
+        jumpPowerRising = 0;
         // The run-up speed caps how far the meter can climb.
         jumpPower = player.playerSpeed;
 
@@ -52,7 +52,7 @@ public class PoleVaultPrepareState : BaseRunState
     public override void UpdateState()
     {
         // Fetched each frame; UpdateState does not rely on EnterState having set it.
-        longJumpCompetitionController = (CompetitionControllerPoleVault)CompetitionControllerTrack.Instance;
+        poleVaultCompetitionController = (CompetitionControllerPoleVault)CompetitionControllerTrack.Instance;
 
         // Jump animation speed
         if (playerController.GetPlayerInJumpArea() == true)
@@ -71,32 +71,32 @@ public class PoleVaultPrepareState : BaseRunState
         }
 
         // Moving cursor depend on players sped
-        if (jumpPower > jumpPowerHelperIncrease)
+        if (jumpPower > jumpPowerRising)
         {
-            jumpPowerHelperIncrease += 6 * Time.deltaTime;
+            jumpPowerRising += 6 * Time.deltaTime;
 
-            if (jumpPower < jumpPowerHelperIncrease)
+            if (jumpPower < jumpPowerRising)
             {
                 // The 0.01 margin makes the rising check false next frame so the meter switches to
                 // falling.
-                jumpPowerHelperIncrease = jumpPower + 0.01f;
+                jumpPowerRising = jumpPower + 0.01f;
             }
 
-            Debug.Log("jumpPower : " + jumpPower + " | jumpPowerHelper " + jumpPowerHelperIncrease);
-            uiController.SetJumpSpeedPrimitve(jumpPowerHelperIncrease, GameState.Is2PlayerGame, player.isPlayer2);
-            jumpPowerHelperDecrease = jumpPowerHelperIncrease;
+            Debug.Log("jumpPower : " + jumpPower + " | jumpPowerHelper " + jumpPowerRising);
+            uiController.SetJumpSpeedPrimitve(jumpPowerRising, GameState.Is2PlayerGame, player.isPlayer2);
+            jumpPowerFalling = jumpPowerRising;
         }
-        else if (jumpPowerHelperDecrease > 0)
+        else if (jumpPowerFalling > 0)
         {
             // May drop slightly below zero on the last frame before the check stops it.
-            jumpPowerHelperDecrease -= 3 * Time.deltaTime;
-            uiController.SetJumpSpeedPrimitve(jumpPowerHelperDecrease, GameState.Is2PlayerGame, player.isPlayer2);
+            jumpPowerFalling -= 3 * Time.deltaTime;
+            uiController.SetJumpSpeedPrimitve(jumpPowerFalling, GameState.Is2PlayerGame, player.isPlayer2);
         }
 
         // Checked against the falling value, which is zero until the meter has peaked.
-        CheckIfSliderReachSweetSpot(jumpPowerHelperDecrease);
+        CheckIfSliderReachSweetSpot(jumpPowerFalling);
 
-        longJumpCompetitionController.PlayerSpeed = 0f;
+        poleVaultCompetitionController.PlayerSpeed = 0f;
 
         if (player.animator.GetCurrentAnimatorStateInfo(0).IsName("MalePoleVaultJumpFail"))
         {
@@ -110,29 +110,29 @@ public class PoleVaultPrepareState : BaseRunState
     {
         // The sweet spot is a third of the meter value: meter 1.5 gives 0.51, with a 0.05
         // tolerance above it.
-        float howCloseToPassSpeedOption = 0.34f * sliderValue;
+        float sweetSpot = 0.34f * sliderValue;
 
-        if (uiController.JumpSliderP1.value <= howCloseToPassSpeedOption)
+        if (uiController.JumpSliderP1.value <= sweetSpot)
         {
             // Eases the handle's scale toward 1.2 inside the sweet spot and back toward 1 outside
             // it.
-            float myScale = Mathf.Lerp(uiController.JumpSliderP1.transform.GetChild(0).transform.localScale.x, 1.2f, 0.5f);
+            float handleScale = Mathf.Lerp(uiController.JumpSliderP1.transform.GetChild(0).transform.localScale.x, 1.2f, 0.5f);
 
-            uiController.JumpSliderP1.transform.GetChild(0).transform.localScale = new Vector3(myScale, myScale, myScale);
+            uiController.JumpSliderP1.transform.GetChild(0).transform.localScale = new Vector3(handleScale, handleScale, handleScale);
             uiController.JumpSliderFillGreenP1.fillAmount = 1f - uiController.JumpSliderP1.value;
         }
-        else if (Mathf.Abs(uiController.JumpSliderP1.value - howCloseToPassSpeedOption) <= 0.05f)
+        else if (Mathf.Abs(uiController.JumpSliderP1.value - sweetSpot) <= 0.05f)
         {
-            float myScale = Mathf.Lerp(uiController.JumpSliderP1.transform.GetChild(0).transform.localScale.x, 1.2f, 0.5f);
+            float handleScale = Mathf.Lerp(uiController.JumpSliderP1.transform.GetChild(0).transform.localScale.x, 1.2f, 0.5f);
 
-            uiController.JumpSliderP1.transform.GetChild(0).transform.localScale = new Vector3(myScale, myScale, myScale);
+            uiController.JumpSliderP1.transform.GetChild(0).transform.localScale = new Vector3(handleScale, handleScale, handleScale);
             uiController.JumpSliderFillGreenP1.fillAmount = 1f - uiController.JumpSliderP1.value;
         }
         else
         {
-            float myScale = Mathf.Lerp(uiController.JumpSliderP1.transform.GetChild(0).transform.localScale.x, 1f, 0.5f);
+            float handleScale = Mathf.Lerp(uiController.JumpSliderP1.transform.GetChild(0).transform.localScale.x, 1f, 0.5f);
 
-            uiController.JumpSliderP1.transform.GetChild(0).transform.localScale = new Vector3(myScale, myScale, myScale);
+            uiController.JumpSliderP1.transform.GetChild(0).transform.localScale = new Vector3(handleScale, handleScale, handleScale);
             uiController.JumpSliderFillGreenP1.fillAmount = 0;
         }
     }
@@ -150,13 +150,13 @@ public class PoleVaultPrepareState : BaseRunState
     public void JumpButtonPressed()
     {
         // Uses the falling value once the meter has peaked, otherwise the rising one.
-        if (jumpPowerHelperDecrease != 0)
+        if (jumpPowerFalling != 0)
         {
-            playerController.SetPlayerJumpHeight(jumpPowerHelperDecrease);
+            playerController.SetPlayerJumpHeight(jumpPowerFalling);
         }
         else
         {
-            playerController.SetPlayerJumpHeight(jumpPowerHelperIncrease);
+            playerController.SetPlayerJumpHeight(jumpPowerRising);
         }
         
         player.animator.SetBool("JumpCorrect", true);

@@ -192,9 +192,9 @@ public class UIPoleVault : UICompetition
         float fillTarget = 0.32f * normalizedSpeed + 0.04f;
 
         // Unlike the speedometer, this value is not snapped to steps.
-        float fillRounded = Mathf.Lerp(speedJumpP1.fillAmount, fillTarget, 0.1f);
+        float fillEased = Mathf.Lerp(speedJumpP1.fillAmount, fillTarget, 0.1f);
         Debug.Log("normalized speed | " + normalizedSpeed + "fillTarget | " + fillTarget + "speedJumpP1.fillAmount |" + speedJumpP1.fillAmount);
-        speedJumpP1.fillAmount = fillRounded;
+        speedJumpP1.fillAmount = fillEased;
 
     }
 
