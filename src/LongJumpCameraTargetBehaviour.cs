@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class LongJumpCameraTargetBehaviour : CameraTargetBehaviour
 {
-    private float x = .5f;
+    private float leadAfterJump = .5f;
 
     public override void LateUpdate()
     {
@@ -20,13 +20,13 @@ public class LongJumpCameraTargetBehaviour : CameraTargetBehaviour
         }
         else if (!CompetitionControllerTrack.Instance.HasFailed)
         {
-            if (x > 0)
+            if (leadAfterJump > 0)
             {
-                p1x = p1x + x;
-                p2x = p2x + x;
+                p1x = p1x + leadAfterJump;
+                p2x = p2x + leadAfterJump;
             }
 
-            x -= Time.deltaTime;
+            leadAfterJump -= Time.deltaTime;
         }
 
 

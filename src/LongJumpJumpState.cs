@@ -159,9 +159,9 @@ public class LongJumpJumpState : BasePlayerState
 	/// </summary>
 	private float CalculateDistance (float value)
 	{
-		float temp = value / 1.70664f * 10;
-        temp *= 100;
-		return Mathf.Round (temp) / 100;
+		float distance = value / 1.70664f * 10;
+        distance *= 100;
+		return Mathf.Round (distance) / 100;
 	}
 
 	public override void OnButtonClicked (bool isLeftButton)
