@@ -175,12 +175,12 @@ public class CompetitionControllerWeightlifting : MonoBehaviour
     /// <summary>
     /// Any value other than 1 selects player 2.
     /// </summary>
-    public void ChangeToPlayerController(int playerController)
+    public void ChangeToPlayerController(int playerNumber)
     {
 
 
 
-        if (playerController == 1)
+        if (playerNumber == 1)
         {
             weightliftPlayerUniversal = weightliftingPlayerController;
         }

@@ -24,7 +24,7 @@ public class WeightliftingHoldUIState : IState
     private ButtonController leftButtonController;
     private ButtonController rightButtonController;
     private int lightsOnCounter;
-    private float timeHelper;
+    private float nextSignalTime;
     private float gravityMultiply;
 
     /// <summary>
@@ -65,7 +65,7 @@ public class WeightliftingHoldUIState : IState
         lightsOnCounter = 0;
         // The first signal fires once one second of the phase has passed. Each signal lowers the
         // threshold by one second, so a 3-second hold lights three lights.
-        timeHelper = phaseTimer - 1;
+        nextSignalTime = phaseTimer - 1;
         canTap = false;
         uiController.VerticalBalanceSliderController.transform.parent.gameObject.SetActive(true);
         uiController.PlayPanel.SetActive(true);
@@ -106,10 +106,10 @@ public class WeightliftingHoldUIState : IState
                     #endregion
 
                     #region Time Signals
-                    if (phaseTimer <= timeHelper)
+                    if (phaseTimer <= nextSignalTime)
                     {
                         TurnOnSingleLight();
-                        timeHelper--;
+                        nextSignalTime--;
                     }
 
                     #endregion

@@ -15,8 +15,8 @@ public class WeightliftingLoseUIState : IState
     private float cameraShakeTime;
     private int cameraShakeDirection;
     private float cameraShakeDelayTime;
-    private float timeHelper;
-    private float delayHelper;
+    private float flipTimer;
+    private float delayTimer;
     private Vector3 cameraPosition;
     private int shakeCount;
     //*****************************************************
@@ -146,17 +146,17 @@ public class WeightliftingLoseUIState : IState
 
     public void OnUpdate()
     {
-        delayHelper += Time.deltaTime;
+        delayTimer += Time.deltaTime;
 
         // Nothing moves until the delay has passed, which lets the lose animation start first.
-        if (delayHelper > cameraShakeDelayTime)
+        if (delayTimer > cameraShakeDelayTime)
         {
-            timeHelper += Time.deltaTime;
+            flipTimer += Time.deltaTime;
             // The shake flips direction every 0.08 s. After three flips, about 0.24 s, it stops.
-            if (timeHelper > 0.08f)
+            if (flipTimer > 0.08f)
             {
                 cameraShakeDirection *= -1;
-                timeHelper = 0;
+                flipTimer = 0;
                 shakeCount += 1;
             }
             if (shakeCount < 3)

@@ -7,11 +7,11 @@ public class WeightliftingWinUIState : IState
 {
     public UIControllerWeightlifting uiController;
 
-    private float timeHelper;
+    private float flipTimer;
     private Vector3 cameraPosition;
     private int shakeCount;
     private float cameraShakeTime = 1;
-    private float cameraShakeHelper = 1;
+    private float cameraShakeDirection = 1;
 
     public WeightliftingWinUIState(UIControllerWeightlifting uiController)
     {
@@ -85,7 +85,7 @@ public class WeightliftingWinUIState : IState
 
         // The camera position is captured so it can be restored exactly after the shake.
         cameraPosition = Camera.main.transform.position;
-        cameraShakeHelper = 1;
+        cameraShakeDirection = 1;
     }
 
     public void OnExit()
@@ -99,7 +99,7 @@ public class WeightliftingWinUIState : IState
         // flips.
         if (shakeCount < 3)
         {
-            Camera.main.transform.position += new Vector3(0, 0.01f * cameraShakeHelper, 0);
+            Camera.main.transform.position += new Vector3(0, 0.01f * cameraShakeDirection, 0);
         }
         else
         {
@@ -108,11 +108,11 @@ public class WeightliftingWinUIState : IState
             Camera.main.transform.position = cameraPosition;
         }
 
-        timeHelper += Time.deltaTime;
-        if (timeHelper > 0.1f)
+        flipTimer += Time.deltaTime;
+        if (flipTimer > 0.1f)
         {
-            cameraShakeHelper *= -1;
-            timeHelper = 0;
+            cameraShakeDirection *= -1;
+            flipTimer = 0;
             shakeCount += 1;
         }
     }
