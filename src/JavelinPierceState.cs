@@ -26,8 +26,7 @@ public class JavelinPierceState : IJavelinState
         // 100.00, rounded to two decimals.
         float distance = value / 2.8444f * 10;
         distance *= 100;
-        float result = Mathf.Round(distance) / 100;
-        return result;
+        return Mathf.Round(distance) / 100;
     }
 
     public void UpdateState()

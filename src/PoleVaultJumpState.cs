@@ -149,9 +149,7 @@ public class PoleVaultJumpState : BasePlayerState
     public override void ExitState()
     {
         // Keeps one decimal place: 4.37 becomes 4.4.
-        float rounded = Mathf.Round(uiController.currentHeight * 10) / 10;
-
-        player.result = rounded;
+        player.result = Mathf.Round(uiController.currentHeight * 10) / 10;
     }
 
     private float CalculateDistance(float value)

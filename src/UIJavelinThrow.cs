@@ -74,8 +74,7 @@ public class UIJavelinThrow : UICompetition {
 		// Maps speed 0..1 onto fill 0.04..0.36; for example 0.5 gives 0.2.
 		float value = 0.04f * 8.0f * normalizedSpeed + 0.04f;
 		// Eases toward the target in notches of 1/40.
-		float finalValue = GaugeStep(speedometerFill.fillAmount, value);
-        speedometerFill.fillAmount = finalValue;
+		speedometerFill.fillAmount = GaugeStep(speedometerFill.fillAmount, value);
 	}
 
 	public void SetDistance(float value) {

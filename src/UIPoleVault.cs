@@ -183,8 +183,7 @@ public class UIPoleVault : UICompetition
         float fillTarget = 0.32f * normalizedSpeed + 0.04f;
         // The fill moves in steps of 1/40. For example, full speed gives a target of 0.36, whose
         // nearest step it settles on.
-        float fillRounded = GaugeStep(speedometerFill.fillAmount, fillTarget);
-        speedometerFill.fillAmount = fillRounded;
+        speedometerFill.fillAmount = GaugeStep(speedometerFill.fillAmount, fillTarget);
     }
 
     public void SetJumpSpeed(float normalizedSpeed, bool is2PlayerGame, bool isPlayer2)
@@ -205,8 +204,7 @@ public class UIPoleVault : UICompetition
 
     public void SetJumpSpeedPrimitve(float normalizedSpeed, bool is2PlayerGame, bool isPlayer2)
     {
-        float fill = 0.34f * normalizedSpeed;
-        speedJumpP1.fillAmount = fill;
+        speedJumpP1.fillAmount = 0.34f * normalizedSpeed;
     }
 
     public void SetDistance(float value)
