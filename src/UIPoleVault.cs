@@ -392,7 +392,7 @@ public class UIPoleVault : UICompetition
     public void SetBarHeight(float currentHeight)
     {
         // Maps the height onto 0..1. For example, the starting height 6 gives (6-4)/5.9 ≈ 0.339.
-        float barCamNormalized = ((float)currentHeight - minHeight) / (maxHeight - minHeight);
+        float barCamNormalized = (currentHeight - minHeight) / (maxHeight - minHeight);
 
         if (barCamNormalized < 0 )
         { barCamNormalized = 0; }
