@@ -261,7 +261,7 @@ public class WeightliftingSetWeightUIState : IState
             pointerTimerInc += Time.deltaTime;
             uiController.weightController.checkWeight(currentWeight);
 
-            if (pointerTimerInc >= 1 && currentWeight < 999)
+            if (pointerTimerInc >= 1 && currentWeight < maxWeight)
             {
                 if (!playSoundOnPointerUpInc) playSoundOnPointerUpInc = true;
                 currentWeight += 1;
@@ -309,7 +309,7 @@ public class WeightliftingSetWeightUIState : IState
     /// </summary>
     public void IncreaseWeightDown(BaseEventData baseEventData)
     {
-        if(currentWeight < 999)
+        if(currentWeight < maxWeight)
         {
             currentWeight += 1;
             uiController.SetCurrentWeight(currentWeight);
