@@ -72,9 +72,9 @@ public class UIJavelinThrow : UICompetition {
 
 	public override void SetSpeedometer (float normalizedSpeed, bool is2PlayerGame, bool isPlayer2) {
 		// Maps speed 0..1 onto fill 0.04..0.36; for example 0.5 gives 0.2.
-		float value = 0.04f * 8.0f * normalizedSpeed + 0.04f;
+		float fillTarget = 0.04f * 8.0f * normalizedSpeed + 0.04f;
 		// Eases toward the target in notches of 1/40.
-		speedometerFill.fillAmount = GaugeStep(speedometerFill.fillAmount, value);
+		speedometerFill.fillAmount = GaugeStep(speedometerFill.fillAmount, fillTarget);
 	}
 
 	public void SetDistance(float value) {

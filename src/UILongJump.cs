@@ -66,8 +66,8 @@ public class UILongJump : UICompetition {
 
 	public override void SetSpeedometer (float normalizedSpeed, bool is2PlayerGame, bool isPlayer2) {		
         // Maps speed 0..1 onto fill 0.04..0.36, then eases toward it in steps of 1/40 below.
-        float value = 0.04f * 8.0f * normalizedSpeed + 0.04f;
-		speedometerFill.fillAmount = GaugeStep(speedometerFill.fillAmount, value);
+        float fillTarget = 0.04f * 8.0f * normalizedSpeed + 0.04f;
+		speedometerFill.fillAmount = GaugeStep(speedometerFill.fillAmount, fillTarget);
 	}
 
 	public void SetDistance(float value) {
