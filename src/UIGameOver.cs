@@ -176,32 +176,32 @@ public class UIGameOver : MonoBehaviour
         Debug.Log("ShowBonuses()");
         panelBonuses.SetActive(true);
 
-        BonusController bc = BonusController.Instance;
-        List<Bonus> bonuses = bc.GetActiveBonuses();
+        BonusController bonusController = BonusController.Instance;
+        List<Bonus> bonuses = bonusController.GetActiveBonuses();
         bonusesToPickup = new List<UIBonus>();
 
         for (int i = 0; i < bonuses.Count; i++)
         {
-            GameObject b = Instantiate(bonusPrefab);
-            b.transform.SetParent(panelBonuses.transform);
-            b.transform.localScale = Vector3.one;
-            b.transform.localPosition = Vector3.zero;
-            RectTransform br = b.GetComponent<RectTransform>();
-            br.anchoredPosition = Vector3.zero;
+            GameObject bonusCard = Instantiate(bonusPrefab);
+            bonusCard.transform.SetParent(panelBonuses.transform);
+            bonusCard.transform.localScale = Vector3.one;
+            bonusCard.transform.localPosition = Vector3.zero;
+            RectTransform bonusCardRect = bonusCard.GetComponent<RectTransform>();
+            bonusCardRect.anchoredPosition = Vector3.zero;
 
-            UIBonus uib = b.GetComponent<UIBonus>();
-            BonusScriptable bs = bc.GetBonusData(bonuses[i]);
+            UIBonus uiBonus = bonusCard.GetComponent<UIBonus>();
+            BonusScriptable bonusData = bonusController.GetBonusData(bonuses[i]);
             // When mastery was just reached, the stored level already includes it, so the previous
             // level picks the experience. For example, a stored 3 reads masteryExperience[2].
             int mastery = Prefs.GetMasteryLevel(data.Disc);
             if (data.masteryReached)
                 mastery--;
-            int exp = bc.GetBonusData(bonuses[i]).masteryExperience[mastery];
-            uib.bonusText.text = string.Format(bs.text, exp, discData.DisciplineName);
+            int exp = bonusController.GetBonusData(bonuses[i]).masteryExperience[mastery];
+            uiBonus.bonusText.text = string.Format(bonusData.text, exp, discData.DisciplineName);
             // exp is a fresh local on each loop pass, so each listener keeps its own amount.
-            uib.button.onClick.AddListener(() => CollectBonus(exp));
-            uib.Hide();
-            bonusesToPickup.Add(uib);
+            uiBonus.button.onClick.AddListener(() => CollectBonus(exp));
+            uiBonus.Hide();
+            bonusesToPickup.Add(uiBonus);
         }
 
         masteryGainedInfo.button.onClick.AddListener(() => CollectMastery());
@@ -242,8 +242,8 @@ public class UIGameOver : MonoBehaviour
 
     private void DelayedInterstitial()
     {
-        bool wasMasteryLevelUp = GameOver.Instance.InitTheAdsGuy();
-        AdsController.Instance.HandleInterstitials(wasMasteryLevelUp);
+        bool isTheAdsGuyActive = GameOver.Instance.InitTheAdsGuy();
+        AdsController.Instance.HandleInterstitials(isTheAdsGuyActive);
     }
 
     private void CollectMastery()
@@ -308,10 +308,10 @@ public class UIGameOver : MonoBehaviour
     {
         for (int i = 0; i < amount; i++)
         {
-            UIFlyingItem uifi = Instantiate(expFlyingPrefab).GetComponent<UIFlyingItem>();
-            uifi.transform.SetParent(panelBonuses.transform);
-            uifi.transform.localPosition = Vector3.zero;
-            uifi.transform.localScale = Vector3.one;
+            UIFlyingItem expIcon = Instantiate(expFlyingPrefab).GetComponent<UIFlyingItem>();
+            expIcon.transform.SetParent(panelBonuses.transform);
+            expIcon.transform.localPosition = Vector3.zero;
+            expIcon.transform.localScale = Vector3.one;
 
             Vector3 start;
 
@@ -324,7 +324,7 @@ public class UIGameOver : MonoBehaviour
                 start = expFlyingStart.position + new Vector3(Random.Range(-0.15f, 0.15f), Random.Range(-0.05f, 0.05f), 0);
             }
 
-            uifi.Fly(start, expFlyingTarget.position + new Vector3(Random.Range(-0.25f, 0.25f), Random.Range(-0.05f, 0.05f), 0));
+            expIcon.Fly(start, expFlyingTarget.position + new Vector3(Random.Range(-0.25f, 0.25f), Random.Range(-0.05f, 0.05f), 0));
 
             if (isAdReward)
             {
