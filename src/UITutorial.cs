@@ -38,9 +38,9 @@ public class UITutorial : MonoBehaviour
 
         // Title and text come from the discipline data, independent of which tutorial object is
         // shown.
-        DisciplineScriptable dd = ResourcesHolder.Instance.GetDisciplineData(disc);
-        titleText.text = dd.DisciplineName;
-        infoText.text = dd.DisciplineInfo;
+        DisciplineScriptable disciplineData = ResourcesHolder.Instance.GetDisciplineData(disc);
+        titleText.text = disciplineData.DisciplineName;
+        infoText.text = disciplineData.DisciplineInfo;
 
         // All tutorial objects are hidden first so only one stays visible after a previous Open.
         HideAllTutorials();
