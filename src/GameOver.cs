@@ -161,42 +161,42 @@ public class GameOver : MonoBehaviour
         Debug.Log("CheckForHighScore P1 = " + scoreP1 + " P2 = " + scoreP2);
         bonusNewBest = false;
         bonusDoubleBest = false;
-        // score is the higher of the two results and score2 the lower. Both start at P1 so that
-        // single-player compares P1 alone.
-        float score = scoreP1;
-        float score2 = scoreP1;
+        // higherScore is the higher of the two results and lowerScore the lower. Both start at P1 so
+        // that single-player compares P1 alone.
+        float higherScore = scoreP1;
+        float lowerScore = scoreP1;
         if (scoreP2 > 0 && scoreP2 > scoreP1)
         {
-            score = scoreP2;
+            higherScore = scoreP2;
         }
         if (scoreP2 > 0 && scoreP2 < scoreP1)
         {
-            score2 = scoreP2;
+            lowerScore = scoreP2;
         }
         // Technical events count higher as better, and the others count lower (times) as better. A
         // double best needs both players past the old best.
         if (isTechnical)
         {
-            if (score > Prefs.GetBest(data.Disc))
+            if (higherScore > Prefs.GetBest(data.Disc))
             {
                 bonusNewBest = true;
-                if (GameState.Is2PlayerGame && score2 > Prefs.GetBest(data.Disc))
+                if (GameState.Is2PlayerGame && lowerScore > Prefs.GetBest(data.Disc))
                 {
                     bonusDoubleBest = true;
                 }
-                Prefs.SetBest(data.Disc, score);
+                Prefs.SetBest(data.Disc, higherScore);
             }
         }
         else
         {
-            if (score2 < Prefs.GetBest(data.Disc))
+            if (lowerScore < Prefs.GetBest(data.Disc))
             {
                 bonusNewBest = true;
-                if (GameState.Is2PlayerGame && score < Prefs.GetBest(data.Disc))
+                if (GameState.Is2PlayerGame && higherScore < Prefs.GetBest(data.Disc))
                 {
                     bonusDoubleBest = true;
                 }
-                Prefs.SetBest(data.Disc, score2);
+                Prefs.SetBest(data.Disc, lowerScore);
             }
         }
 
