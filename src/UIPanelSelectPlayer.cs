@@ -443,7 +443,7 @@ public class UIPanelSelectPlayer : MonoBehaviour
 
 	/// <summary>
 	/// Sets random starting values, then steps through 9 to 24 rapid changes, 0.05 s apart, as a
-	/// visible shuffle. For example, rand = 12 gives 12 country steps, 4 gender steps (at 9, 6, 3,
+	/// visible shuffle. For example, stepsLeft = 12 gives 12 country steps, 4 gender steps (at 9, 6, 3,
 	/// 0) and 6 skin steps (at 10, 8, 6, 4, 2, 0).
 	/// </summary>
 	private IEnumerator<float> Randomize(bool isPlayer2)
@@ -463,18 +463,18 @@ public class UIPanelSelectPlayer : MonoBehaviour
 			selectedCountry = (Country)UnityRandom.Range(0, 53);
 		}
 
-		int rand = UnityRandom.Range(10, 25);
+		int stepsLeft = UnityRandom.Range(10, 25);
 
-		while (rand > 0)
+		while (stepsLeft > 0)
 		{
-			rand--;
-			if (rand % 3 == 0)
+			stepsLeft--;
+			if (stepsLeft % 3 == 0)
 			{
 				// Each step calls the button handlers, so every step also fires events and saves
 				// to Prefs.
 				ButtonGenderNext(isPlayer2);
 			}
-			if (rand % 2 == 0)
+			if (stepsLeft % 2 == 0)
 			{
 				ButtonSkinNext(isPlayer2);
 			}
