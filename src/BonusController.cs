@@ -112,9 +112,7 @@ public class BonusController : MonoBehaviour
     public BonusScriptable GetBonusData(Bonus bonus)
     {
         var dataList = from x in bonusesData where x.bonus == bonus select x;
-        var data = dataList.SingleOrDefault();
-
-        return data;
+        return dataList.SingleOrDefault();
     }
 
     /// <summary>

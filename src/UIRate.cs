@@ -45,8 +45,7 @@ public class UIRate : MonoBehaviour
 
     public string SetText()
     {
-        string message = "IF YOU ARE ENJOYING SPORTS HERO PLEASE SUPPORT US BY RATING OUR GAME ON THE GOOGLE PLAY STORE.\nTHANKS!";
-        return message;
+        return "IF YOU ARE ENJOYING SPORTS HERO PLEASE SUPPORT US BY RATING OUR GAME ON THE GOOGLE PLAY STORE.\nTHANKS!";
     }
 
     public void ButtonLater()
