@@ -61,7 +61,7 @@ public class NakedManEasterEgg : BaseEasterEgg
     }
     void SpawnNakedMan()
     {
-        nakedMan = (GameObject)Instantiate(easterEggsController.NakedMan, startPosition, Quaternion.identity);
+        nakedMan = Instantiate(easterEggsController.NakedMan, startPosition, Quaternion.identity);
         nakedManTimer = 0f;
         // A longer delay gives a shorter run: above 8 s the crossing takes 7 s, otherwise 10 s.
         if (nakedManDelay > 8f)

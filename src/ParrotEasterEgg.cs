@@ -57,7 +57,7 @@ public class ParrotEasterEgg : BaseEasterEgg
     {
         // cameraPosition is still the previous value at this point, because it is only refreshed
         // on the next line; the first ParrotFall frame moves the bird anyway.
-        parrot = (GameObject)Instantiate(easterEggsController.Parrot, cameraPosition + new Vector3(0f, 5f, 0f), Quaternion.identity);
+        parrot = Instantiate(easterEggsController.Parrot, cameraPosition + new Vector3(0f, 5f, 0f), Quaternion.identity);
         AudioController.Instance.PlayParrotSquawk();
         cameraPosition = new Vector3(cameraController.transform.position.x, cameraController.transform.position.y, 0f);
         startTime = Time.time;

@@ -55,13 +55,13 @@ public class SharkEasterEgg : BaseEasterEgg
             // Random.Range with ints excludes the upper bound, so every index in positionsY can be
             // picked; an empty list would throw here.
             startPosition = new Vector3(Random.Range(0.3f, 1.1f), positionsY[Random.Range(0, positionsY.Count)], 0f);
-            shark = (GameObject)Instantiate(easterEggsController.Shark, startPosition, Quaternion.identity);
+            shark = Instantiate(easterEggsController.Shark, startPosition, Quaternion.identity);
             endPosition = startPosition + new Vector3(0.5f, 0f, 0f);
         }
         else
         {
             startPosition = new Vector3(Random.Range(0.7f, 1.6f), positionsY[Random.Range(0, positionsY.Count)], 0f);
-            shark = (GameObject)Instantiate(easterEggsController.Shark, startPosition, Quaternion.identity);
+            shark = Instantiate(easterEggsController.Shark, startPosition, Quaternion.identity);
             // The left-swimming variant is mirrored on X so that the sprite faces its direction of
             // travel.
             shark.transform.localScale = new Vector3(-1f, 1f, 1f);
