@@ -44,10 +44,10 @@ public static class ICloudController {
 	private static void SaveLevel()
 	{
 		// The cloud level only ever rises, so a reinstall at a lower local level cannot lower it.
-		int lvl1 = Prefs.GetInt ("Level");
-		int lvl2 = JCloudData.GetInt ("Level");
-		if (lvl1 > lvl2) {
-			JCloudData.SetInt ("Level", lvl1);
+		int level = Prefs.GetInt ("Level");
+		int levelCloud = JCloudData.GetInt ("Level");
+		if (level > levelCloud) {
+			JCloudData.SetInt ("Level", level);
 		}
 	}
 
@@ -116,43 +116,43 @@ public static class ICloudController {
 	{
 		// Mastery keeps the maximum of local and cloud, e.g. local 3 and cloud 5 keeps 5.
 		int mastery = Prefs.GetMasteryLevel(Discipline.Sprint);
-		int mastser = JCloudData.GetInt("MASTERY_" + Discipline.Sprint);
-		if (mastery > mastser)
+		int masteryCloud = JCloudData.GetInt("MASTERY_" + Discipline.Sprint);
+		if (mastery > masteryCloud)
 		{
 			JCloudData.SetInt("MASTERY_" + Discipline.Sprint, mastery);
 		}
 		
 		int mastery_hurdles = Prefs.GetMasteryLevel(Discipline.Hurdles);
-		int mastser_hurdles = JCloudData.GetInt("MASTERY_" + Discipline.Hurdles);
-		if (mastery_hurdles > mastser_hurdles)
+		int masteryCloud_hurdles = JCloudData.GetInt("MASTERY_" + Discipline.Hurdles);
+		if (mastery_hurdles > masteryCloud_hurdles)
 		{
 			JCloudData.SetInt("MASTERY_" + Discipline.Hurdles, mastery_hurdles);
 		}
 		
 		int mastery_swimming = Prefs.GetMasteryLevel(Discipline.Swimming);
-		int mastser_swimming = JCloudData.GetInt("MASTERY_" + Discipline.Swimming);
-		if (mastery_swimming > mastser_swimming)
+		int masteryCloud_swimming = JCloudData.GetInt("MASTERY_" + Discipline.Swimming);
+		if (mastery_swimming > masteryCloud_swimming)
 		{
 			JCloudData.SetInt("MASTERY_" + Discipline.Swimming, mastery_swimming);
 		}
 
 		int mastery_javelin = Prefs.GetMasteryLevel(Discipline.Javelin);
-		int mastser_javelin = JCloudData.GetInt("MASTERY_" + Discipline.Javelin);
-		if (mastery_javelin > mastser_javelin)
+		int masteryCloud_javelin = JCloudData.GetInt("MASTERY_" + Discipline.Javelin);
+		if (mastery_javelin > masteryCloud_javelin)
 		{
 			JCloudData.SetInt("MASTERY_" + Discipline.Javelin, mastery_javelin);
 		}
 
 		int mastery_lj = Prefs.GetMasteryLevel(Discipline.LongJump);
-		int mastser_lj = JCloudData.GetInt("MASTERY_" + Discipline.LongJump);
-		if (mastery_lj > mastser_lj)
+		int masteryCloud_lj = JCloudData.GetInt("MASTERY_" + Discipline.LongJump);
+		if (mastery_lj > masteryCloud_lj)
 		{
 			JCloudData.SetInt("MASTERY_" + Discipline.LongJump, mastery_lj);
 		}
 		
 		int mastery_we = Prefs.GetMasteryLevel(Discipline.Weightlifting);
-		int mastser_we = JCloudData.GetInt("MASTERY_" + Discipline.Weightlifting);
-		if (mastery_we > mastser_we)
+		int masteryCloud_we = JCloudData.GetInt("MASTERY_" + Discipline.Weightlifting);
+		if (mastery_we > masteryCloud_we)
 		{
 			JCloudData.SetInt("MASTERY_" + Discipline.Weightlifting, mastery_we);
 		}
@@ -210,10 +210,10 @@ public static class ICloudController {
 	/// LOADS  /////////////
 	private static void LoadLevel()
 	{
-		int lvl1 = Prefs.GetInt ("Level");
-		int lvl2 = JCloudData.GetInt ("Level");
-		if (lvl2 > lvl1) {
-			Prefs.SetInt ("Level", lvl2);
+		int level = Prefs.GetInt ("Level");
+		int levelCloud = JCloudData.GetInt ("Level");
+		if (levelCloud > level) {
+			Prefs.SetInt ("Level", levelCloud);
 			// Adding zero experience runs the experience controller's update after the level
 			// changed underneath it.
 			ExperienceController.Instance.AddExperience (0); // this is horrible, but it works
@@ -269,45 +269,45 @@ public static class ICloudController {
 	private static void LoadMasteryLevels()
 	{
 		int mastery = Prefs.GetMasteryLevel(Discipline.Sprint);
-		int mastser_cloud = JCloudData.GetInt("MASTERY_" + Discipline.Sprint);
-		if (mastser_cloud > mastery)
+		int masteryCloud = JCloudData.GetInt("MASTERY_" + Discipline.Sprint);
+		if (masteryCloud > mastery)
 		{
-			Prefs.SetMasteryLevel(Discipline.Sprint, mastser_cloud);
+			Prefs.SetMasteryLevel(Discipline.Sprint, masteryCloud);
 		}
 		
 		int mastery_hurdles = Prefs.GetMasteryLevel(Discipline.Hurdles);
-		int mastser_hurdle_cloud = JCloudData.GetInt("MASTERY_" + Discipline.Hurdles);
-		if (mastser_hurdle_cloud > mastery_hurdles)
+		int masteryCloud_hurdles = JCloudData.GetInt("MASTERY_" + Discipline.Hurdles);
+		if (masteryCloud_hurdles > mastery_hurdles)
 		{
-			Prefs.SetMasteryLevel(Discipline.Hurdles, mastser_hurdle_cloud);
+			Prefs.SetMasteryLevel(Discipline.Hurdles, masteryCloud_hurdles);
 		}
 		
 		int mastery_swimming = Prefs.GetMasteryLevel(Discipline.Swimming);
-		int mastser_swimming_cloud = JCloudData.GetInt("MASTERY_" + Discipline.Swimming);
-		if (mastser_swimming_cloud > mastery_swimming)
+		int masteryCloud_swimming = JCloudData.GetInt("MASTERY_" + Discipline.Swimming);
+		if (masteryCloud_swimming > mastery_swimming)
 		{
-			Prefs.SetMasteryLevel(Discipline.Swimming, mastser_swimming_cloud);
+			Prefs.SetMasteryLevel(Discipline.Swimming, masteryCloud_swimming);
 		}
 
 		int mastery_lj = Prefs.GetMasteryLevel(Discipline.LongJump);
-		int mastser_lj_cloud = JCloudData.GetInt("MASTERY_" + Discipline.LongJump);
-		if (mastser_lj_cloud > mastery_lj)
+		int masteryCloud_lj = JCloudData.GetInt("MASTERY_" + Discipline.LongJump);
+		if (masteryCloud_lj > mastery_lj)
 		{
-			Prefs.SetMasteryLevel(Discipline.LongJump, mastser_lj_cloud);
+			Prefs.SetMasteryLevel(Discipline.LongJump, masteryCloud_lj);
 		}
 
 		int mastery_javelin = Prefs.GetMasteryLevel(Discipline.Javelin);
-		int mastser_javelin_cloud = JCloudData.GetInt("MASTERY_" + Discipline.Javelin);
-		if (mastser_javelin_cloud > mastery_javelin)
+		int masteryCloud_javelin = JCloudData.GetInt("MASTERY_" + Discipline.Javelin);
+		if (masteryCloud_javelin > mastery_javelin)
 		{
-			Prefs.SetMasteryLevel(Discipline.Javelin, mastser_javelin_cloud);
+			Prefs.SetMasteryLevel(Discipline.Javelin, masteryCloud_javelin);
 		}
 		
 		int mastery_we = Prefs.GetMasteryLevel(Discipline.Weightlifting);
-		int mastser_we_cloud = JCloudData.GetInt("MASTERY_" + Discipline.Weightlifting);
-		if (mastser_we_cloud > mastery_we)
+		int masteryCloud_we = JCloudData.GetInt("MASTERY_" + Discipline.Weightlifting);
+		if (masteryCloud_we > mastery_we)
 		{
-			Prefs.SetMasteryLevel(Discipline.Weightlifting, mastser_we_cloud);
+			Prefs.SetMasteryLevel(Discipline.Weightlifting, masteryCloud_we);
 		}
 	}
 	
