@@ -43,7 +43,7 @@ public class UITheAdsGuy : MonoBehaviour
         else
             Prefs.AddInt("GamesToRewarded", 1);
 
-        if (Prefs.GetInt("GamesToRewarded") < 4)
+        if (Prefs.GetInt("GamesToRewarded") < AdsController.REWARDED_EVERY)
         {
             Debug.Log("Rewarded guy will not show because you need to play more games");
             return false;
@@ -114,7 +114,7 @@ public class UITheAdsGuy : MonoBehaviour
         v2.GetComponent<Animator>().SetTrigger("Reward");
         // An amount of 0 means the default reward of 75 experience.
         if (expAmount == 0)
-            GameOver.Instance.uiGameOver.AdGuyRewardExp(75);
+            GameOver.Instance.uiGameOver.AdGuyRewardExp(AdsController.EXPERIENCE_REWARD);
         else
             GameOver.Instance.uiGameOver.AdGuyRewardExp(expAmount);
     }
