@@ -74,129 +74,129 @@ public class FirstLaunchSettings : MonoBehaviour
         switch (systemLanguage)
         {
             case SystemLanguage.Bulgarian:
-                Prefs.SetInt("Country", 5);
-                Prefs.SetInt("Country_2", 5);
+                Prefs.SetInt("Country", (int)Country.Bulgaria);
+                Prefs.SetInt("Country_2", (int)Country.Bulgaria);
                 break;
             // Catalan uses the same index as Spanish.
             case SystemLanguage.Catalan:
-                Prefs.SetInt("Country", 41);
-                Prefs.SetInt("Country_2", 41);
+                Prefs.SetInt("Country", (int)Country.Spain);
+                Prefs.SetInt("Country_2", (int)Country.Spain);
                 break;
             case SystemLanguage.Chinese:
-                Prefs.SetInt("Country", 7);
-                Prefs.SetInt("Country_2", 7);
+                Prefs.SetInt("Country", (int)Country.China);
+                Prefs.SetInt("Country_2", (int)Country.China);
                 break;
             case SystemLanguage.ChineseSimplified:
-                Prefs.SetInt("Country", 7);
-                Prefs.SetInt("Country_2", 7);
+                Prefs.SetInt("Country", (int)Country.China);
+                Prefs.SetInt("Country_2", (int)Country.China);
                 break;
             case SystemLanguage.ChineseTraditional:
-                Prefs.SetInt("Country", 7);
-                Prefs.SetInt("Country_2", 7);
+                Prefs.SetInt("Country", (int)Country.China);
+                Prefs.SetInt("Country_2", (int)Country.China);
                 break;
             case SystemLanguage.Czech:
-                Prefs.SetInt("Country", 10);
-                Prefs.SetInt("Country_2", 10);
+                Prefs.SetInt("Country", (int)Country.CzechRepublic);
+                Prefs.SetInt("Country_2", (int)Country.CzechRepublic);
                 break;
             case SystemLanguage.Danish:
-                Prefs.SetInt("Country", 11);
-                Prefs.SetInt("Country_2", 11);
+                Prefs.SetInt("Country", (int)Country.Denmark);
+                Prefs.SetInt("Country_2", (int)Country.Denmark);
                 break;
             case SystemLanguage.Dutch:
-                Prefs.SetInt("Country", 29);
-                Prefs.SetInt("Country_2", 29);
+                Prefs.SetInt("Country", (int)Country.Netherlands);
+                Prefs.SetInt("Country_2", (int)Country.Netherlands);
                 break;
             case SystemLanguage.English:
-                Prefs.SetInt("Country", 17);
-                Prefs.SetInt("Country_2", 17);
+                Prefs.SetInt("Country", (int)Country.GreatBritain);
+                Prefs.SetInt("Country_2", (int)Country.GreatBritain);
                 break;
             case SystemLanguage.Finnish:
-                Prefs.SetInt("Country", 13);
-                Prefs.SetInt("Country_2", 13);
+                Prefs.SetInt("Country", (int)Country.Finland);
+                Prefs.SetInt("Country_2", (int)Country.Finland);
                 break;
             case SystemLanguage.French:
-                Prefs.SetInt("Country", 14);
-                Prefs.SetInt("Country_2", 14);
+                Prefs.SetInt("Country", (int)Country.France);
+                Prefs.SetInt("Country_2", (int)Country.France);
                 break;
             case SystemLanguage.German:
-                Prefs.SetInt("Country", 15);
-                Prefs.SetInt("Country_2", 15);
+                Prefs.SetInt("Country", (int)Country.Germany);
+                Prefs.SetInt("Country_2", (int)Country.Germany);
                 break;
             case SystemLanguage.Greek:
-                Prefs.SetInt("Country", 18);
-                Prefs.SetInt("Country_2", 18);
+                Prefs.SetInt("Country", (int)Country.Greece);
+                Prefs.SetInt("Country_2", (int)Country.Greece);
                 break;
             case SystemLanguage.Hebrew:
-                Prefs.SetInt("Country", 23);
-                Prefs.SetInt("Country_2", 23);
+                Prefs.SetInt("Country", (int)Country.Israel);
+                Prefs.SetInt("Country_2", (int)Country.Israel);
                 break;
             case SystemLanguage.Hungarian:
-                Prefs.SetInt("Country", 19);
-                Prefs.SetInt("Country_2", 19);
+                Prefs.SetInt("Country", (int)Country.Hungary);
+                Prefs.SetInt("Country_2", (int)Country.Hungary);
                 break;
             case SystemLanguage.Italian:
-                Prefs.SetInt("Country", 24);
-                Prefs.SetInt("Country_2", 24);
+                Prefs.SetInt("Country", (int)Country.Italy);
+                Prefs.SetInt("Country_2", (int)Country.Italy);
                 break;
             case SystemLanguage.Japanese:
-                Prefs.SetInt("Country", 26);
-                Prefs.SetInt("Country_2", 26);
+                Prefs.SetInt("Country", (int)Country.Japan);
+                Prefs.SetInt("Country_2", (int)Country.Japan);
                 break;
             case SystemLanguage.Korean:
-                Prefs.SetInt("Country", 40);
-                Prefs.SetInt("Country_2", 40);
+                Prefs.SetInt("Country", (int)Country.SouthKorea);
+                Prefs.SetInt("Country_2", (int)Country.SouthKorea);
                 break;
             case SystemLanguage.Norwegian:
-                Prefs.SetInt("Country", 32);
-                Prefs.SetInt("Country_2", 32);
+                Prefs.SetInt("Country", (int)Country.Norway);
+                Prefs.SetInt("Country_2", (int)Country.Norway);
                 break;
             case SystemLanguage.Polish:
-                Prefs.SetInt("Country", 33);
-                Prefs.SetInt("Country_2", 33);
+                Prefs.SetInt("Country", (int)Country.Poland);
+                Prefs.SetInt("Country_2", (int)Country.Poland);
                 break;
             case SystemLanguage.Portuguese:
-                Prefs.SetInt("Country", 34);
-                Prefs.SetInt("Country_2", 34);
+                Prefs.SetInt("Country", (int)Country.Portugal);
+                Prefs.SetInt("Country_2", (int)Country.Portugal);
                 break;
             case SystemLanguage.Romanian:
-                Prefs.SetInt("Country", 36);
-                Prefs.SetInt("Country_2", 36);
+                Prefs.SetInt("Country", (int)Country.Romania);
+                Prefs.SetInt("Country_2", (int)Country.Romania);
                 break;
             case SystemLanguage.Russian:
-                Prefs.SetInt("Country", 37);
-                Prefs.SetInt("Country_2", 37);
+                Prefs.SetInt("Country", (int)Country.Russia);
+                Prefs.SetInt("Country_2", (int)Country.Russia);
                 break;
             case SystemLanguage.Slovak:
-                Prefs.SetInt("Country", 38);
-                Prefs.SetInt("Country_2", 38);
+                Prefs.SetInt("Country", (int)Country.Slovakia);
+                Prefs.SetInt("Country_2", (int)Country.Slovakia);
                 break;
             case SystemLanguage.Spanish:
-                Prefs.SetInt("Country", 41);
-                Prefs.SetInt("Country_2", 41);
+                Prefs.SetInt("Country", (int)Country.Spain);
+                Prefs.SetInt("Country_2", (int)Country.Spain);
                 break;
             case SystemLanguage.Swedish:
-                Prefs.SetInt("Country", 42);
-                Prefs.SetInt("Country_2", 42);
+                Prefs.SetInt("Country", (int)Country.Sweden);
+                Prefs.SetInt("Country_2", (int)Country.Sweden);
                 break;
             case SystemLanguage.Turkish:
-                Prefs.SetInt("Country", 45);
-                Prefs.SetInt("Country_2", 45);
+                Prefs.SetInt("Country", (int)Country.Turkey);
+                Prefs.SetInt("Country_2", (int)Country.Turkey);
                 break;
             case SystemLanguage.Ukrainian:
-                Prefs.SetInt("Country", 46);
-                Prefs.SetInt("Country_2", 46);
+                Prefs.SetInt("Country", (int)Country.Ukraine);
+                Prefs.SetInt("Country_2", (int)Country.Ukraine);
                 break;
             case SystemLanguage.Unknown:
-                Prefs.SetInt("Country", 17);
-                Prefs.SetInt("Country_2", 17);
+                Prefs.SetInt("Country", (int)Country.GreatBritain);
+                Prefs.SetInt("Country_2", (int)Country.GreatBritain);
                 break;
             case SystemLanguage.Vietnamese:
-                Prefs.SetInt("Country", 50);
-                Prefs.SetInt("Country_2", 50);
+                Prefs.SetInt("Country", (int)Country.Vietnam);
+                Prefs.SetInt("Country_2", (int)Country.Vietnam);
                 break;
             default:
-                Prefs.SetInt("Country", 17);
-                Prefs.SetInt("Country_2", 17);
+                Prefs.SetInt("Country", (int)Country.GreatBritain);
+                Prefs.SetInt("Country_2", (int)Country.GreatBritain);
                 break;
         }
     }
