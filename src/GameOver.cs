@@ -161,8 +161,7 @@ public class GameOver : MonoBehaviour
         Debug.Log("CheckForHighScore P1 = " + scoreP1 + " P2 = " + scoreP2);
         bonusNewBest = false;
         bonusDoubleBest = false;
-        // higherScore is the higher of the two results and lowerScore the lower. Both start at P1 so
-        // that single-player compares P1 alone.
+        // Both start at P1 so that single-player compares P1 alone.
         float higherScore = scoreP1;
         float lowerScore = scoreP1;
         if (scoreP2 > 0 && scoreP2 > scoreP1)

@@ -88,8 +88,7 @@ public class WeightliftingSetWeightUIState : IState
 
         }
 
-        // The upper limit is 999, the same limit the +1 checks in OnUpdate and IncreaseWeightDown
-        // use.
+        // The upper limit is 999; the +1 checks in OnUpdate and IncreaseWeightDown read it here.
         maxWeight = 999f;
         // Each turn starts at the lowest weight allowed. That is 50, or one above the player's
         // best lift so far.
